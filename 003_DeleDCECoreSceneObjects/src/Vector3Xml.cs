@@ -1,0 +1,57 @@
+using System.Xml;
+
+namespace DeleDCE.Core.SceneObjects
+{
+    /// <summary>
+    /// Provides a helper methods for serializing/deserializing <see cref="Vector3"/> objects to/from XML.
+    /// </summary>
+    public static class Vector3Xml
+    {
+        /// <summary>
+        /// Write <see cref="Vector3"/> into a given <see cref="XmlWriter"/>.
+        /// </summary>
+        /// <param name="writer"><see cref="XmlWriter"/> that will be written to.</param>
+        /// <param name="elementName"><see cref="string"/> custom element name of this <see cref="Vector3"/>.</param>
+        /// <returns><see cref="bool"/></returns>
+        public static bool WriteXMLData(XmlWriter writer, string elementName, float[] v)
+        {
+            // Expects at least three elements in v; a shorter array throws
+            // IndexOutOfRangeException before the element is closed.
+            writer.WriteStartElement(elementName);
+            writer.WriteAttributeString("x", v[0].ToString());
+            writer.WriteAttributeString("y", v[1].ToString());
+            writer.WriteAttributeString("z", v[2].ToString());
+            writer.WriteEndElement();
+            return true;
+        }
+
+        /// <summary>
+        /// Read <see cref="Vector3"/> from a given <see cref="XmlReader"/>.
+        /// </summary>
+        /// <param name="reader"><see cref="XmlReader"/> to load from.</param>
+        /// <returns><see cref="bool"/></returns>
+        public static float[] ReadXMLData(XmlReader reader)
+        {
+            // Missing coordinates stay 0, so an element with only x="1" yields { 1, 0, 0 }.
+            float[] v = new float[3];
+            // Returns an array rather than a Boolean; a malformed number throws from float.Parse.
+            while (reader.MoveToNextAttribute())
+            {
+                string myAttributeName = reader.Name.ToUpper();
+                switch (myAttributeName)
+                {
+                    case "X":
+                        v[0] = float.Parse(reader.Value);
+                        break;
+                    case "Y":
+                        v[1] = float.Parse(reader.Value);
+                        break;
+                    case "Z":
+                        v[2] = float.Parse(reader.Value);
+                        break;
+                }
+            }
+            return v;
+        }
+    }
+}
