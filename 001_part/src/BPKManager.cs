@@ -81,7 +81,7 @@ public static class BPKManager
                     return null;
 
                 Stream input = file.GetInputStream(entry);
-                MemoryStream stream = new MemoryStream((int)input.Length);
+                MemoryStream stream = new MemoryStream((int)entry.Size);
                 input.CopyTo(stream);
                 stream.Position = 0;
 

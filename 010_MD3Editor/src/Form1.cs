@@ -545,7 +545,7 @@ namespace MD3Editor
                                     MD3Vertex vert = fverts.vertices[v];
                                     Vector3 v3 = new Vector3(vert.x, vert.y, vert.z);
                                     // Transform applies both the rotation and the translation.
-                                    Vector3 r3 = Vector3.Transform(v3, org4);
+                                    Vector3 r3 = Vector3.TransformPosition(v3, org4);
 
                                     newfv.vertices[v] = new MD3Vertex();
                                     // The cast to short truncates toward zero.
