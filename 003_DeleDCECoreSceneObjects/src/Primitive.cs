@@ -215,7 +215,7 @@ namespace DeleDCE.Core.SceneObjects
 
             if (_tag!=null && _tag.Value!=null && _tag.Value.Length > 0)
             {
-                if (!_tag.WriteXMLData(writer))
+                if (!_tag.WriteXMLData(writer, "tag"))
                     return false;
             }
 

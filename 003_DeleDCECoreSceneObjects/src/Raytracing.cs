@@ -48,6 +48,7 @@ namespace DeleDCE.Core.SceneObjects
         /// <returns><see cref="bool"/></returns>
         public bool ReadXMLData(XmlReader reader)
         {
+            bool isEmpty = reader.IsEmptyElement;
             //Read Attributes
             while (reader.MoveToNextAttribute())
             {
@@ -65,7 +66,7 @@ namespace DeleDCE.Core.SceneObjects
                 }
             }
             //Read in the specular and reflective color
-            if (reader.IsEmptyElement) return true;
+            if (isEmpty) return true;
             while (reader.Read())
             {
                 if (reader.NodeType != XmlNodeType.Whitespace)
