@@ -107,7 +107,7 @@ namespace DXSCleaner
                 {
                     for (int i = 0; i < prim.VertexList.Count; i++)
                     {
-                        DeleDCE.Core.SceneObjects.Vertex vert1 = prim.VertexList[i];
+                        DeleDCE.Core.SceneObjects.Vertex vert1 = prim.VertexList.Values.ElementAt(i);
                         foreach (DeleDCE.Core.SceneObjects.Vertex vert2 in prim.VertexList.Values)
                         {
                             if (vert2 != vert1 && vert2.X == vert1.X && vert2.Y == vert1.Y && vert2.Z == vert1.Z)
