@@ -555,12 +555,13 @@ namespace MD3Editor
                                 }
 
                                 newsurface.frameVertices.Add(newfv);
-                                // The merged model's tags are changed in place. They are added to
-                                // the host frame by reference, and only where that frame has no
-                                // tag of the same name.
+                                // Each host frame gets its own transformed copy of the merged
+                                // model's tags, added only where that frame has no tag of the
+                                // same name.
                                 MD3TagFrame tagframe = b.tagFrames[i % surf.frameVertices.Count];
-                                foreach (MD3Tag t in tagframe.tags)
+                                foreach (MD3Tag bt in tagframe.tags)
                                 {
+                                    MD3Tag t = new MD3Tag { Name = bt.Name, origin = (float[])bt.origin.Clone(), axis = (float[])bt.axis.Clone() };
                                     Vector3 v3 = new Vector3(t.origin[0], t.origin[1], t.origin[2]);
                                     // TransformVector drops the matrix translation, so the
                                     // unscaled tag origin is added back by hand. Tag origins stay

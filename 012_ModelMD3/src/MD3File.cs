@@ -104,7 +104,7 @@ namespace Model.MD3
 
         public MD3File(string fileName)
         {
-            using (BinaryReader br = new BinaryReader(File.Open(fileName, FileMode.Open)))
+            using (BinaryReader br = new BinaryReader(File.Open(fileName, FileMode.Open), System.Text.Encoding.GetEncoding(28591)))
             {
                 Load(br);
             }
@@ -156,7 +156,7 @@ namespace Model.MD3
         public void Save(string fileName)
         {
             // FileMode.Create truncates an existing file before anything is written.
-            using (BinaryWriter bw = new BinaryWriter(File.Open(fileName, FileMode.Create)))
+            using (BinaryWriter bw = new BinaryWriter(File.Open(fileName, FileMode.Create), System.Text.Encoding.GetEncoding(28591)))
             {
                 CalculateOffsets();
 
