@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Reflection;
 
 using WizEd.Core;
-using WizEd.Core.Formats;
 
 namespace WizEd
 {

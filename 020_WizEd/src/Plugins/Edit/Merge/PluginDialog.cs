@@ -193,11 +193,46 @@ namespace WizEd.Plugins.Edit.Merge
                                 continue;
                             }
 
-                            GeometryHelper.GetSharedEdges(prim, poly1, poly2);
+                            // poly1 takes poly2's corners over the shared edge; poly2 goes, and
+                            // the pairs of the grown poly1 are tried again from the start.
+                            List<Edge> shared = GeometryHelper.GetSharedEdges(prim, poly1, poly2);
+                            JoinPolygons(poly1, poly2, shared[0]);
+                            prim.PolygonList.Remove(poly2);
+                            Selection.PolygonList.Remove(poly2);
+                            if (polylist.IndexOf(poly2) < polyno1) polyno1--;
+                            polylist.Remove(poly2);
+                            polyno2 = -1;
                         }
                     }
                 }
+
+                myPlugin.UpdateRenderWindows();
             }
+        }
+
+        /// <summary>
+        /// Gives poly1 the outline of both polygons. The shared edge runs from edge.Vertex1 to
+        /// edge.Vertex2 in poly1, so poly1's corners are kept from Vertex2 round to Vertex1, then
+        /// poly2's corners follow from Vertex1 round to just before Vertex2, walking backwards when
+        /// poly2 runs the same way as poly1. For example, triangles A,B,C and B,A,D give B,C,A,D.
+        /// Each corner keeps its own UVs.
+        /// </summary>
+        private static void JoinPolygons(Polygon poly1, Polygon poly2, Edge edge)
+        {
+            int n1 = poly1.Vertices.Count;
+            int n2 = poly2.Vertices.Count;
+            int b1 = GeometryHelper.PolygonContainsVertex(poly1, edge.Vertex2);
+            int a2 = GeometryHelper.PolygonContainsVertex(poly2, edge.Vertex1);
+            int step = poly2.Vertices[(a2 + 1) % n2].VID == edge.Vertex2.ID ? n2 - 1 : 1;
+
+            List<PolyVertex> corners = new List<PolyVertex>();
+            for (int i = 0; i < n1; i++)
+                corners.Add(poly1.Vertices[(b1 + i) % n1]);
+            for (int i = 1; i < n2 - 1; i++)
+                corners.Add(poly2.Vertices[(a2 + i * step) % n2]);
+
+            poly1.Vertices.Clear();
+            poly1.Vertices.AddRange(corners);
         }
 
         #endregion

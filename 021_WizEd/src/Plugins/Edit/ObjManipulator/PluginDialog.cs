@@ -29,7 +29,7 @@ namespace WizEd.Plugins.Edit.ObjManipulator
         /// </summary>
         private void cmdUseUp_Click(object sender, EventArgs e)
         {
-            foreach (WizEd.File.BOP.ObjSpawn obj in Selection.ObjectList)
+            foreach (File.BOP.ObjSpawn obj in Selection.ObjectList)
             {
                 txtX.Text = obj.Up[0].ToString();
                 txtY.Text = obj.Up[1].ToString();
@@ -43,7 +43,7 @@ namespace WizEd.Plugins.Edit.ObjManipulator
         /// </summary>
         private void cmdUseAngle_Click(object sender, EventArgs e)
         {
-            foreach (WizEd.File.BOP.ObjSpawn obj in Selection.ObjectList)
+            foreach (File.BOP.ObjSpawn obj in Selection.ObjectList)
             {
                 txtX.Text = obj.Angle[0].ToString();
                 txtY.Text = obj.Angle[1].ToString();
@@ -119,7 +119,7 @@ namespace WizEd.Plugins.Edit.ObjManipulator
                 Global.Instance.PushUndo();
             }
             
-            foreach (WizEd.File.BOP.ObjSpawn obj in Selection.ObjectList)
+            foreach (File.BOP.ObjSpawn obj in Selection.ObjectList)
             {
                 //Important: this has to set the up vector first
                 obj.Up[0] = vec.X;
@@ -186,7 +186,7 @@ namespace WizEd.Plugins.Edit.ObjManipulator
                 Global.Instance.PushUndo();
             }
 
-            foreach (WizEd.File.BOP.ObjSpawn obj in Selection.ObjectList)
+            foreach (File.BOP.ObjSpawn obj in Selection.ObjectList)
             {
                 //Important: this has to set the angle first.
                 obj.Angle[0] = vec.X;

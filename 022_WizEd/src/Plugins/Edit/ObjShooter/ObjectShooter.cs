@@ -39,7 +39,7 @@ namespace WizEd.Plugins.Edit.ObjShooter
             // Pushed once, before the loop changes any selected object.
             Global.Instance.PushUndo();
 
-            foreach (ObjSpawnWrapper obj in Selection.ObjectList)
+            foreach (ObjSpawn obj in Selection.ObjectList)
             {
                 // Stays the zero vector if no direction option is checked.
                 Vector3 direction = new Vector3();

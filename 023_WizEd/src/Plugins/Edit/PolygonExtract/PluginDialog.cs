@@ -63,6 +63,8 @@ namespace WizEd.Plugins.Edit.PolygonExtract
                     Primitive newPri = pri.DeepCopy();
                     primitives.Add(newPri);
                     newPri.ID = Global.Instance.CurrentDXS.Scenes[0].Primitives.HighestID + 1;
+                    // Added at once, so the next copy's ID counts this one.
+                    Global.Instance.CurrentDXS.Scenes[0].Primitives.Add(newPri);
 
                     // delete all non-selected polygons in new primitive copy
                     List<Polygon> delete = new List<Polygon>();
@@ -139,6 +141,7 @@ namespace WizEd.Plugins.Edit.PolygonExtract
             Selection.PrimitiveList.AddRange(primitives);
             Selection.PolygonList.Clear();
             Selection.PolygonList.AddRange(polygons);
+            myPlugin.UpdateRenderWindows();
         }
 
         protected override void Dispose(bool disposing)

@@ -139,7 +139,7 @@ namespace WizEd.Plugins.Edit.Rotate
                 // normalized into one shared axis. Example: (0,1,0) and (1,0,0) give about
                 // (0.707,0.707,0).
                 Vector3d axisAvg = new Vector3d(0.0, 0.0, 0.0);
-                foreach (ObjSpawnWrapper obj in WizEd.Core.Selection.ObjectList)
+                foreach (File.BOP.ObjSpawn obj in WizEd.Core.Selection.ObjectList)
                 {
                     axisAvg.X += obj.Up[0];
                     axisAvg.Y += obj.Up[1];
@@ -152,7 +152,7 @@ namespace WizEd.Plugins.Edit.Rotate
             else if (this.radAxisAngle.Checked == true)
             {
                 Vector3d axisAvg = new Vector3d(0.0, 0.0, 0.0);
-                foreach (ObjSpawnWrapper obj in WizEd.Core.Selection.ObjectList)
+                foreach (File.BOP.ObjSpawn obj in WizEd.Core.Selection.ObjectList)
                 {
                     axisAvg.X += obj.Angle[0];
                     axisAvg.Y += obj.Angle[1];
@@ -168,7 +168,7 @@ namespace WizEd.Plugins.Edit.Rotate
                 // so every object has equal weight. Example: Up (0,1,0) and Angle (0,0,1) give
                 // (1,0,0).
                 Vector3d axisAvg = new Vector3d(0.0, 0.0, 0.0);
-                foreach (ObjSpawnWrapper obj in WizEd.Core.Selection.ObjectList)
+                foreach (File.BOP.ObjSpawn obj in WizEd.Core.Selection.ObjectList)
                 {
                     Vector3 side = Vector3.Cross(new Vector3(obj.Up[0], obj.Up[1], obj.Up[2]), new Vector3(obj.Angle[0], obj.Angle[1], obj.Angle[2]));
                     side.Normalize();
@@ -241,7 +241,7 @@ namespace WizEd.Plugins.Edit.Rotate
 
                 if (WizEd.Core.Selection.SelectMode == SelectionModeEnum.Object)
                 {
-                    foreach (ObjSpawnWrapper obj in WizEd.Core.Selection.ObjectList)
+                    foreach (File.BOP.ObjSpawn obj in WizEd.Core.Selection.ObjectList)
                     {
                         originAverage.X += obj.Position[0];
                         originAverage.Y += obj.Position[1];
@@ -303,7 +303,7 @@ namespace WizEd.Plugins.Edit.Rotate
             #region ACTUAL MATH
             if (WizEd.Core.Selection.SelectMode == SelectionModeEnum.Object)
             {
-                foreach (ObjSpawnWrapper obj in WizEd.Core.Selection.ObjectList)
+                foreach (File.BOP.ObjSpawn obj in WizEd.Core.Selection.ObjectList)
                 {
                     // Each object starts from the shared pivot. Feet and Individual Centroid
                     // replace it with a point taken from that object.
@@ -367,7 +367,7 @@ namespace WizEd.Plugins.Edit.Rotate
                     // (2,0,0).
                     Vector3 transmod = new Vector3(obj.Position[0], obj.Position[1], obj.Position[2]);
                     transmod = transmod - individualOrigin;
-                    transmod = Vector3.Transform(transmod, rot);
+                    transmod = Vector3.TransformPosition(transmod, rot);
                     transmod = transmod + individualOrigin;
                     obj.Position[0] = transmod.X;
                     obj.Position[1] = transmod.Y;
@@ -377,14 +377,14 @@ namespace WizEd.Plugins.Edit.Rotate
                     // origin. They are renormalized afterwards so that float error does not build
                     // up over repeated rotations.
                     transmod = new Vector3(obj.Up[0], obj.Up[1], obj.Up[2]);
-                    transmod = Vector3.Transform(transmod, rot);
+                    transmod = Vector3.TransformPosition(transmod, rot);
                     transmod.Normalize();
                     obj.Up[0] = transmod.X;
                     obj.Up[1] = transmod.Y;
                     obj.Up[2] = transmod.Z;
 
                     transmod = new Vector3(obj.Angle[0], obj.Angle[1], obj.Angle[2]);
-                    transmod = Vector3.Transform(transmod, rot);
+                    transmod = Vector3.TransformPosition(transmod, rot);
                     transmod.Normalize();
                     obj.Angle[0] = transmod.X;
                     obj.Angle[1] = transmod.Y;
@@ -423,7 +423,7 @@ namespace WizEd.Plugins.Edit.Rotate
 
                                     Vector3 transmod = new Vector3(vert.X, vert.Y, vert.Z);
                                     transmod = transmod - individualOrigin;
-                                    transmod = Vector3.Transform(transmod, rot);
+                                    transmod = Vector3.TransformPosition(transmod, rot);
                                     transmod = transmod + individualOrigin;
                                     vert.X = transmod.X;
                                     vert.Y = transmod.Y;
@@ -450,7 +450,7 @@ namespace WizEd.Plugins.Edit.Rotate
 
                     Vector3 transmod = new Vector3(vert.X, vert.Y, vert.Z);
                     transmod = transmod - individualOrigin;
-                    transmod = Vector3.Transform(transmod, rot);
+                    transmod = Vector3.TransformPosition(transmod, rot);
                     transmod = transmod + individualOrigin;
                     vert.X = transmod.X;
                     vert.Y = transmod.Y;
@@ -478,7 +478,7 @@ namespace WizEd.Plugins.Edit.Rotate
 
                         Vector3 transmod = new Vector3(vert.X, vert.Y, vert.Z);
                         transmod = transmod - individualOrigin;
-                        transmod = Vector3.Transform(transmod, rot);
+                        transmod = Vector3.TransformPosition(transmod, rot);
                         transmod = transmod + individualOrigin;
                         vert.X = transmod.X;
                         vert.Y = transmod.Y;
@@ -498,7 +498,7 @@ namespace WizEd.Plugins.Edit.Rotate
 
                     Vector3 transmod = new Vector3(vert.X, vert.Y, vert.Z);
                     transmod = transmod - individualOrigin;
-                    transmod = Vector3.Transform(transmod, rot);
+                    transmod = Vector3.TransformPosition(transmod, rot);
                     transmod = transmod + individualOrigin;
                     vert.X = transmod.X;
                     vert.Y = transmod.Y;
