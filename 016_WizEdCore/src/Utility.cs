@@ -51,7 +51,7 @@ namespace WizEd.Core
 
             Matrix4 m_resultMat = Matrix4.CreateFromAxisAngle(cross, MathHelper.DegreesToRadians(-90f));
 
-            angleVec = Vector3.Transform(upVec, m_resultMat);
+            angleVec = Vector3.TransformPosition(upVec, m_resultMat);
 
             return angleVec;
         }
@@ -79,7 +79,7 @@ namespace WizEd.Core
 
             Matrix4 m_resultMat = Matrix4.CreateFromAxisAngle(cross, MathHelper.DegreesToRadians(90f));
 
-            upVec = Vector3.Transform(angleVec, m_resultMat);
+            upVec = Vector3.TransformPosition(angleVec, m_resultMat);
 
             return upVec;
         }
@@ -339,7 +339,7 @@ namespace WizEd.Core
                 {
                     // Transforming in place is fine because every triangle array is created fresh
                     // on each call.
-                    poly[x] = Vector3.Transform(poly[x], m_objectMat);
+                    poly[x] = Vector3.TransformPosition(poly[x], m_objectMat);
                 }
 
                 bool intersected = RayIntersectsTriangle(ray, poly[0], poly[1], poly[2], out float t, out float u, out float v);

@@ -30,8 +30,8 @@ namespace WizEd
         public bool Supports(SelectionModeEnum mode)
         {
             // These are the two modes the dialog's merge handler acts on.
-            return (mode == SelectionModeEnum.Polygons
-                || mode == SelectionModeEnum.Primitives);
+            return (mode == SelectionModeEnum.Polygon
+                || mode == SelectionModeEnum.Primitive);
         }
 
         public Control Present()

@@ -30,7 +30,7 @@ namespace WizEd
         /// </summary>
         public bool Supports(SelectionModeEnum mode)
         {
-            if (mode == SelectionModeEnum.Objects)
+            if (mode == SelectionModeEnum.Object)
             {
                 return true;
             }

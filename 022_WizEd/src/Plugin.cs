@@ -36,7 +36,7 @@ namespace WizEd
         {
             // Only object selection is supported because the control iterates
             // Selection.ObjectList.
-            return (mode == SelectionModeEnum.Objects);
+            return (mode == SelectionModeEnum.Object);
         }
 
         public Control Present()

@@ -19,12 +19,7 @@ namespace WizEd
 
       public bool Supports(Core.SelectionModeEnum mode)
       {
-         // Every selection mode except Shape is supported, so the tool is offered for Shape
-         // selections only when this check changes.
-         if (mode != Core.SelectionModeEnum.Shape)
-            return true;
-
-         return false;
+         return true;
       }
 
       public System.Windows.Forms.Control Present()

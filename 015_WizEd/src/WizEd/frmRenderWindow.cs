@@ -906,14 +906,14 @@ namespace WizEd
 			GL.Begin(PrimitiveType.Lines);
 			foreach (Edge edge in Selection.EdgeList)
 			{
-				GL.Vertex3(edge.v1.X, edge.v1.Y, edge.v1.Z);
-				GL.Vertex3(edge.v2.X, edge.v2.Y, edge.v2.Z);
+				GL.Vertex3(edge.Vertex1.X, edge.Vertex1.Y, edge.Vertex1.Z);
+				GL.Vertex3(edge.Vertex2.X, edge.Vertex2.Y, edge.Vertex2.Z);
 			}
 			if (selectedEdge != null)
 			{
 				GL.Color3(Color.Blue);
-				GL.Vertex3(selectedEdge.v1.X, selectedEdge.v1.Y, selectedEdge.v1.Z);
-				GL.Vertex3(selectedEdge.v2.X, selectedEdge.v2.Y, selectedEdge.v2.Z);
+				GL.Vertex3(selectedEdge.Vertex1.X, selectedEdge.Vertex1.Y, selectedEdge.Vertex1.Z);
+				GL.Vertex3(selectedEdge.Vertex2.X, selectedEdge.Vertex2.Y, selectedEdge.Vertex2.Z);
 			}
 			GL.End();
 			// The line width is put back to 1 so later line passes draw thin.
@@ -988,7 +988,7 @@ namespace WizEd
                 _mouseDownPosition.X = e.X;
                 _mouseDownPosition.Y = e.Y;
 
-				if (Selection.SelectMode == SelectionModeEnum.ObjSpawn && Selection.CurrentObjToSpawn != null
+				if (Selection.SelectMode == SelectionModeEnum.Object && Selection.CurrentObjToSpawn != null
 					&& MainForm.chkPlacePolyHit.Checked)
 				{
 					// The undo state is saved before the spawn so the placement can be undone in
@@ -1008,7 +1008,7 @@ namespace WizEd
 						primitivePolyLookup.Add(p, p.PolygonList.ToList());
 					}
 
-					Utility.GetClosestPolygonHit(ray, primitivePolyLookup, ref hitPrimitive, ref hitPolygon, ref hitDistance);
+					Utility.GetClosestPolygonHit(ray, primitivePolyLookup, out hitPrimitive, out hitPolygon, out hitDistance);
 
 					if (hitPolygon != null)
 					{
@@ -1158,7 +1158,7 @@ namespace WizEd
 								primitivePolyLookup.Add(p, p.PolygonList.ToList());
 							}
 
-							Utility.GetClosestPolygonHit(ray, primitivePolyLookup, ref hitPrimitive, ref hitPoly, ref distance);
+							Utility.GetClosestPolygonHit(ray, primitivePolyLookup, out hitPrimitive, out hitPoly, out distance);
 
 							selectedPoly = hitPoly;
 						}
@@ -1175,7 +1175,7 @@ namespace WizEd
                                 primitivePolyLookup.Add(p, p.PolygonList.ToList());
                             }
 
-                            Utility.GetClosestPolygonHit(ray, primitivePolyLookup, ref hitPrimitive, ref hitPoly, ref distance);
+                            Utility.GetClosestPolygonHit(ray, primitivePolyLookup, out hitPrimitive, out hitPoly, out distance);
 
                             if (hitPoly != null)
                             {
@@ -1210,7 +1210,7 @@ namespace WizEd
                                 }
                             }
                         }
-                        else if (Selection.SelectMode == SelectionModeEnum.ObjSpawn)
+                        else if (Selection.SelectMode == SelectionModeEnum.Object)
                         {
                             Vector3[] ray = UnProjectMouse(e.X, e.Y);
                             ObjSpawn hitObject = null;
@@ -1237,7 +1237,7 @@ namespace WizEd
 				Point deltaPos = new Point(e.X - _mouseDownPosition.X, e.Y - _mouseDownPosition.Y);
 
 				//Rotation Mode
-				if (Selection.SelectMode == SelectionModeEnum.ObjSpawn)
+				if (Selection.SelectMode == SelectionModeEnum.Object)
 				{
 					foreach (ObjSpawn obj in Selection.ObjectList)
 					{
@@ -1360,7 +1360,7 @@ namespace WizEd
             foreach (ObjSpawn o in objSpawns)
             {
                 float intersectionDistance = 0.0f;
-                if (Utility.RayIntersectsObject(o, ray, ref intersectionDistance))
+                if (Utility.RayIntersectsObject(o, ray, out intersectionDistance))
                 {
                     // The null check accepts the first hit even though bestDistance starts at 0.
                     // With no hit the result is null and a distance of 0.
@@ -1460,7 +1460,7 @@ namespace WizEd
 						primitivePolyLookup.Add(p, p.PolygonList.ToList());
 					}
 
-					Utility.GetClosestPolygonHit(ray, primitivePolyLookup, ref hitPrimitive, ref hitPoly, ref distance);
+					Utility.GetClosestPolygonHit(ray, primitivePolyLookup, out hitPrimitive, out hitPoly, out distance);
 
 					if (hitPrimitive != null)
 					{
@@ -1492,7 +1492,7 @@ namespace WizEd
                             Selection.PrimitiveList.Clear();
                         else if (Selection.SelectMode == SelectionModeEnum.Edge)
                             Selection.EdgeList.Clear();
-                        else if (Selection.SelectMode == SelectionModeEnum.ObjSpawn)
+                        else if (Selection.SelectMode == SelectionModeEnum.Object)
                             Selection.ObjectList.Clear();
 					}
 					if (!Selection.VertexList.Contains(selectedVert))
@@ -1521,7 +1521,7 @@ namespace WizEd
                             Selection.PrimitiveList.Clear();
                         else if (Selection.SelectMode == SelectionModeEnum.Edge)
                             Selection.EdgeList.Clear();
-                        else if (Selection.SelectMode == SelectionModeEnum.ObjSpawn)
+                        else if (Selection.SelectMode == SelectionModeEnum.Object)
                             Selection.ObjectList.Clear();
 					}
 					if (Selection.PolygonList.Contains(selectedPoly))
@@ -1546,7 +1546,7 @@ namespace WizEd
                             Selection.PrimitiveList.Clear();
                         else if (Selection.SelectMode == SelectionModeEnum.Edge)
                             Selection.EdgeList.Clear();
-                        else if (Selection.SelectMode == SelectionModeEnum.ObjSpawn)
+                        else if (Selection.SelectMode == SelectionModeEnum.Object)
                             Selection.ObjectList.Clear();
                     }
 
@@ -1582,7 +1582,7 @@ namespace WizEd
                             Selection.PrimitiveList.Clear();
                         else if (Selection.SelectMode == SelectionModeEnum.Edge)
                             Selection.EdgeList.Clear();
-                        else if (Selection.SelectMode == SelectionModeEnum.ObjSpawn)
+                        else if (Selection.SelectMode == SelectionModeEnum.Object)
                             Selection.ObjectList.Clear();
                     }
 

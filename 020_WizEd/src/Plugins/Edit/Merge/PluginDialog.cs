@@ -36,7 +36,7 @@ namespace WizEd.Plugins.Edit.Merge
 
             InitializeComponent();
 
-            if (Selection.SelectMode != SelectionModeEnum.Polygons)
+            if (Selection.SelectMode != SelectionModeEnum.Polygon)
             {
                 // if in primitive mode, hide the normal checkbox
                 chkNoNormalCheck.Visible = false;
@@ -49,7 +49,7 @@ namespace WizEd.Plugins.Edit.Merge
 
         private void cmdMerge_Click(object sender, EventArgs e)
         {
-            if (Selection.SelectMode == SelectionModeEnum.Primitives)
+            if (Selection.SelectMode == SelectionModeEnum.Primitive)
             {
                 // Validated before PushUndo, so a refused merge leaves the undo stack unchanged.
                 if (Selection.PrimitiveList.Count < 2)
@@ -134,7 +134,7 @@ namespace WizEd.Plugins.Edit.Merge
 
                 myPlugin.UpdateRenderWindows();
             }
-            else if (Selection.SelectMode == SelectionModeEnum.Polygons)
+            else if (Selection.SelectMode == SelectionModeEnum.Polygon)
             {
                 if (Selection.PolygonList.Count < 2)
                 {

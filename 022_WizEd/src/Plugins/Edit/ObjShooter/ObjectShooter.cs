@@ -137,22 +137,22 @@ namespace WizEd.Plugins.Edit.ObjShooter
                     {
                         //Check for intersection with front side only
                         Utility.GetClosestPolygonHit(ray, polygons,
-                            ref primHit, ref polyHit,
-                            ref closest, 0);
+                            out primHit, out polyHit,
+                            out closest, 0);
                     }
                     else if (radBackFace.Checked)
                     {
                         //Check for intersection with back side only
                         Utility.GetClosestPolygonHit(ray, polygons,
-                            ref primHit, ref polyHit,
-                            ref closest, 1);
+                            out primHit, out polyHit,
+                            out closest, 1);
                     }
                     else
                     {
                         //Check against front or back side
                         Utility.GetClosestPolygonHit(ray, polygons,
-                            ref primHit, ref polyHit,
-                            ref closest, 2);
+                            out primHit, out polyHit,
+                            out closest, 2);
                     }
                 }
                 else
@@ -169,22 +169,22 @@ namespace WizEd.Plugins.Edit.ObjShooter
                     {
                         //Check for intersection with front side only
                         Utility.GetClosestPolygonHit(ray, polygons,
-                            ref primHit, ref polyHit,
-                            ref closest, 0);
+                            out primHit, out polyHit,
+                            out closest, 0);
                     }
                     else if (radBackFace.Checked)
                     {
                         //Check for intersection with back side only
                         Utility.GetClosestPolygonHit(ray, polygons,
-                            ref primHit, ref polyHit,
-                            ref closest, 1);
+                            out primHit, out polyHit,
+                            out closest, 1);
                     }
                     else
                     {
                         //Check against front or back side
                         Utility.GetClosestPolygonHit(ray, polygons,
-                            ref primHit, ref polyHit,
-                            ref closest, 2);
+                            out primHit, out polyHit,
+                            out closest, 2);
                     }
                 }
 

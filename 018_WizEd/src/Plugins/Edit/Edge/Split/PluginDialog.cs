@@ -34,8 +34,8 @@ namespace WizEd.Plugins.Edit.Edge.Split
             var addedEdges = new List<WizEd.Core.Edge>();
             foreach (var edge in Selection.EdgeList)
             {
-                var v1 = edge.v1;
-                var v2 = edge.v2;
+                var v1 = edge.Vertex1;
+                var v2 = edge.Vertex2;
                 var vVec1 = new Vector3(v1.X, v1.Y, v1.Z);
                 var vVec2 = new Vector3(v2.X, v2.Y, v2.Z);
 
@@ -59,7 +59,7 @@ namespace WizEd.Plugins.Edit.Edge.Split
                 }
 
                 // Chain the sub-edges v1, new points, v2, so that n splits give n edges.
-                var prev = edge.v1;
+                var prev = edge.Vertex1;
 
                 foreach (var v in splitVerts)
                 {
@@ -67,7 +67,7 @@ namespace WizEd.Plugins.Edit.Edge.Split
                     addedEdges.Add(new WizEd.Core.Edge(edge.ParentPrimitive, prev, v));
                     prev = v;
                 }
-                addedEdges.Add(new WizEd.Core.Edge(edge.ParentPrimitive, prev, edge.v2));
+                addedEdges.Add(new WizEd.Core.Edge(edge.ParentPrimitive, prev, edge.Vertex2));
 
                 foreach (var poly in edge.ParentPrimitive.PolygonList)
                 {
@@ -75,8 +75,8 @@ namespace WizEd.Plugins.Edit.Edge.Split
                     PolyVertex uv2 = null;
                     foreach (var uv in poly.Vertices)
                     {
-                        if (uv.VID == edge.v1.ID) uv1 = uv;
-                        if (uv.VID == edge.v2.ID) uv2 = uv;
+                        if (uv.VID == edge.Vertex1.ID) uv1 = uv;
+                        if (uv.VID == edge.Vertex2.ID) uv2 = uv;
                     }
 
                     // A polygon holding both endpoints is taken to have them next to each other in
