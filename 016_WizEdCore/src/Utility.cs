@@ -296,14 +296,14 @@ namespace WizEd.Core
 
             tris = new Vector3[3];
             tris[0] = new Vector3(radius, 0f, -radius); //bottom face
-            tris[1] = new Vector3(radius, height, -radius);
-            tris[2] = new Vector3(-radius, height, -radius);
+            tris[1] = new Vector3(-radius, height, -radius);
+            tris[2] = new Vector3(radius, height, -radius);
             list.Add(tris);
 
             tris = new Vector3[3];
             tris[0] = new Vector3(radius, 0f, -radius);
-            tris[1] = new Vector3(-radius, height, -radius);
-            tris[2] = new Vector3(-radius, 0f, -radius);
+            tris[1] = new Vector3(-radius, 0f, -radius);
+            tris[2] = new Vector3(-radius, height, -radius);
             list.Add(tris);
 
             tris = new Vector3[3];
