@@ -146,25 +146,17 @@ namespace File.ZALRATOR {
 			}, child => {
 				switch (child) {
 					case "ANIMATIONS":
-						ZALRATORFile.ReadElement(reader, "ObjInfo.ReadAnimations()", null, item => {
-							if (item != "ANIMATION") {
-								return false;
-							}
+						ZALRATORFile.ReadItems(reader, "ObjInfo.ReadAnimations()", "ANIMATION", () => {
 							var animation = new ObjAnimation();
 							animation.ReadXML(reader);
 							animations.Add(animation);
-							return true;
 						});
 						break;
 					case "CUSTOMVARS":
-						ZALRATORFile.ReadElement(reader, "ObjInfo.ReadCustomVars()", null, item => {
-							if (item != "CUSTOMVAR") {
-								return false;
-							}
+						ZALRATORFile.ReadItems(reader, "ObjInfo.ReadCustomVars()", "CUSTOMVAR", () => {
 							var customvar = new CustomVar();
 							customvar.ReadXML(reader);
 							customVars.Add(customvar);
-							return true;
 						});
 						break;
 					case "CHARACTER":

@@ -22,14 +22,10 @@ namespace File.ZALRATOR {
 		public ZALRATORFile(Stream stream) {
 			XmlReader reader = XmlReader.Create(stream);
 			reader.MoveToContent();
-			ReadElement(reader, "ZALRATORFile.ReadXML()", null, child => {
-				if (child != "OBJINFO") {
-					return false;
-				}
+			ReadItems(reader, "ZALRATORFile.ReadXML()", "OBJINFO", () => {
 				ObjInfo info = new ObjInfo();
 				info.ReadXML(reader);
 				objInfos.Add(info);
-				return true;
 			});
 		}
 
@@ -46,6 +42,19 @@ namespace File.ZALRATOR {
 				writer.WriteEndElement();
 				writer.WriteEndDocument();
 			}
+		}
+
+		/// <summary>
+		/// Reads a list element: read is called on each child named item.
+		/// </summary>
+		internal static void ReadItems(XmlReader reader, string owner, string item, Action read) {
+			ReadElement(reader, owner, null, child => {
+				if (child != item) {
+					return false;
+				}
+				read();
+				return true;
+			});
 		}
 
 		/// <summary>
