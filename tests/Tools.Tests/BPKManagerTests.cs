@@ -23,7 +23,7 @@ namespace Tools.Tests
 			foreach (var f in files)
 			{
 				Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(path, f.file)));
-				File.WriteAllText(Path.Combine(path, f.file), f.text);
+				System.IO.File.WriteAllText(Path.Combine(path, f.file), f.text);
 			}
 			return path;
 		}
@@ -32,7 +32,7 @@ namespace Tools.Tests
 		string Zip(string name, params (string file, string text)[] files)
 		{
 			string path = Path.Combine(dir, name);
-			using (var zip = new ZipOutputStream(File.Create(path)))
+			using (var zip = new ZipOutputStream(System.IO.File.Create(path)))
 				foreach (var f in files)
 				{
 					zip.PutNextEntry(new ZipEntry(f.file) { CompressionMethod = CompressionMethod.Deflated });

@@ -10,7 +10,7 @@ namespace Tools.Tests
 		static BMFont Font()
 		{
 			string path = Path.Combine(Ui.TempDir(), "f.fnt");
-			File.WriteAllLines(path, new[] {
+			System.IO.File.WriteAllLines(path, new[] {
 				"info face=\"Arial\" size=32",
 				"common lineHeight=20 base=16 scaleW=256 scaleH=256 pages=1",
 				"page id=0 file=\"f_0.png\"",

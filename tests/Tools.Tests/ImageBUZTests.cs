@@ -41,7 +41,7 @@ namespace Tools.Tests
 
 			BUZFile raw = Load(path);
 			Assert.Equal(new[] { BUZFile.FormatType.RAW, BUZFile.FormatType.PNG }, raw.Chunks.Select(c => c.Type).ToArray());
-			Assert.Equal(new byte[] { 0x80, 20, 0, 10, 0, 4, 2, 0 }, File.ReadAllBytes(path).Take(8));
+			Assert.Equal(new byte[] { 0x80, 20, 0, 10, 0, 4, 2, 0 }, System.IO.File.ReadAllBytes(path).Take(8));
 			Assert.Equal(Pixels(image), Pixels(raw.Image));
 
 			// Kept as it is, the PNG chunk alone is what gets decoded.

@@ -37,7 +37,7 @@ namespace Tools.Tests
 		[Fact]
 		public void RebindingAKeyIsSavedToControlCfg() => InDir(() =>
 		{
-			File.WriteAllBytes("control.cfg", Cfg(("Version", 3), ("Jump", 32), ("Fire", 17)));
+			System.IO.File.WriteAllBytes("control.cfg", Cfg(("Version", 3), ("Jump", 32), ("Fire", 17)));
 			using (var form = new frmControlConfig())
 			{
 				form.Show();
@@ -48,7 +48,7 @@ namespace Tools.Tests
 				Assert.Equal("70", fire.Text);
 				flp.Controls.OfType<Button>().Single(b => b.Text == "Save Changes").PerformClick();
 			}
-			Assert.Equal(Cfg(("Version", 3), ("Jump", 32), ("Fire", 70)), File.ReadAllBytes("control.cfg"));
+			Assert.Equal(Cfg(("Version", 3), ("Jump", 32), ("Fire", 70)), System.IO.File.ReadAllBytes("control.cfg"));
 		});
 
 		[Fact]

@@ -16,10 +16,10 @@ namespace Tools.Tests
 			string dir = Ui.TempDir();
 			string host = Path.Combine(dir, "host.md3"), gun = Path.Combine(dir, "gun.md3");
 			string keep = Path.Combine(dir, "keep.txt"), saved = Path.Combine(dir, "saved.md3");
-			File.WriteAllBytes(host, ModelTests.MD3("host", 4, "tag_weapon", 2));
-			File.WriteAllBytes(gun, ModelTests.MD3("gun", 1, "tag_flash", 1));
+			System.IO.File.WriteAllBytes(host, ModelTests.MD3("host", 4, "tag_weapon", 2));
+			System.IO.File.WriteAllBytes(gun, ModelTests.MD3("gun", 1, "tag_flash", 1));
 			// Indices of the frames to keep, read up to the first line that is not a number.
-			File.WriteAllLines(keep, new[] { "0", "2", "end", "1" });
+			System.IO.File.WriteAllLines(keep, new[] { "0", "2", "end", "1" });
 			Action<Form> pickTag = f =>
 			{
 				Ui.Field<ListBox>(f, "lstTags").SelectedIndex = 0;

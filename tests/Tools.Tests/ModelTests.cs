@@ -28,7 +28,7 @@ namespace Tools.Tests
 		static string Save(byte[] data, string name)
 		{
 			string path = Path.Combine(Ui.TempDir(), name);
-			File.WriteAllBytes(path, data);
+			System.IO.File.WriteAllBytes(path, data);
 			return path;
 		}
 
@@ -70,7 +70,7 @@ namespace Tools.Tests
 			byte[] data = MD3("head\0\u00e9", 2, "tag_head", 1);
 			string path = Save(data, "head.md3"), copy = path + ".out.md3";
 			new MD3File(path).Save(copy);
-			Assert.Equal(data, File.ReadAllBytes(copy));
+			Assert.Equal(data, System.IO.File.ReadAllBytes(copy));
 		}
 
 		/// <summary>68-byte header, texcoords at 68, triangles at 80, one frame of three vertices at 92, end at 144.</summary>
@@ -93,7 +93,7 @@ namespace Tools.Tests
 			var md2 = new MD2File(path);
 			Assert.Equal(7, md2.frames[0].vertices[1].n);
 			md2.Save(copy);
-			Assert.Equal(data, File.ReadAllBytes(copy));
+			Assert.Equal(data, System.IO.File.ReadAllBytes(copy));
 		}
 
 		[Fact]
