@@ -11,6 +11,7 @@ namespace ObjInfoEditor
     using Model.MD3;
     using Model.MS3D;
     using DeleDCE.Core.SceneObjects;
+    using Color = System.Drawing.Color;
 
     /// <summary>
     /// Edits one Character in place. Every change goes straight into the object passed to the

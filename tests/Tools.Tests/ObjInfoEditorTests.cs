@@ -1,0 +1,159 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using File.ZALRATOR;
+using ObjInfoEditor;
+using Xunit;
+
+namespace Tools.Tests
+{
+	public class ObjInfoEditorTests
+	{
+		// A package folder with the sample as main.zalrator and a one-frame MD2 model as models/player.md2.
+		static string MakePackage()
+		{
+			string dir = Ui.TempDir();
+			Directory.CreateDirectory(Path.Combine(dir, "models"));
+			System.IO.File.WriteAllText(Path.Combine(dir, "main.zalrator"), FileZALRATORTests.Sample);
+			using (var md2 = new BinaryWriter(System.IO.File.Create(Path.Combine(dir, "models", "player.md2"))))
+			{
+				// ident, version, skin size, frame size, counts (skins, vertices, st, tris, glcmds, frames), offsets
+				foreach (int v in new[] { 0x32504449, 8, 8, 8, 40, 0, 0, 0, 0, 0, 1, 68, 68, 68, 68, 68, 108 })
+					md2.Write(v);
+				md2.Write(new byte[40]);
+			}
+			return Path.Combine(dir, "main.zalrator");
+		}
+
+		// Starts the editor on a file as Main does, without its message loop.
+		static frmObjInfoEdit Open(string path)
+		{
+			Program.Open(path);
+			var form = new frmObjInfoEdit(Program.configFile.objInfos);
+			form.Show();
+			return form;
+		}
+
+		static readonly Action<Form> Yes = box => box.Controls.OfType<Button>().First(b => b.Text == "Yes").PerformClick();
+
+		[Fact]
+		public void AddAnObjectSaveAndReopen()
+		{
+			string path = MakePackage();
+			using (var form = Open(path))
+			{
+				Ui.Click(form, "cmdObjInfoAdd");
+				Ui.Field<ListBox>(form, "lstObjInfos").SelectedIndex = 2;
+				Ui.Field<TextBox>(form, "txtObjInfoName").Text = "Box";
+				Ui.Field<TextBox>(form, "txtMapNum").Text = "9";
+				Ui.Field<TextBox>(form, "txtFilename").Text = "box.md3";
+				Ui.Field<TextBox>(form, "txtRadius").Text = "12.5";
+				Ui.Field<TextBox>(form, "txtHeight").Text = "20";
+				Ui.Field<CheckBox>(form, "chkNoGravity").Checked = true;
+				Ui.Field<CheckBox>(form, "chkPolyObj").Checked = true;
+				Ui.Field<CheckBox>(form, "chkBouncy").Checked = true;
+				Ui.Field<CheckBox>(form, "chkPolyObj").Checked = false;
+				// Mono's grid cannot commit its new row, so an existing variable is edited.
+				Ui.Field<ListBox>(form, "lstObjInfos").SelectedIndex = 0;
+				var grid = Ui.Field<DataGridView>(form, "dgvCustomVars");
+				grid.CurrentCell = grid.Rows[0].Cells["Value"];
+				grid.BeginEdit(false);
+				grid.EditingControl.Text = "blue";
+				grid.EndEdit();
+				Ui.Field<ToolStripMenuItem>(form, "saveToolStripMenuItem").PerformClick();
+			}
+
+			Program.Open(path);
+			ObjInfo box = Program.configFile.objInfos[2];
+			Assert.Equal("9:Box", box.ToString());
+			Assert.Equal("box.md3", box.FileName);
+			Assert.Equal(12.5f, box.Radius);
+			Assert.Equal(20f, box.Height);
+			Assert.True(box.Flags_NOGRAVITY);
+			Assert.False(box.Flags_POLYOBJ || box.Flags_BOUNCY);
+			Assert.Equal("blue", Program.configFile.objInfos[0].customVars.Single().Value);
+		}
+
+		[Fact]
+		public void EditAnimationsWithModelPreview()
+		{
+			string path = MakePackage();
+			using (var form = Open(path))
+			{
+				using (new Dialogs(anim =>
+				{
+					Ui.Click(anim, "cmdAnimationAdd");
+					Ui.Click(anim, "cmdStateAdd");
+					Ui.Field<TextBox>(anim, "txtFrameNum").Text = "3";
+					Ui.Field<TextBox>(anim, "txtDuration").Text = "5";
+					Ui.Field<ComboBox>(anim, "cboNextAnimation").SelectedIndex = 0;
+					Ui.Field<ComboBox>(anim, "cboNextState").SelectedIndex = 1;
+					Ui.Click(anim, "cmdPreviewPlay");
+					Application.DoEvents();
+					Ui.Click(anim, "cmdPreviewStop");
+					Ui.Field<ToolStripMenuItem>(anim, "saveToolStripMenuItem").PerformClick();
+					anim.Close();
+				}))
+					Ui.Click(form, "cmdEditAnimations");
+			}
+
+			Program.Open(path);
+			ObjAnimation added = Program.configFile.objInfos[0].animations[1];
+			Assert.Equal("New Animation1", added.Name);
+			Assert.Equal(new[] { "New State1 0 8 1:1", "New State2 3 5 0:1" },
+				added.states.Select(s => s.Name + " " + s.Frame + " " + s.Tics + " " + s.NextAnimation + ":" + s.NextState));
+		}
+
+		[Fact]
+		public void CharacterInfoAddRemoveAndSave()
+		{
+			string path = MakePackage();
+			using (var form = Open(path))
+			{
+				Assert.True(Ui.Field<Button>(form, "cmdCharacterInfo").Enabled);
+				using (new Dialogs(info =>
+				{
+					using (new Dialogs(Yes))
+						Ui.Click(info, "cmdCharSoundDelete");
+					Ui.Click(info, "cmdCharSoundAdd");
+					Ui.Field<TextBox>(info, "txtCharOldSoundName").Text = "die.wav";
+					Ui.Field<TextBox>(info, "txtCharNewSoundName").Text = "fall.wav";
+					Ui.Click(info, "cmdSkinAdd");
+					Ui.Field<ListBox>(info, "lstCostumes").SelectedIndex = 1;
+					Ui.Field<TextBox>(info, "txtSkinName").Text = "Blue";
+					Ui.Click(info, "cmdSkinSoundAdd");
+					Ui.Field<TextBox>(info, "txtSkinOldSound").Text = "step.wav";
+					Ui.Click(info, "cmdSkinMaterialAdd");
+					Ui.Field<TextBox>(info, "txtSkinNewMaterial").Text = "blue.buz";
+					Ui.Field<ToolStripMenuItem>(info, "saveToolStripMenuItem").PerformClick();
+					info.Close();
+				}))
+					Ui.Click(form, "cmdCharacterInfo");
+			}
+
+			Program.Open(path);
+			Character hero = Program.configFile.objInfos[0].CharacterInfo;
+			Assert.Equal("die.wav->fall.wav", string.Join(";", hero.Sounds));
+			Assert.Equal("Red;Blue", string.Join(";", hero.Costumes));
+			Assert.Equal("step.wav->", string.Join(";", hero.Costumes[1].Sounds));
+			Assert.Equal("blue.buz", hero.Costumes[1].MaterialOverrides.Single().NewName);
+		}
+
+		[Fact]
+		public void SaveOfANewFileAsksForTheName()
+		{
+			string path = Path.Combine(Ui.TempDir(), "new.zalrator");
+			using (var form = Open(null))
+			{
+				Ui.Click(form, "cmdObjInfoAdd");
+				using (new Dialogs(Dialogs.File(path)))
+					Ui.Field<ToolStripMenuItem>(form, "saveToolStripMenuItem").PerformClick();
+			}
+
+			Assert.Equal(path, Program.configFile.FileName);
+			Program.Open(path);
+			Assert.Equal("New Object Info", Program.configFile.objInfos.Single().Name);
+		}
+	}
+}
