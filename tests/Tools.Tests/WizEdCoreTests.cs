@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -54,7 +53,8 @@ namespace Tools.Tests
 
 			g.PopRedo();
 			ObjSpawn back = Assert.Single(g.CurrentBOP.objSpawns);
-			Assert.Equal(new[] { 5f, 1f, 2f, 3f }, new[] { back.MapNum }.Select(m => (float)m).Concat(back.Position));
+			Assert.Equal(5, back.MapNum);
+			Assert.Equal(new[] { 1f, 2f, 3f }, back.Position);
 			Assert.Equal("Roof", Assert.Single(g.CurrentDXS.Scenes[0].Primitives).Name);
 			Assert.Equal("level.dxs", g.CurrentDXS.Path);
 			Assert.Equal("level.bop", g.CurrentBOP.FileName);
