@@ -24,7 +24,7 @@ namespace Tools.Tests
 		{
 			string dir = Ui.TempDir(), level = Path.Combine(dir, "level.dxs");
 			// Vertex 2 sits on vertex 1; (3,0,1) repeats (0,1,3); (0,4) has too few corners.
-			File.WriteAllText(level, SceneObjectsTests.Scene(
+			System.IO.File.WriteAllText(level, SceneObjectsTests.Scene(
 				"<category name=\"Default\">" + Mat(0, "Stone", true) + Mat(1, "Unused", false) + "</category>\n" +
 				"<category name=\"Empty\">" + Mat(2, "Orphan", false) + "</category>\n",
 				Prim(0, "Floor", "<vertices>" + V(0, 0, 0) + V(1, 1, 0) + V(2, 1, 0) + V(3, 1, 1) + V(4, 0, 1) + "</vertices>\n<polygons>" +

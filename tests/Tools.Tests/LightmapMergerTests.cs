@@ -18,10 +18,10 @@ namespace Tools.Tests
 		public void GoCopiesLightmapUVsIntoUV1AndGivesTheMatchingPolygonsALightmappedMaterial()
 		{
 			string dir = Ui.TempDir(), dest = Path.Combine(dir, "dest.dxs"), lightmap = Path.Combine(dir, "lightmap.dxs");
-			File.WriteAllText(dest, Level("0", "u0=\"0\" v0=\"0\"", "u0=\"4\" v0=\"0\"", "u0=\"4\" v0=\"4\"", "u0=\"0\" v0=\"4\""));
+			System.IO.File.WriteAllText(dest, Level("0", "u0=\"0\" v0=\"0\"", "u0=\"4\" v0=\"0\"", "u0=\"4\" v0=\"4\"", "u0=\"0\" v0=\"4\""));
 			// Positions are matched after rounding to three decimals.
-			File.WriteAllText(lightmap, Level("0.0004", "u0=\"0.0625\" v0=\"0.0625\"", "u0=\"0.4375\" v0=\"0.0625\"", "u0=\"0.4375\" v0=\"0.4375\"", "u0=\"0.0625\" v0=\"0.4375\""));
-			string lightmapBefore = File.ReadAllText(lightmap);
+			System.IO.File.WriteAllText(lightmap, Level("0.0004", "u0=\"0.0625\" v0=\"0.0625\"", "u0=\"0.4375\" v0=\"0.0625\"", "u0=\"0.4375\" v0=\"0.4375\"", "u0=\"0.0625\" v0=\"0.4375\""));
+			string lightmapBefore = System.IO.File.ReadAllText(lightmap);
 
 			using (var form = new LightmapMerger.Form1())
 			{
@@ -35,7 +35,7 @@ namespace Tools.Tests
 				}
 			}
 
-			Assert.Equal(lightmapBefore, File.ReadAllText(lightmap));
+			Assert.Equal(lightmapBefore, System.IO.File.ReadAllText(lightmap));
 			Scene scene = SceneObjectsTests.Open(dest).Scenes[0];
 			Material copy = scene.Materials.GetMaterialByID(1);
 			Assert.Equal(new[] { "Stone", "Stone" }, scene.Materials.Categories.Single().Materials.Select(m => m.Name));

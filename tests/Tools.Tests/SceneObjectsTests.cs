@@ -93,7 +93,7 @@ namespace Tools.Tests
 		public void OpeningAFileThatIsNoSceneThrowsSoNothingIsSavedOverIt()
 		{
 			string path = Path.Combine(Ui.TempDir(), "x.dxs");
-			File.WriteAllText(path, "<materials/>");
+			System.IO.File.WriteAllText(path, "<materials/>");
 			Assert.Throws<XmlException>(() => Open(path));
 		}
 	}
