@@ -68,6 +68,15 @@ namespace Tools.Tests
 			return dxs.Scenes[0];
 		}
 
+		/// <summary>Shows an import form and picks the file through its Browse button's file dialog.</summary>
+		static Form Browse(Form form, string file)
+		{
+			form.Show();
+			using (new Dialogs(Dialogs.File(file)))
+				Ui.Click(form, "cmdBrowse");
+			return form;
+		}
+
 		static string Vids(Polygon p) => string.Join(",", p.Vertices.Select(v => v.VID));
 
 		static void Near(float[] expected, float[] actual)
@@ -269,11 +278,8 @@ namespace Tools.Tests
 			System.IO.File.WriteAllText(cfg, "object 12\nx = 128\nz = -64\nupy = 1\n\nobject 3\nx = 16\n\nobject 12\ny = 5\n");
 			var bop = new BOPFile();
 			Load(SelectionModeEnum.Object, bop);
-			using (Form form = ((IImportExportPlugin)Make("WizEd.Plugins.IO.CFG")).Import())
+			using (Form form = Browse(((IImportExportPlugin)Make("WizEd.Plugins.IO.CFG")).Import(), cfg))
 			{
-				form.Show();
-				using (new Dialogs(Dialogs.File(cfg)))
-					Ui.Click(form, "cmdBrowse");
 				Ui.Field<ListBox>(form, "lstObjectTypes").SetSelected(1, false);
 				Ui.Click(form, "cmdImport");
 			}
@@ -305,11 +311,8 @@ namespace Tools.Tests
 
 			level = Load(SelectionModeEnum.Primitive, null, Floor(0));
 			level.Materials.Categories.Add(Category("Default", "Stone", 5));
-			using (Form form = io.Import())
+			using (Form form = Browse(io.Import(), file))
 			{
-				form.Show();
-				using (new Dialogs(Dialogs.File(file)))
-					Ui.Click(form, "cmdBrowse");
 				Ui.Click(form, "cmdImport");
 			}
 
@@ -335,11 +338,8 @@ namespace Tools.Tests
 			System.IO.File.WriteAllBytes(lump, new byte[] { 0x40, 0, 0xE0, 0xFF, 0x5A, 0, 1, 0, 7, 0, 0x80, 0, 0, 1, 0, 0, 0xD1, 7, 7, 0 });
 			var bop = new BOPFile();
 			Load(SelectionModeEnum.Object, bop);
-			using (Form form = ((IImportExportPlugin)Make("WizEd.Plugins.IO.THINGS")).Import())
+			using (Form form = Browse(((IImportExportPlugin)Make("WizEd.Plugins.IO.THINGS")).Import(), lump))
 			{
-				form.Show();
-				using (new Dialogs(Dialogs.File(lump)))
-					Ui.Click(form, "cmdBrowse");
 				Ui.Field<TextBox>(form, "txtOldType").Text = "1";
 				Ui.Field<TextBox>(form, "txtNewType").Text = "4343";
 				Ui.Click(form, "cmdAdd");
