@@ -10,6 +10,8 @@ using OpenTK;
 using OpenTK.Graphics;
 using OpenTK.Graphics.OpenGL;
 using OpenTK.Input;
+using MouseEventArgs = System.Windows.Forms.MouseEventArgs;
+using Color = System.Drawing.Color;
 using System.Drawing.Imaging;
 
 using Model.MS3D;
@@ -1008,7 +1010,7 @@ namespace WizEd
 						primitivePolyLookup.Add(p, p.PolygonList.ToList());
 					}
 
-					Utility.GetClosestPolygonHit(ray, primitivePolyLookup, ref hitPrimitive, ref hitPolygon, ref hitDistance);
+					Utility.GetClosestPolygonHit(ray, primitivePolyLookup, out hitPrimitive, out hitPolygon, out hitDistance);
 
 					if (hitPolygon != null)
 					{
@@ -1158,7 +1160,7 @@ namespace WizEd
 								primitivePolyLookup.Add(p, p.PolygonList.ToList());
 							}
 
-							Utility.GetClosestPolygonHit(ray, primitivePolyLookup, ref hitPrimitive, ref hitPoly, ref distance);
+							Utility.GetClosestPolygonHit(ray, primitivePolyLookup, out hitPrimitive, out hitPoly, out distance);
 
 							selectedPoly = hitPoly;
 						}
@@ -1175,7 +1177,7 @@ namespace WizEd
                                 primitivePolyLookup.Add(p, p.PolygonList.ToList());
                             }
 
-                            Utility.GetClosestPolygonHit(ray, primitivePolyLookup, ref hitPrimitive, ref hitPoly, ref distance);
+                            Utility.GetClosestPolygonHit(ray, primitivePolyLookup, out hitPrimitive, out hitPoly, out distance);
 
                             if (hitPoly != null)
                             {
@@ -1249,7 +1251,7 @@ namespace WizEd
 							{
 								//Left-Right
 								Matrix4 rotMatrix = Matrix4.CreateFromAxisAngle(up, MathHelper.DegreesToRadians(deltaPos.X));
-								angle = Vector3.Transform(angle, rotMatrix);
+								angle = Vector3.TransformPosition(angle, rotMatrix);
 								angle.Normalize();
 								obj.Angle[0] = angle.X;
 								obj.Angle[1] = angle.Y;
@@ -1260,9 +1262,9 @@ namespace WizEd
 								//vup = cross (angle, vup)
 								Vector3 vup = Vector3.Cross(angle, up);
 								Matrix4 rotMatrix = Matrix4.CreateFromAxisAngle(vup, MathHelper.DegreesToRadians(-deltaPos.Y));
-								up = Vector3.Transform(up, rotMatrix);
+								up = Vector3.TransformPosition(up, rotMatrix);
 								up.Normalize();
-								angle = Vector3.Transform(angle, rotMatrix);
+								angle = Vector3.TransformPosition(angle, rotMatrix);
 								angle.Normalize();
 								obj.Up[0] = up.X;
 								obj.Up[1] = up.Y;
@@ -1279,7 +1281,7 @@ namespace WizEd
 								// A middle drag rolls the up vector around the facing direction;
 								// the facing is left as it is.
 								Matrix4 rotMatrix = Matrix4.CreateFromAxisAngle(angle, MathHelper.DegreesToRadians(deltaPos.X));
-								up = Vector3.Transform(up, rotMatrix);
+								up = Vector3.TransformPosition(up, rotMatrix);
 								up.Normalize();
 								obj.Up[0] = up.X;
 								obj.Up[1] = up.Y;
@@ -1360,7 +1362,7 @@ namespace WizEd
             foreach (ObjSpawn o in objSpawns)
             {
                 float intersectionDistance = 0.0f;
-                if (Utility.RayIntersectsObject(o, ray, ref intersectionDistance))
+                if (Utility.RayIntersectsObject(o, ray, out intersectionDistance))
                 {
                     // The null check accepts the first hit even though bestDistance starts at 0.
                     // With no hit the result is null and a distance of 0.
@@ -1460,7 +1462,7 @@ namespace WizEd
 						primitivePolyLookup.Add(p, p.PolygonList.ToList());
 					}
 
-					Utility.GetClosestPolygonHit(ray, primitivePolyLookup, ref hitPrimitive, ref hitPoly, ref distance);
+					Utility.GetClosestPolygonHit(ray, primitivePolyLookup, out hitPrimitive, out hitPoly, out distance);
 
 					if (hitPrimitive != null)
 					{

@@ -1,0 +1,24 @@
+using System;
+using System.Runtime.CompilerServices;
+using System.Windows.Forms;
+
+[assembly: InternalsVisibleTo("Tools.Tests")]
+
+namespace WizEd
+{
+	static class Program
+	{
+		/// <summary>
+		/// The main entry point for the application. The plug-ins are loaded before the main window,
+		/// which builds its menus and side panel from them.
+		/// </summary>
+		[STAThread]
+		static void Main()
+		{
+			Application.EnableVisualStyles();
+			Application.SetCompatibleTextRenderingDefault(false);
+			PluginManager.LoadPlugins();
+			Application.Run(new frmMain());
+		}
+	}
+}
