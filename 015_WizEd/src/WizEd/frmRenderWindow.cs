@@ -908,14 +908,14 @@ namespace WizEd
 			GL.Begin(PrimitiveType.Lines);
 			foreach (Edge edge in Selection.EdgeList)
 			{
-				GL.Vertex3(edge.v1.X, edge.v1.Y, edge.v1.Z);
-				GL.Vertex3(edge.v2.X, edge.v2.Y, edge.v2.Z);
+				GL.Vertex3(edge.Vertex1.X, edge.Vertex1.Y, edge.Vertex1.Z);
+				GL.Vertex3(edge.Vertex2.X, edge.Vertex2.Y, edge.Vertex2.Z);
 			}
 			if (selectedEdge != null)
 			{
 				GL.Color3(Color.Blue);
-				GL.Vertex3(selectedEdge.v1.X, selectedEdge.v1.Y, selectedEdge.v1.Z);
-				GL.Vertex3(selectedEdge.v2.X, selectedEdge.v2.Y, selectedEdge.v2.Z);
+				GL.Vertex3(selectedEdge.Vertex1.X, selectedEdge.Vertex1.Y, selectedEdge.Vertex1.Z);
+				GL.Vertex3(selectedEdge.Vertex2.X, selectedEdge.Vertex2.Y, selectedEdge.Vertex2.Z);
 			}
 			GL.End();
 			// The line width is put back to 1 so later line passes draw thin.
@@ -990,7 +990,7 @@ namespace WizEd
                 _mouseDownPosition.X = e.X;
                 _mouseDownPosition.Y = e.Y;
 
-				if (Selection.SelectMode == SelectionModeEnum.ObjSpawn && Selection.CurrentObjToSpawn != null
+				if (Selection.SelectMode == SelectionModeEnum.Object && Selection.CurrentObjToSpawn != null
 					&& MainForm.chkPlacePolyHit.Checked)
 				{
 					// The undo state is saved before the spawn so the placement can be undone in
@@ -1212,7 +1212,7 @@ namespace WizEd
                                 }
                             }
                         }
-                        else if (Selection.SelectMode == SelectionModeEnum.ObjSpawn)
+                        else if (Selection.SelectMode == SelectionModeEnum.Object)
                         {
                             Vector3[] ray = UnProjectMouse(e.X, e.Y);
                             ObjSpawn hitObject = null;
@@ -1239,7 +1239,7 @@ namespace WizEd
 				Point deltaPos = new Point(e.X - _mouseDownPosition.X, e.Y - _mouseDownPosition.Y);
 
 				//Rotation Mode
-				if (Selection.SelectMode == SelectionModeEnum.ObjSpawn)
+				if (Selection.SelectMode == SelectionModeEnum.Object)
 				{
 					foreach (ObjSpawn obj in Selection.ObjectList)
 					{
@@ -1494,7 +1494,7 @@ namespace WizEd
                             Selection.PrimitiveList.Clear();
                         else if (Selection.SelectMode == SelectionModeEnum.Edge)
                             Selection.EdgeList.Clear();
-                        else if (Selection.SelectMode == SelectionModeEnum.ObjSpawn)
+                        else if (Selection.SelectMode == SelectionModeEnum.Object)
                             Selection.ObjectList.Clear();
 					}
 					if (!Selection.VertexList.Contains(selectedVert))
@@ -1523,7 +1523,7 @@ namespace WizEd
                             Selection.PrimitiveList.Clear();
                         else if (Selection.SelectMode == SelectionModeEnum.Edge)
                             Selection.EdgeList.Clear();
-                        else if (Selection.SelectMode == SelectionModeEnum.ObjSpawn)
+                        else if (Selection.SelectMode == SelectionModeEnum.Object)
                             Selection.ObjectList.Clear();
 					}
 					if (Selection.PolygonList.Contains(selectedPoly))
@@ -1548,7 +1548,7 @@ namespace WizEd
                             Selection.PrimitiveList.Clear();
                         else if (Selection.SelectMode == SelectionModeEnum.Edge)
                             Selection.EdgeList.Clear();
-                        else if (Selection.SelectMode == SelectionModeEnum.ObjSpawn)
+                        else if (Selection.SelectMode == SelectionModeEnum.Object)
                             Selection.ObjectList.Clear();
                     }
 
@@ -1584,7 +1584,7 @@ namespace WizEd
                             Selection.PrimitiveList.Clear();
                         else if (Selection.SelectMode == SelectionModeEnum.Edge)
                             Selection.EdgeList.Clear();
-                        else if (Selection.SelectMode == SelectionModeEnum.ObjSpawn)
+                        else if (Selection.SelectMode == SelectionModeEnum.Object)
                             Selection.ObjectList.Clear();
                     }
 
