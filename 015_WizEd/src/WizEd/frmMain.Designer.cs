@@ -291,28 +291,28 @@ namespace WizEd
 		private System.Windows.Forms.MenuStrip menuStrip;
 		private System.Windows.Forms.ToolStripMenuItem mnuFile;
 		private System.Windows.Forms.ToolStripMenuItem mnuOpen;
-		internal System.Windows.Forms.ToolStripMenuItem mnuSave;
+		private System.Windows.Forms.ToolStripMenuItem mnuSave;
 		private System.Windows.Forms.ToolStripMenuItem mnuPackages;
 		private System.Windows.Forms.ToolStripMenuItem mnuExit;
 		private System.Windows.Forms.ToolStripMenuItem mnuEdit;
-		internal System.Windows.Forms.ToolStripMenuItem mnuUndo;
-		internal System.Windows.Forms.ToolStripMenuItem mnuRedo;
-		internal System.Windows.Forms.ToolStripMenuItem mnuMode;
+		private System.Windows.Forms.ToolStripMenuItem mnuUndo;
+		private System.Windows.Forms.ToolStripMenuItem mnuRedo;
+		private System.Windows.Forms.ToolStripMenuItem mnuMode;
 		private System.Windows.Forms.ToolStripMenuItem mnuModePrimitive;
 		private System.Windows.Forms.ToolStripMenuItem mnuModePolygon;
 		private System.Windows.Forms.ToolStripMenuItem mnuModeEdge;
 		private System.Windows.Forms.ToolStripMenuItem mnuModeVertex;
 		private System.Windows.Forms.ToolStripMenuItem mnuModeObject;
-		internal System.Windows.Forms.ToolStripMenuItem mnuImport;
-		internal System.Windows.Forms.ToolStripMenuItem mnuExport;
+		private System.Windows.Forms.ToolStripMenuItem mnuImport;
+		private System.Windows.Forms.ToolStripMenuItem mnuExport;
 		private System.Windows.Forms.ToolStripMenuItem mnuWindow;
 		private System.Windows.Forms.ToolStripMenuItem mnuNewView;
 		private System.Windows.Forms.Panel pnlSide;
 		internal System.Windows.Forms.PropertyGrid pgObject;
-		internal System.Windows.Forms.FlowLayoutPanel pnlPlugins;
+		private System.Windows.Forms.FlowLayoutPanel pnlPlugins;
 		internal System.Windows.Forms.TextBox txtPlacePolyTranslate;
 		private System.Windows.Forms.Label lblPlacePolyTranslate;
 		internal System.Windows.Forms.CheckBox chkPlacePolyHit;
-		internal System.Windows.Forms.ListBox lstObjects;
+		private System.Windows.Forms.ListBox lstObjects;
 	}
 }

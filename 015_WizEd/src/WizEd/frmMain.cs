@@ -21,7 +21,7 @@ namespace WizEd
 		/// The package list, one path per line. A bare name, so it resolves against the working
 		/// directory.
 		/// </summary>
-		internal const string PackageListFile = "packages.txt";
+		private const string PackageListFile = "packages.txt";
 
 		public frmMain()
 		{
@@ -29,7 +29,6 @@ namespace WizEd
 
 			BPKManager.Load(PackageListFile);
 			Global.Instance.Initialize();
-			lstObjects.DisplayMember = "Name";
 			lstObjects.DataSource = Global.Instance.ObjInfos;
 
 			foreach (IPlugin plugin in PluginManager.Plugins)
@@ -85,7 +84,7 @@ namespace WizEd
 		/// Opens a level: the scene from the .dxs and the object placements from the .bop of the same
 		/// name beside it. A level without a .bop starts with no objects and saves one.
 		/// </summary>
-		internal void OpenLevel(string path)
+		private void OpenLevel(string path)
 		{
 			DXSFile dxs = new DXSFile();
 			dxs.Open(path);
