@@ -3,6 +3,8 @@
 cd "$(dirname "$0")"
 dotnet build Tools.sln -nologo -v q || exit 1
 runner=$(ls "$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')"/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
+# The outside programs that Image.BUZ and BUZMaker start by name are found on PATH (stubs/bin).
+export PATH="$PWD/stubs/bin:$PATH"
 log=$(mktemp)
 MONO_IOMAP=all xvfb-run -a -s "-screen 0 1280x1024x24" mono "$runner" tests/Tools.Tests/bin/Tools.Tests.dll -parallel none -noshadow 2>&1 | tee "$log"
 status=${PIPESTATUS[0]}

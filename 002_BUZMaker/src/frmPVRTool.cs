@@ -208,7 +208,7 @@ namespace BUZMaker
                 opts.RAWEmbed = false;
                 foreach (FormatChunk C in buz.Chunks)
                 {
-                    if (C.Type == BUZFile.FormatType.JPEG)
+                    if (C.Type == BUZFile.FormatType.JPG)
                     {
                         opts.JPGEmbed = true;
                         opts.JPGUseExisting = true;
