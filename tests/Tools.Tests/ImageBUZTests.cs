@@ -12,7 +12,7 @@ namespace Tools.Tests
 	{
 		static readonly string Dir = Ui.TempDir();
 
-		static int[] Pixels(Bitmap b) =>
+		internal static int[] Pixels(Bitmap b) =>
 			Enumerable.Range(0, b.Width * b.Height).Select(i => b.GetPixel(i % b.Width, i / b.Width).ToArgb()).ToArray();
 
 		static BUZFile Load(byte[] data)

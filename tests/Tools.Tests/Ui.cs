@@ -29,6 +29,11 @@ namespace Tools.Tests
 		public static void Key(Control c, Keys key, string handler = "OnKeyDown") =>
 			typeof(Control).GetMethod(handler, Any).Invoke(c, new object[] { new KeyEventArgs(key) });
 
+		/// <summary>Drops files onto a control, as dragging them from a file manager would.</summary>
+		public static void Drop(Control c, params string[] files) =>
+			typeof(Control).GetMethod("OnDragDrop", Any).Invoke(c, new object[] {
+				new DragEventArgs(new DataObject(DataFormats.FileDrop, files), 0, 0, 0, DragDropEffects.All, DragDropEffects.All) });
+
 		public static string TempDir()
 		{
 			string dir = Path.Combine(Path.GetTempPath(), "tools-tests-" + Guid.NewGuid().ToString("N"));
@@ -84,6 +89,16 @@ namespace Tools.Tests
 			object dialog = Ui.Field<CommonDialog>(f, "owner");
 			Ui.Field<ComboBox>(dialog, "fileNameComboBox").Text = path;
 			Ui.Field<Button>(dialog, "openSaveButton").PerformClick();
+		};
+
+		/// <summary>Answers Yes in a message box.</summary>
+		public static readonly Action<Form> Yes = f => f.DialogResult = DialogResult.Yes;
+
+		/// <summary>Picks a folder in Mono's folder dialog.</summary>
+		public static Action<Form> Folder(string path) => f =>
+		{
+			Ui.Field<FolderBrowserDialog>(f, "owner").SelectedPath = path;
+			f.DialogResult = DialogResult.OK;
 		};
 
 		public void Dispose()
