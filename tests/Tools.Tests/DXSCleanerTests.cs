@@ -16,7 +16,7 @@ namespace Tools.Tests
 		static string Prim(int id, string name, string inner) =>
 			$"<primitive id=\"{id}\" name=\"{name}\" type=\"polygon\" visible=\"true\" snap=\"grid\" autoUV=\"false\">\n{inner}</primitive>\n";
 
-		static string Mat(int id, string name, bool used) =>
+		internal static string Mat(int id, string name, bool used) =>
 			$"<material id=\"{id}\" name=\"{name}\" used=\"{used.ToString().ToLower()}\"><layer type=\"texture\" blend=\"replace\"><texture file=\"{name}.png\"/></layer></material>\n";
 
 		[Fact]
