@@ -65,8 +65,7 @@ namespace Tools.Tests
 			var main = new Form1(null);
 			main.Show();
 			Ui.Click(main, button);
-			T tool = Application.OpenForms.OfType<T>().Last();
-			return tool;
+			return Application.OpenForms.OfType<T>().Last();
 		}
 
 		/// <summary>Answers BUZOptionsDlg: the bit depth (0 RGBA .. 3 luminance), then the boxes to toggle.</summary>
