@@ -74,8 +74,8 @@ namespace WizEd
 
 		private void ShowPluginForm(Form form)
 		{
-			if (form != null)
-				form.ShowDialog(this);
+			using (form)
+				form?.ShowDialog(this);
 			RepaintViews(this, EventArgs.Empty);
 		}
 
@@ -123,8 +123,7 @@ namespace WizEd
 
 		private void mnuSave_Click(object sender, EventArgs e)
 		{
-			using (Stream stream = new FileStream(Global.Instance.CurrentDXS.Path, FileMode.Create))
-				Global.Instance.CurrentDXS.Write(stream);
+			Global.Instance.CurrentDXS.Save();
 			using (Stream stream = new FileStream(Global.Instance.CurrentBOP.FileName, FileMode.Create))
 				Global.Instance.CurrentBOP.Write(stream);
 		}
