@@ -49,7 +49,7 @@ namespace WizEd.Core
                 return new Vector3(0f, 0f, 0f);
             }
 
-            Matrix4 m_resultMat = Matrix4.CreateFromAxisAngle(cross, MathHelper.DegreesToRadians(-90f));
+            Matrix4 m_resultMat = Matrix4.CreateFromAxisAngle(cross, MathHelper.DegreesToRadians(90f));
 
             angleVec = Vector3.TransformPosition(upVec, m_resultMat);
 
@@ -77,7 +77,7 @@ namespace WizEd.Core
                 return new Vector3(0f, 0f, 0f);
             }
 
-            Matrix4 m_resultMat = Matrix4.CreateFromAxisAngle(cross, MathHelper.DegreesToRadians(90f));
+            Matrix4 m_resultMat = Matrix4.CreateFromAxisAngle(cross, MathHelper.DegreesToRadians(-90f));
 
             upVec = Vector3.TransformPosition(angleVec, m_resultMat);
 

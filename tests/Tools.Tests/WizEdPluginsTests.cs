@@ -162,7 +162,7 @@ namespace Tools.Tests
 
 			ObjSpawn spawn = bop.objSpawns[0];
 			Near(new[] { 1f, 0, 0 }, spawn.Up);
-			Assert.Equal(0, spawn.Angle[0], 4);
+			Near(new[] { 0f, 0, 1 }, spawn.Angle);
 			Assert.Equal(1, redraws);
 		}
 
