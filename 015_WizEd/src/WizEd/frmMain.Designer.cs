@@ -230,7 +230,8 @@ namespace WizEd
 			// 
 			// pnlPlugins
 			// 
-			this.pnlPlugins.AutoSize = true;
+			this.pnlPlugins.AutoScroll = true;
+			this.pnlPlugins.Size = new System.Drawing.Size(260, 320);
 			this.pnlPlugins.Dock = System.Windows.Forms.DockStyle.Top;
 			this.pnlPlugins.FlowDirection = System.Windows.Forms.FlowDirection.TopDown;
 			this.pnlPlugins.Name = "pnlPlugins";
