@@ -54,8 +54,20 @@ namespace Tools.Tests
 		public readonly List<string> Messages = new List<string>();
 		Exception error;
 
+		/// <summary>
+		/// The folder Mono's file dialog lists: an empty one. In a folder with pictures the dialog's thumbnail thread
+		/// holds a lock while it waits on the UI thread, and pressing Open then waits on that lock for good.
+		/// </summary>
+		static readonly string emptyFolder = Ui.TempDir();
+
+		/// <summary>Points the folder that Mono's next file dialog lists (its remembered LastFolder) at the empty one.</summary>
+		static void ListEmptyFolder() =>
+			typeof(Form).Assembly.GetType("System.Windows.Forms.MWFConfig").GetMethod("SetValue")
+				.Invoke(null, new object[] { "FileDialog", "LastFolder", emptyFolder });
+
 		public Dialogs(params Action<Form>[] answers)
 		{
+			ListEmptyFolder();
 			this.answers = new Queue<Action<Form>>(answers);
 			timer.Tick += (s, e) =>
 			{
@@ -89,6 +101,7 @@ namespace Tools.Tests
 			object dialog = Ui.Field<CommonDialog>(f, "owner");
 			Ui.Field<ComboBox>(dialog, "fileNameComboBox").Text = path;
 			Ui.Field<Button>(dialog, "openSaveButton").PerformClick();
+			ListEmptyFolder();
 		};
 
 		/// <summary>Answers Yes in a message box.</summary>
