@@ -47,7 +47,9 @@ namespace BUZMaker
 
             buz = file;
             this.path = path;
-            picImage.Image = buz.Image;
+            // A copy is shown: libgdiplus ignores RotateFlip on a drawn 32bpp ARGB bitmap, and
+            // BUZFile.Save flips buz.Image before it encodes PNG and JPG chunks.
+            picImage.Image = (Bitmap)buz.Image.Clone();
             cmdSave.Enabled = true;
             Text = "BUZMaker - " + Path.GetFileName(path);
         }

@@ -343,7 +343,32 @@ namespace Image.BUZ
             {
                 using (MemoryStream ms = new MemoryStream(fcc.Data))
                 {
-                    Image = (Bitmap)Bitmap.FromStream(ms);
+                    // Bpp 2 and 4 hold the compound payload Save writes: an int JPEG length, an
+                    // int PNG length, the JPEG bytes, then a greyscale PNG of the alpha channel.
+                    if (Bpp == 2 || Bpp == 4)
+                    {
+                        int jpgLength = BitConverter.ToInt32(fcc.Data, 0);
+                        int pngLength = BitConverter.ToInt32(fcc.Data, 4);
+
+                        using (Bitmap jpg = (Bitmap)Bitmap.FromStream(new MemoryStream(fcc.Data, 8, jpgLength)))
+                        using (Bitmap mask = (Bitmap)Bitmap.FromStream(new MemoryStream(fcc.Data, 8 + jpgLength, pngLength)))
+                        {
+                            Image = new Bitmap(jpg.Width, jpg.Height, PixelFormat.Format32bppArgb);
+
+                            for (int y = 0; y < jpg.Height; y++)
+                            {
+                                for (int x = 0; x < jpg.Width; x++)
+                                {
+                                    Image.SetPixel(x, y, Color.FromArgb(mask.GetPixel(x, y).R, jpg.GetPixel(x, y)));
+                                }
+                            }
+                        }
+                    }
+                    else
+                    {
+                        Image = (Bitmap)Bitmap.FromStream(ms);
+                    }
+
                     Image.RotateFlip(RotateFlipType.Rotate180FlipX);
                 }
 

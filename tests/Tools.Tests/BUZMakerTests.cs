@@ -99,6 +99,35 @@ namespace Tools.Tests
 			}
 		}
 
+		[Theory]
+		[InlineData("chkEmbedPNG", PNG)]
+		[InlineData("chkEmbedJPG", JPG)]
+		public void Form1SavesAnAlphaPictureAsAPngOrJpgChunkAloneThatOpensTheRightWayUp(string box, BUZFile.FormatType type)
+		{
+			// Red on top, blue below, the right half half-transparent.
+			var image = new Bitmap(64, 32, PixelFormat.Format32bppArgb);
+			for (int y = 0; y < 32; y++)
+				for (int x = 0; x < 64; x++)
+					image.SetPixel(x, y, Color.FromArgb(x < 32 ? 255 : 100, y < 16 ? Color.Red : Color.Blue));
+			string png = Path.Combine(dir, "alpha.png"), buz = Path.Combine(dir, "alpha.buz");
+			image.Save(png, ImageFormat.Png);
+			using (var form = new Form1(png))
+			{
+				form.Show();
+				using (new Dialogs(Dialogs.File(buz), Options(0, box)))
+					Ui.Click(form, "cmdSave");
+			}
+
+			BUZFile saved = Load(buz);
+			Assert.Equal(type, saved.Chunks.Single().Type);
+			// The middle of each quarter; the JPG's colours come back only roughly.
+			foreach (Point p in new[] { new Point(16, 8), new Point(48, 8), new Point(16, 24), new Point(48, 24) })
+			{
+				Color want = image.GetPixel(p.X, p.Y), got = saved.Image.GetPixel(p.X, p.Y);
+				Assert.True(new[] { want.A - got.A, want.R - got.R, want.G - got.G, want.B - got.B }.All(d => Math.Abs(d) < 16), p + ": " + got);
+			}
+		}
+
 		[Fact]
 		public void BatchConvertsPngsToBuzWithOneSetOfOptions()
 		{
