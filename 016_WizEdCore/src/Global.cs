@@ -158,6 +158,15 @@ namespace WizEd.Core
             }
         }
 
+        /// <summary>
+        /// Empties the undo and redo histories, as for a newly opened level.
+        /// </summary>
+        public void ClearHistory()
+        {
+            undoStack.Clear();
+            redoStack.Clear();
+        }
+
         public bool HasRedo
         {
             get { return (redoStack.Count > 0); }

@@ -71,7 +71,8 @@ namespace OpenTK
 		}
 
 		protected override void OnPaint(PaintEventArgs e) { MakeCurrent(); base.OnPaint(e); }
-		protected override void OnMouseDown(MouseEventArgs e) { MakeCurrent(); base.OnMouseDown(e); }
+		// A press takes the keyboard focus, as the real control's does: the views learn Shift and Ctrl from its key events.
+		protected override void OnMouseDown(MouseEventArgs e) { MakeCurrent(); Focus(); base.OnMouseDown(e); }
 		protected override void OnMouseMove(MouseEventArgs e) { MakeCurrent(); base.OnMouseMove(e); }
 		protected override void OnMouseUp(MouseEventArgs e) { MakeCurrent(); base.OnMouseUp(e); }
 	}

@@ -204,6 +204,27 @@ namespace Tools.Tests
 		}
 
 		[Fact]
+		public void ExtractFromTwoPrimitivesWithMergeGivesOnePrimitive()
+		{
+			Primitive p = Floor(0, new[] { 0, 1, 2 }, new[] { 0, 2, 3 }), q = Floor(4);
+			q.PolygonList[0].MID = 2;
+			Scene scene = Load(SelectionModeEnum.Polygon, null, p, q);
+			Selection.PrimitiveList.AddRange(new[] { p, q });
+			Selection.PolygonList.AddRange(new[] { p.PolygonList[1], q.PolygonList[0] });
+			Control panel = Present("WizEd.Plugins.Edit.PolygonExtract");
+			Ui.Field<CheckBox>(panel, "chkMerge").Checked = true;
+			Ui.Click(panel, "cmdExtract");
+
+			Primitive copy = scene.Primitives.Last();
+			Assert.Equal(new[] { 0, 4, 5 }, scene.Primitives.Select(x => x.ID));
+			Assert.Equal(new[] { "0,2,3", "4,5,6,7" }, copy.PolygonList.Select(Vids));
+			Assert.Equal(new[] { 0, 2 }, copy.PolygonList.Select(x => x.MID));
+			Assert.Equal(7, copy.VertexList.Count);
+			Assert.Same(copy, Selection.PrimitiveList.Single());
+			Assert.Equal(copy.PolygonList, Selection.PolygonList);
+		}
+
+		[Fact]
 		public void RotateTurnsObjectsAboutTheOrigin()
 		{
 			var bop = new BOPFile();
@@ -234,22 +255,24 @@ namespace Tools.Tests
 		}
 
 		[Fact]
-		public void VertexFillMakesAPolygonFromTheSelectedVertices()
+		public void VertexFillMakesAPolygonFromTheSelectedVerticesOfEachPrimitive()
 		{
-			// The triangles 0,1,3 and 1,2,3 join 0 to 1 and 1 to 2, so the fill orders 0,1,2 along them.
-			Primitive p = Floor(0, new[] { 0, 1, 3 }, new[] { 1, 2, 3 });
-			Load(SelectionModeEnum.Vertex, null, p);
-			Selection.PrimitiveList.Add(p);
-			Selection.VertexList.AddRange(new[] { p.VertexList[2], p.VertexList[0], p.VertexList[1] });
+			// The triangles 0,1,3 and 1,2,3 join 0 to 1 and 1 to 2, so the fill orders 0,1,2 along them;
+			// in q, whose vertex IDs are p's too, the triangles 0,1,2 and 0,2,3 give 1,2,3.
+			Primitive p = Floor(0, new[] { 0, 1, 3 }, new[] { 1, 2, 3 }), q = Floor(1, new[] { 0, 1, 2 }, new[] { 0, 2, 3 });
+			Load(SelectionModeEnum.Vertex, null, p, q);
+			Selection.PrimitiveList.AddRange(new[] { p, q });
+			Selection.VertexList.AddRange(new[] { p.VertexList[2], p.VertexList[0], p.VertexList[1], q.VertexList[1], q.VertexList[2], q.VertexList[3] });
 			Control panel = Present("WizEd.Plugins.Edit.Vertex.Fill");
 			using (var d = new Dialogs(Dialogs.Ok))
 			{
 				Ui.Click(panel, "cmdFill");
-				Assert.StartsWith("1 polygons created", d.Messages.Single());
+				Assert.StartsWith("2 polygons created", d.Messages.Single());
 			}
 
 			Assert.Equal(new[] { 0, 1, 2 }, p.PolygonList[2].Vertices.Select(v => v.VID).OrderBy(v => v));
-			Assert.Same(p.PolygonList[2], Selection.PolygonList.Single());
+			Assert.Equal(new[] { 1, 2, 3 }, q.PolygonList[2].Vertices.Select(v => v.VID).OrderBy(v => v));
+			Assert.Equal(new[] { p.PolygonList[2], q.PolygonList[2] }, Selection.PolygonList);
 		}
 
 		[Fact]

@@ -247,6 +247,39 @@ namespace Tools.Tests
 				Assert.Equal(new[] { 7, 7 }, Global.Instance.CurrentBOP.objSpawns.Select(s => s.MapNum));
 				Assert.Equal("Wall", Global.Instance.CurrentDXS.Scenes[0].Primitives.Single().Name);
 				Assert.Equal(Path.Combine(dir, "level.bop"), Global.Instance.CurrentBOP.FileName);
+				// The opened level starts its own history.
+				Assert.False(Global.Instance.HasUndo);
+				Assert.False(Ui.Field<ToolStripMenuItem>(main, "mnuUndo").Enabled);
+			});
+		}
+
+		[Fact]
+		public void OpeningAFileThatIsNotALevelShowsWhyAndKeepsTheOpenLevel()
+		{
+			Run(main =>
+			{
+				Open(main, Level);
+				DXSFile level = Global.Instance.CurrentDXS;
+				string bad = Path.Combine(dir, "notalevel.dxs");
+				System.IO.File.WriteAllText(bad, "not a level");
+				using (var d = new Dialogs(Dialogs.File(bad), Dialogs.Ok))
+				{
+					Menu(main, "mnuOpen");
+					Assert.NotEmpty(d.Messages.Single());
+				}
+				Assert.Same(level, Global.Instance.CurrentDXS);
+			});
+		}
+
+		[Fact]
+		public void AClickInTheViewTakesTheKeyboardFocus()
+		{
+			Run(main =>
+			{
+				Control gl = Open(main, Level);
+				Ui.Field<ListBox>(main, "lstObjects").Focus();
+				Click(gl, At(gl, 50, 15, -20));
+				Assert.True(gl.Focused);
 			});
 		}
 

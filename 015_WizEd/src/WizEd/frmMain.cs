@@ -97,6 +97,9 @@ namespace WizEd
 			bop.FileName = bopPath;
 
 			Global.Instance.LoadScene(dxs, bop);
+			// A level starts its own history: an undo must not bring back another level's scene.
+			Global.Instance.ClearHistory();
+			UpdateUndoItems(this, EventArgs.Empty);
 		}
 
 		private void Global_OnSceneLoaded(object sender, EventArgs e)
@@ -117,7 +120,17 @@ namespace WizEd
 			{
 				dialog.Filter = "DeleD scenes (*.dxs)|*.dxs";
 				if (dialog.ShowDialog(this) == DialogResult.OK)
-					OpenLevel(dialog.FileName);
+				{
+					// A file that is not a level is refused with its message; the open level stays.
+					try
+					{
+						OpenLevel(dialog.FileName);
+					}
+					catch (Exception ex)
+					{
+						MessageBox.Show(this, ex.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+					}
+				}
 			}
 		}
 

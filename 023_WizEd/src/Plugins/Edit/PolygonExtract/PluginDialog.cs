@@ -119,6 +119,32 @@ namespace WizEd.Plugins.Edit.PolygonExtract
                 }
             }
 
+            // Ticked, the copies become one, as Merge joins primitives: the first takes the others'
+            // vertices, renumbered above its own, and their polygons with UVs and materials.
+            if (chkMerge.Checked && primitives.Count > 1)
+            {
+                Primitive prim = primitives[0];
+                int newid = prim.VertexList.HighestID + 1;
+                foreach (Primitive subprim in primitives.GetRange(1, primitives.Count - 1))
+                {
+                    Dictionary<int, int> newvid = new Dictionary<int, int>();
+                    foreach (Vertex v in subprim.VertexList.Values)
+                    {
+                        newvid.Add(v.ID, newid);
+                        v.ID = newid++;
+                        prim.VertexList.Add(v.ID, v);
+                    }
+                    foreach (Polygon poly in subprim.PolygonList)
+                    {
+                        prim.PolygonList.Add(poly);
+                        foreach (PolyVertex pv in poly.Vertices)
+                            pv.VID = newvid[pv.VID];
+                    }
+                    Global.Instance.CurrentDXS.Scenes[0].Primitives.Remove(subprim);
+                    primitives.Remove(subprim);
+                }
+            }
+
             // Originals are removed only after every copy is built, because copying reads them.
             if (chkRemoveOriginals.Checked)
             {

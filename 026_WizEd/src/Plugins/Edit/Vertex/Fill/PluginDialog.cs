@@ -30,7 +30,7 @@ namespace WizEd.Plugins.Edit.Vertex.Fill
                 // Selected vertices that belong to other primitives are ignored here.
                 foreach (Vertex v in Selection.VertexList)
                 {
-                    if (prim.VertexList.ContainsKey(v.ID)) toFillVertices.Add(v);
+                    if (prim.VertexList.ContainsValue(v)) toFillVertices.Add(v);
                 }
                 // Only this primitive is skipped; the others are still processed.
                 if (toFillVertices.Count<3)
