@@ -56,6 +56,9 @@ namespace ObjInfoEditor
 
             this.info = info;
             animations = info.animations;
+            // Bound once: Mono keeps a removed binding live, and adding one while binds pushes a
+            // new state ends the editor.
+            cboNextState.DataBindings.Add("SelectedIndex", this.binds, "NextState", true, DataSourceUpdateMode.OnPropertyChanged);
             // NextAnimation is stored as an index into animations, so this combo's item order must
             // match the list's order.
             cboNextAnimation.DataSource = animations;
@@ -170,14 +173,16 @@ namespace ObjInfoEditor
             if (anim == null)
                 return;
 
-            // The binding is removed before DataSource changes and restored afterwards. Otherwise
-            // the index reset caused by repopulating the list would be written into NextState.
-            cboNextState.DataBindings.Clear();
+            // The binding stops writing while DataSource changes and reads NextState afterwards.
+            // Otherwise the index reset caused by repopulating the list would be written into
+            // NextState.
+            cboNextState.DataBindings[0].DataSourceUpdateMode = DataSourceUpdateMode.Never;
 
             cboNextState.DataSource = anim.states;
             cboNextState.DisplayMember = "Name";
 
-            cboNextState.DataBindings.Add("SelectedIndex", binds, "NextState", true, DataSourceUpdateMode.OnPropertyChanged);
+            cboNextState.DataBindings[0].DataSourceUpdateMode = DataSourceUpdateMode.OnPropertyChanged;
+            cboNextState.DataBindings[0].ReadValue();
         }
 
         private void cmdAnimationAdd_Click(object sender, EventArgs e)

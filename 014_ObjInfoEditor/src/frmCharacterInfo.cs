@@ -78,6 +78,8 @@ namespace ObjInfoEditor
         private ToolStripMenuItem saveAsToolStripMenuItem;
 
         private Character info;
+        private BindingSource bsSkinSounds = new BindingSource();
+        private BindingSource bsMaterials = new BindingSource();
 
         protected override void Dispose(bool disposing)
         {
@@ -756,6 +758,25 @@ namespace ObjInfoEditor
             this.txtSkinFilename.DataBindings.Add("Text", bsCostumes, "Filename", true, DataSourceUpdateMode.OnPropertyChanged);
             this.txtSkinShopItemID.DataBindings.Add("Text", bsCostumes, "ShopItemID", true, DataSourceUpdateMode.OnPropertyChanged);
 
+            // costume sounds and materials: bound once, a costume selection only changes the sources' DataSource
+            this.lstSkinSounds.DataSource = bsSkinSounds;
+            this.txtSkinOldSound.DataBindings.Add("Text", bsSkinSounds, "OldName", true, DataSourceUpdateMode.OnPropertyChanged);
+            this.txtSkinNewSound.DataBindings.Add("Text", bsSkinSounds, "NewName", true, DataSourceUpdateMode.OnPropertyChanged);
+
+            this.lstSkinMaterials.DataSource = bsMaterials;
+            // OldName is bound to SelectedItem, not Text. A stored name shows as selected only
+            // when it equals an entry of the texture list built in the constructor, and a picked
+            // entry is written into the override when the combo loses focus. The combo has no
+            // SelectedItemChanged, and Mono writes on focus loss only in OnValidation mode.
+            this.cboSkinOldMaterial.DataBindings.Add("SelectedItem", bsMaterials, "OldName", true, DataSourceUpdateMode.OnValidation);
+            this.txtSkinNewMaterial.DataBindings.Add("Text", bsMaterials, "NewName", true, DataSourceUpdateMode.OnPropertyChanged);
+            // The colour buttons carry their value in BackColor. ColorEdit_Click only sets
+            // BackColor, and these bindings carry that change into the current override.
+            this.cmdAmbient.DataBindings.Add("BackColor", bsMaterials, "Ambient", true, DataSourceUpdateMode.OnPropertyChanged);
+            this.cmdDiffuse.DataBindings.Add("BackColor", bsMaterials, "Diffuse", true, DataSourceUpdateMode.OnPropertyChanged);
+            this.cmdSpecular.DataBindings.Add("BackColor", bsMaterials, "Specular", true, DataSourceUpdateMode.OnPropertyChanged);
+            this.txtShininess.DataBindings.Add("Text", bsMaterials, "Shininess", true, DataSourceUpdateMode.OnPropertyChanged);
+
             /////////
             // Build a list of the textures used in the model: 
             const string defaultModelFolder = @"models\";
@@ -957,48 +978,21 @@ namespace ObjInfoEditor
         }
 
         /// <summary>
-        /// Every selection builds fresh binding sources, so the old bindings are cleared first.
-        /// Adding a second binding to the same control property throws. The clearing also runs when
-        /// nothing is selected, so the editors stop writing into the previously selected costume.
+        /// The editors stay bound to bsSkinSounds and bsMaterials, and a selection only hands them the
+        /// costume's lists. Rebinding on every selection does not work under Mono: DataBindings.Clear
+        /// leaves the old bindings live, and they kept writing into the previously selected costume.
         /// </summary>
         private void lstCostumes_SelectedIndexChanged(object sender, EventArgs e)
         {
             Costume costume = lstCostumes.SelectedItem as Costume;
-
-            this.txtSkinOldSound.DataBindings.Clear();
-            this.txtSkinNewSound.DataBindings.Clear();
-            this.cboSkinOldMaterial.DataBindings.Clear();
-            this.txtSkinNewMaterial.DataBindings.Clear();
-            this.cmdAmbient.DataBindings.Clear();
-            this.cmdDiffuse.DataBindings.Clear();
-            this.cmdSpecular.DataBindings.Clear();
-            this.txtShininess.DataBindings.Clear();
 
             if (costume == null)
             {
                 return;
             }
 
-            BindingSource bsSkinSounds = new BindingSource();
             bsSkinSounds.DataSource = costume.Sounds;
-            this.lstSkinSounds.DataSource = bsSkinSounds;
-            this.txtSkinOldSound.DataBindings.Add("Text", bsSkinSounds, "OldName", true, DataSourceUpdateMode.OnPropertyChanged);
-            this.txtSkinNewSound.DataBindings.Add("Text", bsSkinSounds, "NewName", true, DataSourceUpdateMode.OnPropertyChanged);
-
-            BindingSource bsMaterials = new BindingSource();
             bsMaterials.DataSource = costume.MaterialOverrides;
-            this.lstSkinMaterials.DataSource = bsMaterials;
-            // OldName is bound to SelectedItem, not Text. A stored name shows as selected only
-            // when it equals an entry of the texture list built in the constructor, and picking an
-            // entry writes it straight into the override.
-            this.cboSkinOldMaterial.DataBindings.Add("SelectedItem", bsMaterials, "OldName", true, DataSourceUpdateMode.OnPropertyChanged);
-            this.txtSkinNewMaterial.DataBindings.Add("Text", bsMaterials, "NewName", true, DataSourceUpdateMode.OnPropertyChanged);
-            // The colour buttons carry their value in BackColor. ColorEdit_Click only sets
-            // BackColor, and these bindings carry that change into the current override.
-            this.cmdAmbient.DataBindings.Add("BackColor", bsMaterials, "Ambient", true, DataSourceUpdateMode.OnPropertyChanged);
-            this.cmdDiffuse.DataBindings.Add("BackColor", bsMaterials, "Diffuse", true, DataSourceUpdateMode.OnPropertyChanged);
-            this.cmdSpecular.DataBindings.Add("BackColor", bsMaterials, "Specular", true, DataSourceUpdateMode.OnPropertyChanged);
-            this.txtShininess.DataBindings.Add("Text", bsMaterials, "Shininess", true, DataSourceUpdateMode.OnPropertyChanged);
         }
 
         private void cmdSkinMaterialAdd_Click(object sender, EventArgs e)

@@ -89,6 +89,11 @@ namespace Tools.Tests
 					Ui.Field<TextBox>(anim, "txtDuration").Text = "5";
 					Ui.Field<ComboBox>(anim, "cboNextAnimation").SelectedIndex = 0;
 					Ui.Field<ComboBox>(anim, "cboNextState").SelectedIndex = 1;
+					// Switch to the first animation and back, then edit the second's state; under Mono the switch ended the editor.
+					Ui.Field<ListBox>(anim, "lstStates").SelectedIndex = 0;
+					Ui.Field<ListBox>(anim, "lstAnimations").SelectedIndex = 0;
+					Ui.Field<ListBox>(anim, "lstAnimations").SelectedIndex = 1;
+					Ui.Field<TextBox>(anim, "txtDuration").Text = "6";
 					Ui.Click(anim, "cmdPreviewPlay");
 					Application.DoEvents();
 					Ui.Click(anim, "cmdPreviewStop");
@@ -101,8 +106,9 @@ namespace Tools.Tests
 			Program.Open(path);
 			ObjAnimation added = Program.configFile.objInfos[0].animations[1];
 			Assert.Equal("New Animation1", added.Name);
-			Assert.Equal(new[] { "New State1 0 8 1:1", "New State2 3 5 0:1" },
-				added.states.Select(s => s.Name + " " + s.Frame + " " + s.Tics + " " + s.NextAnimation + ":" + s.NextState));
+			Func<ObjAnimation, string> states = a => string.Join(";", a.states.Select(s => s.Name + " " + s.Frame + " " + s.Tics + " " + s.NextAnimation + ":" + s.NextState));
+			Assert.Equal("New State1 0 6 1:1;New State2 3 5 0:1", states(added));
+			Assert.Equal("s0 0 8 0:1;s1 1 8 0:0", states(Program.configFile.objInfos[0].animations[0]));
 		}
 
 		[Fact]
@@ -125,6 +131,10 @@ namespace Tools.Tests
 					Ui.Click(info, "cmdSkinSoundAdd");
 					Ui.Field<TextBox>(info, "txtSkinOldSound").Text = "step.wav";
 					Ui.Click(info, "cmdSkinMaterialAdd");
+					// Pick the old texture, then leave the combo for the new name.
+					Ui.Field<ComboBox>(info, "cboSkinOldMaterial").Focus();
+					Ui.Field<ComboBox>(info, "cboSkinOldMaterial").SelectedIndex = 0;
+					Ui.Field<TextBox>(info, "txtSkinNewMaterial").Focus();
 					Ui.Field<TextBox>(info, "txtSkinNewMaterial").Text = "blue.buz";
 					Ui.Field<ToolStripMenuItem>(info, "saveToolStripMenuItem").PerformClick();
 					info.Close();
@@ -137,7 +147,9 @@ namespace Tools.Tests
 			Assert.Equal("die.wav->fall.wav", string.Join(";", hero.Sounds));
 			Assert.Equal("Red;Blue", string.Join(";", hero.Costumes));
 			Assert.Equal("step.wav->", string.Join(";", hero.Costumes[1].Sounds));
-			Assert.Equal("blue.buz", hero.Costumes[1].MaterialOverrides.Single().NewName);
+			// Each costume keeps its own texture replacement.
+			Assert.Equal("skin.buz->red.buz", string.Join(";", hero.Costumes[0].MaterialOverrides));
+			Assert.Equal("player.buz->blue.buz", string.Join(";", hero.Costumes[1].MaterialOverrides));
 		}
 
 		[Fact]
