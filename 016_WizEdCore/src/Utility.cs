@@ -190,6 +190,51 @@ namespace WizEd.Core
         }
 
         /// <summary>
+        /// Moves the vertices and polygons of subprims into prim, as Merge joins primitives. The
+        /// emptied subprims stay where they are; the caller removes them.
+        /// </summary>
+        public static void MergePrimitives(Primitive prim, IEnumerable<Primitive> subprims)
+        {
+            // New IDs start above the container's highest, so moved vertices never collide
+            // with its own. If the highest is 7 and the next primitive has 3 vertices, they
+            // become 8, 9 and 10, and the following primitive starts at 11.
+            int newid = prim.VertexList.HighestID + 1;
+            Dictionary<int, int> newvid = new Dictionary<int, int>();
+
+            foreach (Primitive subprim in subprims)
+            {
+                // Cleared per primitive because different primitives can reuse the same vertex
+                // IDs.
+                newvid.Clear();
+
+                // re-id sub-list vertices
+                foreach (Vertex v in subprim.VertexList.Values)
+                {
+                    newvid.Add(v.ID, newid);
+                    v.ID = newid;
+                    newid++;
+
+                    // move the vertices in
+                    prim.VertexList.Add(v.ID, v);
+                }
+
+                foreach (Polygon poly in subprim.PolygonList)
+                {
+                    // move polygons in
+                    prim.PolygonList.Add(poly);
+
+                    // re-assign vertices
+                    foreach (PolyVertex pv in poly.Vertices)
+                    {
+                        // Every polygon vertex must refer to a vertex of its own primitive, or
+                        // this lookup throws.
+                        pv.VID = newvid[pv.VID];
+                    }
+                }
+            }
+        }
+
+        /// <summary>
         /// creates a matrix for an object at a given location, with proper position, angle and up.
         /// the y axis points towards the object's up vector, the z axis towards its angle vector
         /// and the x axis along the cross product of the two. the origin is moved down the up vector by the radius.

@@ -65,44 +65,7 @@ namespace WizEd.Plugins.Edit.Merge
 
                 // use the first primitive as the container
                 Primitive prim = Selection.PrimitiveList[0];
-                // New IDs start above the container's highest, so moved vertices never collide
-                // with its own. If the highest is 7 and the next primitive has 3 vertices, they
-                // become 8, 9 and 10, and the following primitive starts at 11.
-                int newid = prim.VertexList.HighestID + 1;
-                Dictionary<int, int> newvid = new Dictionary<int, int>();
-
-                for (int prismno = 1; prismno < Selection.PrimitiveList.Count; prismno++)
-                {
-                    Primitive subprim = Selection.PrimitiveList[prismno];
-                    // Cleared per primitive because different primitives can reuse the same vertex
-                    // IDs.
-                    newvid.Clear();
-
-                    // re-id sub-list vertices
-                    foreach (Vertex v in subprim.VertexList.Values)
-                    {
-                        newvid.Add(v.ID, newid);
-                        v.ID = newid;
-                        newid++;
-
-                        // move the vertices in
-                        prim.VertexList.Add(v.ID, v);
-                    }
-
-                    foreach (Polygon poly in subprim.PolygonList)
-                    {
-                        // move polygons in
-                        prim.PolygonList.Add(poly);
-
-                        // re-assign vertices
-                        foreach (PolyVertex pv in poly.Vertices)
-                        {
-                            // Every polygon vertex must refer to a vertex of its own primitive, or
-                            // this lookup throws.
-                            pv.VID = newvid[pv.VID];
-                        }
-                    }
-                }
+                Utility.MergePrimitives(prim, Selection.PrimitiveList.GetRange(1, Selection.PrimitiveList.Count - 1));
 
                 // remove all sub-prims by purging
                 // we have to do it this way since it's possible to have

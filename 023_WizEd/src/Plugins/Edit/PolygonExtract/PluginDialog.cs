@@ -123,23 +123,10 @@ namespace WizEd.Plugins.Edit.PolygonExtract
             // vertices, renumbered above its own, and their polygons with UVs and materials.
             if (chkMerge.Checked && primitives.Count > 1)
             {
-                Primitive prim = primitives[0];
-                int newid = prim.VertexList.HighestID + 1;
-                foreach (Primitive subprim in primitives.GetRange(1, primitives.Count - 1))
+                List<Primitive> merged = primitives.GetRange(1, primitives.Count - 1);
+                Utility.MergePrimitives(primitives[0], merged);
+                foreach (Primitive subprim in merged)
                 {
-                    Dictionary<int, int> newvid = new Dictionary<int, int>();
-                    foreach (Vertex v in subprim.VertexList.Values)
-                    {
-                        newvid.Add(v.ID, newid);
-                        v.ID = newid++;
-                        prim.VertexList.Add(v.ID, v);
-                    }
-                    foreach (Polygon poly in subprim.PolygonList)
-                    {
-                        prim.PolygonList.Add(poly);
-                        foreach (PolyVertex pv in poly.Vertices)
-                            pv.VID = newvid[pv.VID];
-                    }
                     Global.Instance.CurrentDXS.Scenes[0].Primitives.Remove(subprim);
                     primitives.Remove(subprim);
                 }
