@@ -814,6 +814,7 @@ namespace Image.BUZ
                     if (options.Bpp == 2 || options.Bpp == 4)
                     {
                         MessageBox.Show("Bpp of 2 or 4 not supported with JPEG embedding a specific file. Let the program compress it for you.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        return;
                     }
                     else
                     {

@@ -135,7 +135,10 @@ namespace ObjInfoEditor
             }
 
             // The field BindingSource is reused, so every state editor below follows lstStates'
-            // current item.
+            // current item. The position goes back to the first state first: Mono keeps it when the
+            // list changes and reads that item before it clamps, so a position past the end of the
+            // new animation's states ended the editor.
+            binds.Position = 0;
             binds.DataSource = anim.states;
 
             lstStates.DataSource = binds;

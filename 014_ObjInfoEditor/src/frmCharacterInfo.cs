@@ -767,8 +767,10 @@ namespace ObjInfoEditor
             // OldName is bound to SelectedItem, not Text. A stored name shows as selected only
             // when it equals an entry of the texture list built in the constructor, and a picked
             // entry is written into the override when the combo loses focus. The combo has no
-            // SelectedItemChanged, and Mono writes on focus loss only in OnValidation mode.
-            this.cboSkinOldMaterial.DataBindings.Add("SelectedItem", bsMaterials, "OldName", true, DataSourceUpdateMode.OnValidation);
+            // SelectedItemChanged, and Mono writes on focus loss only in OnValidation mode. Mono also
+            // validates every control when the dialog closes, so cboSkinOldMaterial_Parse keeps the
+            // old name when no entry is picked.
+            this.cboSkinOldMaterial.DataBindings.Add("SelectedItem", bsMaterials, "OldName", true, DataSourceUpdateMode.OnValidation).Parse += cboSkinOldMaterial_Parse;
             this.txtSkinNewMaterial.DataBindings.Add("Text", bsMaterials, "NewName", true, DataSourceUpdateMode.OnPropertyChanged);
             // The colour buttons carry their value in BackColor. ColorEdit_Click only sets
             // BackColor, and these bindings carry that change into the current override.
@@ -993,6 +995,19 @@ namespace ObjInfoEditor
 
             bsSkinSounds.DataSource = costume.Sounds;
             bsMaterials.DataSource = costume.MaterialOverrides;
+        }
+
+        /// <summary>
+        /// With no entry picked, Mono's binding writes DBNull, which the string cannot take: the
+        /// failed write cancelled the validation, and neither the focus nor the dialog could leave.
+        /// The override keeps its old name instead.
+        /// </summary>
+        private void cboSkinOldMaterial_Parse(object sender, ConvertEventArgs e)
+        {
+            if (e.Value == DBNull.Value)
+            {
+                e.Value = ((MaterialOverride)bsMaterials.Current).OldName;
+            }
         }
 
         private void cmdSkinMaterialAdd_Click(object sender, EventArgs e)

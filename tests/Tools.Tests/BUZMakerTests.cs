@@ -129,6 +129,32 @@ namespace Tools.Tests
 		}
 
 		[Fact]
+		public void Form1RefusesAGivenJpegForAnAlphaPictureAndStaysOpen()
+		{
+			string png = Png("img.png", 16, 8), jpg = Path.Combine(dir, "given.jpg"), buz = Path.Combine(dir, "img.buz");
+			new Bitmap(png).Save(jpg, ImageFormat.Jpeg);
+			using (var form = new Form1(png))
+			{
+				form.Show();
+				var refused = new Dialogs(Dialogs.File(buz), f =>
+				{
+					Ui.Field<TextBox>(f, "txtJPGSpecificFile").Text = jpg;
+					Options(0, "chkEmbedJPG")(f);
+				}, Dialogs.Ok);
+				using (refused)
+					Ui.Click(form, "cmdSave");
+				Assert.StartsWith("Bpp of 2 or 4 not supported", refused.Messages.Single());
+				Assert.True(form.Visible);
+
+				// Saved under another name: the refused save has left its file, and overwriting it would ask first.
+				string again = Path.Combine(dir, "again.buz");
+				using (new Dialogs(Dialogs.File(again), Options(0, "chkEmbedJPG")))
+					Ui.Click(form, "cmdSave");
+				Assert.Equal(new[] { JPG }, Types(again));
+			}
+		}
+
+		[Fact]
 		public void BatchConvertsPngsToBuzWithOneSetOfOptions()
 		{
 			string a = Png("a.png", 16, 8), b = Png("b.png", 8, 8);

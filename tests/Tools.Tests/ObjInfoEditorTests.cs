@@ -84,13 +84,17 @@ namespace Tools.Tests
 				using (new Dialogs(anim =>
 				{
 					Ui.Click(anim, "cmdAnimationAdd");
+					// From the first animation's second state to the new one, which has one state: under Mono the switch ended the editor.
+					Ui.Field<ListBox>(anim, "lstAnimations").SelectedIndex = 0;
+					Ui.Field<ListBox>(anim, "lstStates").SelectedIndex = 1;
+					Ui.Field<ListBox>(anim, "lstAnimations").SelectedIndex = 1;
+					Assert.Equal("New State1", Ui.Field<TextBox>(anim, "txtStateName").Text);
 					Ui.Click(anim, "cmdStateAdd");
 					Ui.Field<TextBox>(anim, "txtFrameNum").Text = "3";
 					Ui.Field<TextBox>(anim, "txtDuration").Text = "5";
 					Ui.Field<ComboBox>(anim, "cboNextAnimation").SelectedIndex = 0;
 					Ui.Field<ComboBox>(anim, "cboNextState").SelectedIndex = 1;
 					// Switch to the first animation and back, then edit the second's state; under Mono the switch ended the editor.
-					Ui.Field<ListBox>(anim, "lstStates").SelectedIndex = 0;
 					Ui.Field<ListBox>(anim, "lstAnimations").SelectedIndex = 0;
 					Ui.Field<ListBox>(anim, "lstAnimations").SelectedIndex = 1;
 					Ui.Field<TextBox>(anim, "txtDuration").Text = "6";
@@ -131,15 +135,27 @@ namespace Tools.Tests
 					Ui.Click(info, "cmdSkinSoundAdd");
 					Ui.Field<TextBox>(info, "txtSkinOldSound").Text = "step.wav";
 					Ui.Click(info, "cmdSkinMaterialAdd");
+					// Closed before an old texture is picked: under Mono the empty pick failed its validation, and the dialog stayed open.
+					info.Close();
+					Assert.False(info.Visible);
+				}, info =>
+				{
+					Ui.Field<ListBox>(info, "lstCostumes").SelectedIndex = 1;
 					// Pick the old texture, then leave the combo for the new name.
 					Ui.Field<ComboBox>(info, "cboSkinOldMaterial").Focus();
 					Ui.Field<ComboBox>(info, "cboSkinOldMaterial").SelectedIndex = 0;
 					Ui.Field<TextBox>(info, "txtSkinNewMaterial").Focus();
 					Ui.Field<TextBox>(info, "txtSkinNewMaterial").Text = "blue.buz";
 					Ui.Field<ToolStripMenuItem>(info, "saveToolStripMenuItem").PerformClick();
+					// Closed on Red, whose old texture is not in the model's list: the close keeps it.
+					Ui.Field<ListBox>(info, "lstCostumes").SelectedIndex = 0;
 					info.Close();
 				}))
+				{
 					Ui.Click(form, "cmdCharacterInfo");
+					Ui.Click(form, "cmdCharacterInfo");
+				}
+				Ui.Field<ToolStripMenuItem>(form, "saveToolStripMenuItem").PerformClick();
 			}
 
 			Program.Open(path);

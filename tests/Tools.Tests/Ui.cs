@@ -87,6 +87,9 @@ namespace Tools.Tests
 				{
 					error = error ?? ex;
 					f.Close();
+					// A form that refuses to close would hold the test in its modal loop.
+					if (f.Visible)
+						f.Dispose();
 				}
 			};
 			timer.Start();
