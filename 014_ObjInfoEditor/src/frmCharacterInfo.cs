@@ -993,6 +993,10 @@ namespace ObjInfoEditor
                 return;
             }
 
+            // Back to the first entries first, as in frmAnimEdit: Mono reads the old position in the
+            // new list before it clamps, so an entry past the end of the costume's lists ended the dialog.
+            bsSkinSounds.Position = 0;
+            bsMaterials.Position = 0;
             bsSkinSounds.DataSource = costume.Sounds;
             bsMaterials.DataSource = costume.MaterialOverrides;
         }

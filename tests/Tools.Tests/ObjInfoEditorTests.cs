@@ -135,6 +135,12 @@ namespace Tools.Tests
 					Ui.Click(info, "cmdSkinSoundAdd");
 					Ui.Field<TextBox>(info, "txtSkinOldSound").Text = "step.wav";
 					Ui.Click(info, "cmdSkinMaterialAdd");
+					// From Blue's second replacement to Red, which has one: under Mono the switch ended the dialog.
+					Ui.Click(info, "cmdSkinMaterialAdd");
+					Ui.Field<ListBox>(info, "lstSkinMaterials").SelectedIndex = 1;
+					Ui.Field<ListBox>(info, "lstCostumes").SelectedIndex = 0;
+					Assert.Equal("red.buz", Ui.Field<TextBox>(info, "txtSkinNewMaterial").Text);
+					Ui.Field<ListBox>(info, "lstCostumes").SelectedIndex = 1;
 					// Closed before an old texture is picked: under Mono the empty pick failed its validation, and the dialog stayed open.
 					info.Close();
 					Assert.False(info.Visible);
@@ -165,7 +171,7 @@ namespace Tools.Tests
 			Assert.Equal("step.wav->", string.Join(";", hero.Costumes[1].Sounds));
 			// Each costume keeps its own texture replacement.
 			Assert.Equal("skin.buz->red.buz", string.Join(";", hero.Costumes[0].MaterialOverrides));
-			Assert.Equal("player.buz->blue.buz", string.Join(";", hero.Costumes[1].MaterialOverrides));
+			Assert.Equal("player.buz->blue.buz;->", string.Join(";", hero.Costumes[1].MaterialOverrides));
 		}
 
 		[Fact]
