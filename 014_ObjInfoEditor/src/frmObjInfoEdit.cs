@@ -305,6 +305,7 @@ namespace ObjInfoEditor
             dgvCustomVars.Name = "dgvCustomVars";
             dgvCustomVars.Size = new System.Drawing.Size(259, 172);
             dgvCustomVars.TabIndex = 24;
+            dgvCustomVars.CellEnter += new System.Windows.Forms.DataGridViewCellEventHandler(dgvCustomVars_CellEnter);
             // 
             // label3
             // 
@@ -795,6 +796,31 @@ namespace ObjInfoEditor
             dgvCustomVars.DataSource = objInfo.customVars;
         }
 
+        private void dgvCustomVars_CellEnter(object sender, DataGridViewCellEventArgs e)
+        {
+            // The grid's new row gets its entry here, before the grid adds one itself: Mono's grid
+            // cancels its own new row while it swaps that row for the entry, then adds a second
+            // entry, and after an edit removes rows under its current cell. Refilling the grid puts
+            // the entry in the row that was entered, with a new row below it. A grid that has added
+            // its entry already, as on .NET, enters that entry's row, and nothing is done.
+            BindingList<CustomVar> customVars = (BindingList<CustomVar>)dgvCustomVars.DataSource;
+            if (e.RowIndex != customVars.Count)
+                return;
+            customVars.Add(new CustomVar());
+            customVars.ResetBindings();
+            dgvCustomVars.CurrentCell = dgvCustomVars[e.ColumnIndex, e.RowIndex];
+        }
+
+        // Entries that the grid's new row added and the user never typed into stay out of the file.
+        // The grid leaves its current cell first, so that it does not move into its new row.
+        private void RemoveUntypedCustomVars()
+        {
+            dgvCustomVars.CurrentCell = null;
+            foreach (ObjInfo objInfo in objInfos)
+                foreach (CustomVar customVar in objInfo.customVars.Where(v => v.Name == null && v.Value == null).ToList())
+                    objInfo.customVars.Remove(customVar);
+        }
+
         private void cmdObjInfoAdd_Click(object sender, EventArgs e)
         {
             const string objName = "New Object Info";
@@ -968,6 +994,7 @@ namespace ObjInfoEditor
 
         private void saveToolStripMenuItem_Click(object sender, EventArgs e)
         {
+            RemoveUntypedCustomVars();
             // Save writes to the file already loaded. Without a file name it falls back to the
             // same call that Save As uses.
             if (Program.configFile.FileName != null)
@@ -982,6 +1009,7 @@ namespace ObjInfoEditor
 
         private void saveAsToolStripMenuItem_Click(object sender, EventArgs e)
         {
+            RemoveUntypedCustomVars();
             Program.SaveZALRATOR();
         }
     }

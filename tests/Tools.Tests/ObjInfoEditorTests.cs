@@ -54,13 +54,25 @@ namespace Tools.Tests
 				Ui.Field<CheckBox>(form, "chkPolyObj").Checked = true;
 				Ui.Field<CheckBox>(form, "chkBouncy").Checked = true;
 				Ui.Field<CheckBox>(form, "chkPolyObj").Checked = false;
-				// Mono's grid cannot commit its new row, so an existing variable is edited.
-				Ui.Field<ListBox>(form, "lstObjInfos").SelectedIndex = 0;
+				// Typing as a user does: the cell becomes current, is edited, and the edit ends.
 				var grid = Ui.Field<DataGridView>(form, "dgvCustomVars");
-				grid.CurrentCell = grid.Rows[0].Cells["Value"];
-				grid.BeginEdit(false);
-				grid.EditingControl.Text = "blue";
-				grid.EndEdit();
+				Action<int, string, string> type = (row, column, text) =>
+				{
+					grid.CurrentCell = grid.Rows[row].Cells[column];
+					grid.BeginEdit(false);
+					grid.EditingControl.Text = text;
+					grid.EndEdit();
+				};
+				// A variable typed into the new row, on the new object without variables and on the first with one, which is edited too.
+				// Under Mono the grid added two entries, or ended the editor. Return moves into the new row, which the user leaves empty.
+				type(grid.NewRowIndex, "Name", "flame");
+				type(grid.CurrentCell.RowIndex, "Value", "hot");
+				grid.CurrentCell = grid.Rows[grid.NewRowIndex].Cells["Value"];
+				Ui.Field<ListBox>(form, "lstObjInfos").SelectedIndex = 0;
+				type(0, "Value", "blue");
+				type(grid.NewRowIndex, "Name", "speed");
+				type(grid.CurrentCell.RowIndex, "Value", "2");
+				grid.CurrentCell = grid.Rows[grid.NewRowIndex].Cells["Name"];
 				Ui.Field<ToolStripMenuItem>(form, "saveToolStripMenuItem").PerformClick();
 			}
 
@@ -72,7 +84,9 @@ namespace Tools.Tests
 			Assert.Equal(20f, box.Height);
 			Assert.True(box.Flags_NOGRAVITY);
 			Assert.False(box.Flags_POLYOBJ || box.Flags_BOUNCY);
-			Assert.Equal("blue", Program.configFile.objInfos[0].customVars.Single().Value);
+			Func<ObjInfo, string> vars = o => string.Join(";", o.customVars.Select(v => v.Name + "=" + v.Value));
+			Assert.Equal("flame=hot", vars(box));
+			Assert.Equal("team=blue;speed=2", vars(Program.configFile.objInfos[0]));
 		}
 
 		[Fact]
