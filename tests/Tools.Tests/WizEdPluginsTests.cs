@@ -1,7 +1,9 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using DeleDCE.Core.SceneObjects;
 using File.BOP;
@@ -164,6 +166,12 @@ namespace Tools.Tests
 			Near(new[] { 1f, 0, 0 }, spawn.Up);
 			Near(new[] { 0f, 0, 1 }, spawn.Angle);
 			Assert.Equal(1, redraws);
+
+			// A zero vector has no direction: a message, and the object keeps its Up.
+			Ui.Field<TextBox>(panel, "txtX").Text = "0";
+			using (new Dialogs(Dialogs.Ok))
+				Ui.Click(panel, "cmdSetUp");
+			Near(new[] { 1f, 0, 0 }, spawn.Up);
 		}
 
 		[Fact]
@@ -242,6 +250,24 @@ namespace Tools.Tests
 		}
 
 		[Fact]
+		public void RotateTurnsEachPolygonAboutItsOwnCentroid()
+		{
+			Primitive p = Floor(0);
+			Load(SelectionModeEnum.Polygon, null, p);
+			Selection.PrimitiveList.Add(p);
+			Selection.PolygonList.Add(p.PolygonList[0]);
+			Control panel = Present("WizEd.Plugins.Edit.Rotate");
+			Ui.Field<TextBox>(panel, "txtDegrees").Text = "90";
+			Ui.Field<RadioButton>(panel, "radOriginIndivCentroid").Checked = true;
+			Ui.Click(panel, "cmdRotate");
+
+			// A quarter turn about (50,0,50) takes each corner of the square to the one before it.
+			float[][] expected = { new[] { 0f, 0, 100 }, new[] { 0f, 0, 0 }, new[] { 100f, 0, 0 }, new[] { 100f, 0, 100 } };
+			for (int i = 0; i < 4; i++)
+				Near(expected[i], new[] { p.VertexList[i].X, p.VertexList[i].Y, p.VertexList[i].Z });
+		}
+
+		[Fact]
 		public void TriangulateCutsTheSelectedPrimitivesIntoTriangles()
 		{
 			Primitive p = Floor(0);
@@ -259,20 +285,22 @@ namespace Tools.Tests
 		{
 			// The triangles 0,1,3 and 1,2,3 join 0 to 1 and 1 to 2, so the fill orders 0,1,2 along them;
 			// in q, whose vertex IDs are p's too, the triangles 0,1,2 and 0,2,3 give 1,2,3.
-			Primitive p = Floor(0, new[] { 0, 1, 3 }, new[] { 1, 2, 3 }), q = Floor(1, new[] { 0, 1, 2 }, new[] { 0, 2, 3 });
-			Load(SelectionModeEnum.Vertex, null, p, q);
-			Selection.PrimitiveList.AddRange(new[] { p, q });
-			Selection.VertexList.AddRange(new[] { p.VertexList[2], p.VertexList[0], p.VertexList[1], q.VertexList[1], q.VertexList[2], q.VertexList[3] });
+			// In r vertex 3, selected first, is on no polygon: no chain grows from it and r is skipped.
+			Primitive p = Floor(0, new[] { 0, 1, 3 }, new[] { 1, 2, 3 }), q = Floor(1, new[] { 0, 1, 2 }, new[] { 0, 2, 3 }), r = Floor(2, new[] { 0, 1, 2 });
+			Load(SelectionModeEnum.Vertex, null, p, q, r);
+			Selection.PrimitiveList.AddRange(new[] { p, q, r });
+			Selection.VertexList.AddRange(new[] { p.VertexList[2], p.VertexList[0], p.VertexList[1], q.VertexList[1], q.VertexList[2], q.VertexList[3], r.VertexList[3], r.VertexList[0], r.VertexList[1] });
 			Control panel = Present("WizEd.Plugins.Edit.Vertex.Fill");
-			using (var d = new Dialogs(Dialogs.Ok))
+			using (var d = new Dialogs(Dialogs.Ok, Dialogs.Ok))
 			{
 				Ui.Click(panel, "cmdFill");
-				Assert.StartsWith("2 polygons created", d.Messages.Single());
+				Assert.StartsWith("2 polygons created", d.Messages.Last());
 			}
 
 			Assert.Equal(new[] { 0, 1, 2 }, p.PolygonList[2].Vertices.Select(v => v.VID).OrderBy(v => v));
 			Assert.Equal(new[] { 1, 2, 3 }, q.PolygonList[2].Vertices.Select(v => v.VID).OrderBy(v => v));
 			Assert.Equal(new[] { p.PolygonList[2], q.PolygonList[2] }, Selection.PolygonList);
+			Assert.Single(r.PolygonList);
 		}
 
 		[Fact]
@@ -297,30 +325,42 @@ namespace Tools.Tests
 		[Fact]
 		public void CfgImportAddsTheSpawnsOfTheChosenTypes()
 		{
-			string cfg = Path.Combine(Ui.TempDir(), "level.cfg");
-			System.IO.File.WriteAllText(cfg, "object 12\nx = 128\nz = -64\nupy = 1\n\nobject 3\nx = 16\n\nobject 12\ny = 5\n");
+			// The last entry follows its neighbour's properties without a blank line; a first file is browsed before.
+			string dir = Ui.TempDir(), cfg = Path.Combine(dir, "level.cfg"), first = Path.Combine(dir, "first.cfg");
+			System.IO.File.WriteAllText(cfg, "object 12\nx = 128\nz = -64.5\nupy = 1\n\nobject 3\nx = 16\nobject 12\ny = 5\n");
+			System.IO.File.WriteAllText(first, "object 7\nx = 1\n");
 			var bop = new BOPFile();
 			Load(SelectionModeEnum.Object, bop);
-			using (Form form = Browse(((IImportExportPlugin)Make("WizEd.Plugins.IO.CFG")).Import(), cfg))
+			CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+			Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE"); // a comma-decimal system
+			try
 			{
-				Ui.Field<ListBox>(form, "lstObjectTypes").SetSelected(1, false);
-				Ui.Click(form, "cmdImport");
+				using (Form form = Browse(Browse(((IImportExportPlugin)Make("WizEd.Plugins.IO.CFG")).Import(), first), cfg))
+				{
+					Ui.Field<ListBox>(form, "lstObjectTypes").SetSelected(1, false);
+					Ui.Click(form, "cmdImport");
+				}
+			}
+			finally
+			{
+				Thread.CurrentThread.CurrentCulture = culture;
 			}
 
 			Assert.Equal(new[] { 12, 12 }, bop.objSpawns.Select(s => s.MapNum));
-			Near(new[] { 128f, 0, -64 }, bop.objSpawns[0].Position);
+			Near(new[] { 128f, 0, -64.5f }, bop.objSpawns[0].Position);
 			Near(new[] { 0f, 5, 0 }, bop.objSpawns[1].Position);
 		}
 
 		[Fact]
 		public void DxsExportedPrimitivesImportIntoAnotherLevel()
 		{
-			string file = Path.Combine(Ui.TempDir(), "crate.dxs");
+			string dir = Ui.TempDir(), file = Path.Combine(dir, "crate.dxs"), bad = Path.Combine(dir, "bad.dxs");
+			System.IO.File.WriteAllText(bad, "<notascene/>");
 			var io = (IImportExportPlugin)Make("WizEd.Plugins.IO.DXS");
 			io.OnUpdateRenderWindows += (s, e) => redraws++;
 
-			Primitive crate = Floor(3), other = Floor(4);
-			other.PolygonList[0].MID = 2;
+			Primitive crate = Floor(3, new[] { 0, 1, 2 }, new[] { 0, 2, 3 }), other = Floor(4);
+			crate.PolygonList[1].MID = other.PolygonList[0].MID = 2;
 			Scene level = Load(SelectionModeEnum.Primitive, null, crate, other);
 			level.Materials.Categories.Add(Category("Default", "Wood", 0, "Stone", 2));
 			Selection.PrimitiveList.Add(crate);
@@ -332,16 +372,22 @@ namespace Tools.Tests
 					Ui.Click(form, "cmdExport");
 			}
 
+			// The new IDs 2 and 3 start at the imported Stone's; this level's Stone has a layer more, so it is no match.
 			level = Load(SelectionModeEnum.Primitive, null, Floor(0));
-			level.Materials.Categories.Add(Category("Default", "Stone", 5));
-			using (Form form = Browse(io.Import(), file))
+			level.Materials.Categories.Add(Category("Default", "Stone", 1));
+			level.Materials.Categories[0].Materials[0].Layers.Add(new Layer { Type = "texture" });
+			using (Form form = io.Import())
 			{
+				form.Show();
+				using (new Dialogs(Dialogs.File(bad), Dialogs.Ok))
+					Ui.Click(form, "cmdBrowse");
+				Browse(form, file);
 				Ui.Click(form, "cmdImport");
 			}
 
 			Assert.Equal(new[] { 0, 3 }, level.Primitives.Select(p => p.ID));
-			Assert.Equal(6, level.Primitives[1].PolygonList[0].MID);
-			Assert.Equal(new[] { "Stone:5", "Wood:6" }, level.Materials.Categories.Single().Materials.Select(m => m.Name + ":" + m.ID));
+			Assert.Equal(new[] { 2, 3 }, level.Primitives[1].PolygonList.Select(p => p.MID));
+			Assert.Equal(new[] { "Stone:1", "Wood:2", "Stone(1):3" }, level.Materials.Categories.Single().Materials.Select(m => m.Name + ":" + m.ID));
 			Assert.Equal(1, redraws);
 		}
 

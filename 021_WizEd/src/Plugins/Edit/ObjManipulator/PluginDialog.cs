@@ -86,8 +86,8 @@ namespace WizEd.Plugins.Edit.ObjManipulator
 
         /// <summary>
         /// Sets every selected object's Up to the normalized vector and recomputes its Angle
-        /// against it, so the two stay consistent. A parse failure returns before the undo push, so
-        /// nothing is changed.
+        /// against it, so the two stay consistent. A parse failure or a zero vector returns before
+        /// the undo push, so nothing is changed.
         /// </summary>
         private void cmdSetUp_Click(object sender, EventArgs e)
         {
@@ -110,6 +110,11 @@ namespace WizEd.Plugins.Edit.ObjManipulator
                 return;
             }
             Vector3 vec = new Vector3(v0, v1, v2);
+            if (vec == Vector3.Zero)
+            {
+                MessageBox.Show("The vector must not be zero.", "Oops!", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                return;
+            }
             vec.Normalize();
 
             // The undo snapshot is pushed once, before any object changes, so a single undo
@@ -179,6 +184,11 @@ namespace WizEd.Plugins.Edit.ObjManipulator
                 return;
             }
             Vector3 vec = new Vector3(v0, v1, v2);
+            if (vec == Vector3.Zero)
+            {
+                MessageBox.Show("The vector must not be zero.", "Oops!", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                return;
+            }
             vec.Normalize();
 
             if (Selection.ObjectList.Count > 0)

@@ -125,6 +125,7 @@ namespace WizEd.Plugins.Edit.Rotate
                     axis.X = Single.Parse(this.txtAxisX.Text);
                     axis.Y = Single.Parse(this.txtAxisY.Text);
                     axis.Z = Single.Parse(this.txtAxisZ.Text);
+                    if (axis == Vector3.Zero) { MessageBox.Show("Not a valid custom axis. Try again.", "Oops"); return; }
                     axis.Normalize();    
                 }
                 catch (Exception)
@@ -190,6 +191,7 @@ namespace WizEd.Plugins.Edit.Rotate
                 Vertex vertsec = WizEd.Core.Selection.VertexList[1];
                 Vector3 source = new Vector3(vertfirst.X, vertfirst.Y, vertfirst.Z);
                 axis = new Vector3(vertsec.X, vertsec.Y, vertsec.Z) - source;
+                if (axis == Vector3.Zero) { MessageBox.Show("The first two selected vertices must not coincide to use them as the axis.", "Oops"); return; }
                 axis.Normalize();
             }
 
@@ -404,6 +406,8 @@ namespace WizEd.Plugins.Edit.Rotate
                     {
                         if (prim.PolygonList.Contains(poly))
                         {
+                            // Taken before any corner moves, so every corner turns about the same point.
+                            float[] polyCentroid = poly.GetCentroid(prim);
                             foreach (PolyVertex pvert in poly.Vertices)
                             {
                                 // PolyVertex holds only an ID, so the actual vertex is looked up
@@ -416,7 +420,6 @@ namespace WizEd.Plugins.Edit.Rotate
                                 if (this.radOriginIndivCentroid.Checked == true)
                                 {
                                     Vector3 individualAxis = axis;
-                                    float[] polyCentroid = poly.GetCentroid(prim);
                                     Vector3 individualOrigin = new Vector3(polyCentroid[0], polyCentroid[1], polyCentroid[2]);
 
                                     Matrix4 rot = Matrix4.CreateFromAxisAngle(individualAxis, MathHelper.DegreesToRadians(degrees));

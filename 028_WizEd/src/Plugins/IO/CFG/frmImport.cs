@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Windows.Forms;
 
@@ -94,34 +95,34 @@ namespace WizEd.Plugins.IO.CFG
             switch (tokens[0])
             {
                 case "X":
-                    // float.Parse and int.Parse use the current culture's number format.
-                    spawn.Position[0] = float.Parse(value);
+                    // Numbers are written with a dot whatever the system's culture.
+                    spawn.Position[0] = float.Parse(value, CultureInfo.InvariantCulture);
                     break;
                 case "Y":
-                    spawn.Position[1] = float.Parse(value);
+                    spawn.Position[1] = float.Parse(value, CultureInfo.InvariantCulture);
                     break;
                 case "Z":
-                    spawn.Position[2] = float.Parse(value);
+                    spawn.Position[2] = float.Parse(value, CultureInfo.InvariantCulture);
                     break;
 
                 case "UPX":
-                    spawn.Up[0] = float.Parse(value);
+                    spawn.Up[0] = float.Parse(value, CultureInfo.InvariantCulture);
                     break;
                 case "UPY":
-                    spawn.Up[1] = float.Parse(value);
+                    spawn.Up[1] = float.Parse(value, CultureInfo.InvariantCulture);
                     break;
                 case "UPZ":
-                    spawn.Up[2] = float.Parse(value);
+                    spawn.Up[2] = float.Parse(value, CultureInfo.InvariantCulture);
                     break;
 
                 case "ANGLEX":
-                    spawn.Angle[0] = float.Parse(value);
+                    spawn.Angle[0] = float.Parse(value, CultureInfo.InvariantCulture);
                     break;
                 case "ANGLEY":
-                    spawn.Angle[1] = float.Parse(value);
+                    spawn.Angle[1] = float.Parse(value, CultureInfo.InvariantCulture);
                     break;
                 case "ANGLEZ":
-                    spawn.Angle[2] = float.Parse(value);
+                    spawn.Angle[2] = float.Parse(value, CultureInfo.InvariantCulture);
                     break;
 
                 case "VAR1":
@@ -134,11 +135,11 @@ namespace WizEd.Plugins.IO.CFG
                 case "ALPHA":
                     // The file stores alpha as 0–255, so it is scaled to 0–1; 128 gives about
                     // 0.502.
-                    spawn.Alpha = float.Parse(value) / 255.0f;
+                    spawn.Alpha = float.Parse(value, CultureInfo.InvariantCulture) / 255.0f;
                     break;
 
                 case "RADIUS":
-                    spawn.Radius = float.Parse(value);
+                    spawn.Radius = float.Parse(value, CultureInfo.InvariantCulture);
                     break;
 
                 case "FILENAME":
@@ -173,6 +174,13 @@ namespace WizEd.Plugins.IO.CFG
             {
                 while (true)
                 {
+                    // No key starts with 'O': such a line is the next object's header, left for
+                    // ScanForNextObject.
+                    if (char.ToUpper((char)tr.Peek()) == 'O')
+                    {
+                        return;
+                    }
+
                     // The whole line is upper-cased, so keys match in any case and values such as
                     // FILENAME and SCRIPT are stored upper-case.
                     var line = tr.ReadLine().ToUpper();
@@ -182,14 +190,20 @@ namespace WizEd.Plugins.IO.CFG
                         return; // EOF
                     }
 
-                    // Any exception ends this entry, including a line with no '=' (such as a blank
-                    // line) and the end of the reader. The line that caused it has already been
-                    // consumed.
+                    // A line with no '=' (such as a blank line) and the end of the reader end this
+                    // entry through the exception. The line that caused it has already been consumed.
                     var tokens = line.Split('=');
                     tokens[0] = tokens[0].Trim();
                     tokens[1] = tokens[1].Trim();
 
-                    ReadObjectSpawnLine(spawn, tokens);
+                    try
+                    {
+                        ReadObjectSpawnLine(spawn, tokens);
+                    }
+                    catch (Exception)
+                    {
+                        MessageBox.Show("Bad value for object property " + tokens[0], "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    }
                 }
             }
             catch (Exception) { } // EOF
@@ -204,6 +218,8 @@ namespace WizEd.Plugins.IO.CFG
                 {
                     txtCFGFile.Text = ofd.FileName;
                     cmdImport.Enabled = true;
+                    loadedList.Clear();
+                    uniqueList.Clear();
                     using (TextReader tr = new StreamReader(ofd.FileName))
                     {
                         while (true)
@@ -222,6 +238,8 @@ namespace WizEd.Plugins.IO.CFG
                     }
 
                     // Set data sources and select all
+                    // Reset first: binding the same list again would not show a new file's types.
+                    lstObjectTypes.DataSource = null;
                     lstObjectTypes.DataSource = uniqueList;
                     // Every type starts selected, so importing without changes brings in all
                     // loaded spawns.

@@ -35,6 +35,11 @@ namespace WizEd.Plugins.IO.DXS
         /// </summary>
         private void cmdExport_Click(object sender, EventArgs e)
         {
+            if (txtSavePath.Text.Trim() == "")
+            {
+                MessageBox.Show("Pick a file first!", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
             // Now into DeleD-land!
             DXSFile ex = new DXSFile();
             Scene scene = new Scene();

@@ -30,8 +30,17 @@ namespace WizEd.Plugins.IO.DXS
                     // Setting Text raises TextChanged, which already opens the file. The lines
                     // below open it again and bind the list to the first scene's primitives only.
                     txtOpenPath.Text = ofd.FileName;
-                    dxs = new DXSFile();
-                    dxs.Open(txtOpenPath.Text);
+                    try
+                    {
+                        dxs = new DXSFile();
+                        dxs.Open(txtOpenPath.Text);
+                    }
+                    catch (Exception ex)
+                    {
+                        dxs = null;
+                        MessageBox.Show(ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        return;
+                    }
                     lstPrimitives.DataSource = dxs.Scenes[0].Primitives;
                     for (int i=0; i<lstPrimitives.Items.Count; i++)
                     {
@@ -67,6 +76,9 @@ namespace WizEd.Plugins.IO.DXS
                 // Example: if the highest current ID is 12, imported materials become 13, 14, 15
                 // in category order.
                 int nextmatid = Global.Instance.CurrentDXS.Scenes[0].Materials.HighestID + 1;
+                // A polygon renumbered once is not matched again by a later material whose old ID
+                // equals the new one.
+                HashSet<Polygon> renumbered = new HashSet<Polygon>();
                 foreach (MaterialsCategory mc in dxs.Scenes[0].Materials.Categories)
                 {
                     foreach (Material m in mc.Materials)
@@ -75,7 +87,7 @@ namespace WizEd.Plugins.IO.DXS
                         {
                             foreach (Polygon poly in p.PolygonList)
                             {
-                                if (poly.MID == m.ID)
+                                if (poly.MID == m.ID && renumbered.Add(poly))
                                 {
                                     // Polygons are renumbered before the material's ID changes,
                                     // while m.ID still holds the old value to match on.
@@ -172,6 +184,8 @@ namespace WizEd.Plugins.IO.DXS
                             if (texsame)
                             {
                                 // Add it even if it already exists. This solves problems, surprisingly.
+                                // The copy's own ID stays on its polygons.
+                                existingid = -1;
                                 int count = 0;
                                 bool countsuccess;
                                 do
@@ -198,7 +212,7 @@ namespace WizEd.Plugins.IO.DXS
                             }
                             if (!addsuccess) { matcategory.Materials.Add(m); }
                             // Each imported material got its own ID during renumbering, so each
-                            // key is added once. It maps the imported ID to the existing
+                            // key is added once. It maps the imported ID to the matching existing
                             // same-named material's ID.
                             if (existingid != -1) { textureermhorgord.Add(m.ID, existingid); }
                         }

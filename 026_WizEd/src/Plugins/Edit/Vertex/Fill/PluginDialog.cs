@@ -73,6 +73,13 @@ namespace WizEd.Plugins.Edit.Vertex.Fill
                     }
                     toFillVertices.Clear();
                     toFillVertices.AddRange(newVertexList);
+                    // A chain of fewer than 3 makes no polygon, so this primitive is skipped.
+                    if (toFillVertices.Count < 3)
+                    {
+                        MessageBox.Show("The selected vertices could not be ordered along edges. Tick \"Build using vertex selection order\" to use the order you selected them in.",
+                            "Oops!", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        continue;
+                    }
                 }
 
                 //check if exists, and then warn
