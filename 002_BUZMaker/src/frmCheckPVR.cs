@@ -204,7 +204,7 @@ namespace BUZMaker
                 }
             }
 
-            Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
+            Cursor.Current = System.Windows.Forms.Cursors.Default;
         }
 
         private void cmdPVRTool_Click(object sender, EventArgs e)
@@ -249,21 +249,21 @@ namespace BUZMaker
 
                     // Existing PVR data is reused rather than generated again.
                     opts.PVRUseExisting = true;
+                    opts.PVREmbed = false;
                     foreach (FormatChunk C in BUZ.Chunks)
                     {
                         if (C.Type == BUZFile.FormatType.PVR)
                             opts.PVREmbed = true;
                     }
 
-                    // A file whose only chunk is not PVR is left untouched. For example, a file
-                    // holding just a JPEG chunk is skipped, while one holding JPEG plus PVR is
-                    // saved.
-                    if (!(BUZ.NumFormats == 1 && BUZ.Chunks[0].Type != BUZFile.FormatType.PVR))
+                    // A file without a PVR chunk is left untouched. For example, a file holding
+                    // just a JPEG chunk is skipped, while one holding JPEG plus PVR is saved.
+                    if (opts.PVREmbed)
                         BUZ.Save(f.ToString(), opts);
                 }
             }
 
-            Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
+            Cursor.Current = System.Windows.Forms.Cursors.Default;
         }
 
         /// <summary>
@@ -318,7 +318,7 @@ namespace BUZMaker
             lstNoPVR.Items.AddRange(textures.ToArray());
             lstNoPVR.Sorted = true;
 
-            Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
+            Cursor.Current = System.Windows.Forms.Cursors.Default;
         }
     }
 }

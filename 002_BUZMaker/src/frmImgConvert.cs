@@ -153,7 +153,7 @@ namespace BUZMaker
                 {
                     buz = new BUZFile();
                     buz.LoadBUZ(f);
-                    buz.Image.Save(Path.ChangeExtension(f, destFormat.ToLower()));
+                    buz.Image.Save(Path.ChangeExtension(f, destFormat.ToLower()), System.Drawing.Imaging.ImageFormat.Png);
                 }
                 else if (ext == ".PNG") // ".png"
                 {
@@ -163,17 +163,20 @@ namespace BUZMaker
                     psi.UseShellExecute = false;
                     psi.ErrorDialog = false;
 
+                    // A temp.png left by an earlier run or save must not stand in for this file's output.
+                    File.Delete("temp.png");
                     p = Process.Start(psi);
                     p.WaitForExit();
+                    p.Dispose();
                     // The original is replaced only if pngcrush produced temp.png, which is
-                    // resolved against the current working directory. Delete or move errors are
-                    // swallowed so the batch continues.
+                    // resolved against the current working directory. Copy errors are swallowed
+                    // so the batch continues, and leave the original as it was.
                     try
                     {
                         if (File.Exists("temp.png"))
                         {
-                            File.Delete(f);
-                            File.Move("temp.png", f);
+                            File.Copy("temp.png", f, true);
+                            File.Delete("temp.png");
                         }
                     }
                     catch (Exception) { }
@@ -186,10 +189,11 @@ namespace BUZMaker
 
         private void ConvertToBUZ()
         {
+            if (lstInput.Items.Count == 0)
+                return;
             // Get the first image in the list and show the options dialog
             BUZFile BUZ = new BUZFile();
-            // At least one listed file is required, because Items[0] throws on an empty list. This
-            // image only seeds the options dialog.
+            // This image only seeds the options dialog.
             BUZ.Image = new Bitmap(lstInput.Items[0].ToString());
 
             using (BUZOptionsDlg dlgOpt = new BUZOptionsDlg(BUZ, lstInput.Items[0].ToString()))
@@ -207,6 +211,7 @@ namespace BUZMaker
                     lblStatus.Text = "Processing " + f + "...";
                     lblStatus.Update();
                     
+                    BUZ.Image.Dispose();
                     BUZ.Image = new Bitmap(f.ToString());
                     // The cast keeps only the low 16 bits, so a width of 40000 becomes -25536.
                     opt.FakeWidth = (short)BUZ.Image.Width;
@@ -223,7 +228,9 @@ namespace BUZMaker
 
         private void cmdConvert_Click(object sender, EventArgs e)
         {
-            // Any choice other than "BUZ" goes through ConvertToNETIMG.
+            // Any choice other than "BUZ" goes through ConvertToNETIMG; no choice converts nothing.
+            if (cboConvertTo.SelectedItem == null)
+                return;
             string DestFormat = cboConvertTo.SelectedItem.ToString();
 
             if (DestFormat != "BUZ")

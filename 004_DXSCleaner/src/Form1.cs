@@ -123,6 +123,8 @@ namespace DXSCleaner
                                 }
                                 prim.VertexList.Remove(vert2.ID);
                                 numMerged++;
+                                // vert1 is looked at again for further copies.
+                                i--;
                                 break;
                             }
                         }

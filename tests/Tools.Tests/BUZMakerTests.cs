@@ -159,8 +159,11 @@ namespace Tools.Tests
 		{
 			string a = Png("a.png", 16, 8), b = Png("b.png", 8, 8);
 			var convert = Open<frmImgConvert>("cmdImgConvert");
-			Ui.Drop(Ui.Field<ListBox>(convert, "lstInput"), a, b);
 			Ui.Field<ComboBox>(convert, "cboConvertTo").SelectedItem = "BUZ";
+			// With no file listed yet, Convert does nothing.
+			using (new Dialogs())
+				Ui.Click(convert, "cmdConvert");
+			Ui.Drop(Ui.Field<ListBox>(convert, "lstInput"), a, b);
 			using (new Dialogs(Options(0, "chkEmbedRAW", "chkEmbedPNG", "chkPNGCrush")))
 				Ui.Click(convert, "cmdConvert");
 
@@ -179,13 +182,24 @@ namespace Tools.Tests
 		{
 			string buz = Buz("a.buz", new BUZOptions { Bpp = 4, PNGEmbed = true }, "a-source.png"), png = Png("b.png", 8, 8);
 			int[] pixels = ImageBUZTests.Pixels(new Bitmap(png));
+			string jpg = Buz("j.buz", new BUZOptions { Bpp = 3, JPGEmbed = true, JPGQuality = 90 }, "j-source.png");
+			// pngcrush cannot read c.png, and an earlier run has left a temp.png behind.
+			string broken = Path.Combine(dir, "c.png");
+			System.IO.File.WriteAllText(broken, "not a png");
+			Png("temp.png", 4, 4);
 			var convert = Open<frmImgConvert>("cmdImgConvert");
-			Ui.Drop(Ui.Field<ListBox>(convert, "lstInput"), buz, png);
+			Ui.Drop(Ui.Field<ListBox>(convert, "lstInput"), buz, jpg, broken, png);
+			// With no target chosen yet, Convert does nothing.
+			using (new Dialogs())
+				Ui.Click(convert, "cmdConvert");
 			Ui.Field<ComboBox>(convert, "cboConvertTo").SelectedItem = "PNG";
 			using (new Dialogs())
 				Ui.Click(convert, "cmdConvert");
+			Assert.Equal("not a png", System.IO.File.ReadAllText(broken));
 
 			Assert.Equal(ImageBUZTests.Pixels(Load(buz).Image), ImageBUZTests.Pixels(new Bitmap(Path.Combine(dir, "a.png"))));
+			// A picture from a JPG chunk is written as a PNG too.
+			Assert.Equal(ImageFormat.Png, System.Drawing.Image.FromFile(Path.Combine(dir, "j.png")).RawFormat);
 			// Crushed in place: the colour-space chunks that System.Drawing writes are gone, the pixels stay.
 			string crushed = Encoding.ASCII.GetString(System.IO.File.ReadAllBytes(png));
 			Assert.DoesNotContain("gAMA", crushed);
@@ -216,15 +230,19 @@ namespace Tools.Tests
 		{
 			string both = Buz("both.buz", new BUZOptions { Bpp = 3, RAWEmbed = true, PNGEmbed = true, PVREmbed = true, PVRBpp = 4 });
 			string raw = Buz("raw.buz", new BUZOptions { Bpp = 3, RAWEmbed = true });
-			byte[] pvr = Chunk(both, PVR), rawBytes = System.IO.File.ReadAllBytes(raw);
+			// Found after both.buz: a file without PVR, with two chunks, comes after one with PVR.
+			Directory.CreateDirectory(Path.Combine(dir, "sub"));
+			string two = Buz(Path.Combine("sub", "two.buz"), new BUZOptions { Bpp = 3, RAWEmbed = true, PNGEmbed = true });
+			byte[] pvr = Chunk(both, PVR), rawBytes = System.IO.File.ReadAllBytes(raw), twoBytes = System.IO.File.ReadAllBytes(two);
 			var check = Open<frmCheckPVR>("cmdCheckPVR");
 			using (new Dialogs(Dialogs.Yes, Dialogs.Folder(dir)))
 				Ui.Click(check, "cmdStripRaw");
 
 			Assert.Equal(new[] { PVR }, Types(both));
 			Assert.Equal(pvr, Chunk(both, PVR));
-			// A file whose only chunk is not PVR is left as it was.
+			// A file without a PVR chunk is left as it was.
 			Assert.Equal(rawBytes, System.IO.File.ReadAllBytes(raw));
+			Assert.Equal(twoBytes, System.IO.File.ReadAllBytes(two));
 		}
 
 		[Fact]

@@ -23,11 +23,11 @@ namespace Tools.Tests
 		public void DroppedLevelIsCleanedInPlaceAndTheCountsAreShown()
 		{
 			string dir = Ui.TempDir(), level = Path.Combine(dir, "level.dxs");
-			// Vertex 2 sits on vertex 1; (3,0,1) repeats (0,1,3); (0,4) has too few corners.
+			// Vertices 2, 5 and 6 sit on vertex 1; (3,0,1) repeats (0,1,3); (0,4) has too few corners.
 			System.IO.File.WriteAllText(level, SceneObjectsTests.Scene(
 				"<category name=\"Default\">" + Mat(0, "Stone", true) + Mat(1, "Unused", false) + "</category>\n" +
 				"<category name=\"Empty\">" + Mat(2, "Orphan", false) + "</category>\n",
-				Prim(0, "Floor", "<vertices>" + V(0, 0, 0) + V(1, 1, 0) + V(2, 1, 0) + V(3, 1, 1) + V(4, 0, 1) + "</vertices>\n<polygons>" +
+				Prim(0, "Floor", "<vertices>" + V(0, 0, 0) + V(1, 1, 0) + V(2, 1, 0) + V(3, 1, 1) + V(4, 0, 1) + V(5, 1, 0) + V(6, 1, 0) + "</vertices>\n<polygons>" +
 					Poly(0, 1, 3) + Poly(3, 0, 1) + Poly(2, 3, 4) + Poly(0, 4) + "</polygons>\n") +
 				Prim(1, "PolyObj", "<comments>polyobject</comments>\n<vertices>" + V(0, 0, 0) + "</vertices>\n<polygons>" + Poly(0, 0, 0) + "</polygons>\n")));
 
@@ -47,7 +47,7 @@ namespace Tools.Tests
 				using (var d = new Dialogs(Dialogs.Ok))
 				{
 					Ui.Click(form, "cmdClean");
-					Assert.Equal("Done!\n2 Materials Removed\n1 Objects Removed\n1 Invalid Polygons Removed\n1 duplicate polygons removed\n1 duplicate vertices merged",
+					Assert.Equal("Done!\n2 Materials Removed\n1 Objects Removed\n1 Invalid Polygons Removed\n1 duplicate polygons removed\n3 duplicate vertices merged",
 						d.Messages.Single());
 				}
 			}
