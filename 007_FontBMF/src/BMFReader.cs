@@ -167,11 +167,10 @@ namespace Font.BMF
                                 }
                                 if (tok == "count") {
                                         this.numChars = int.Parse (val);
-                                        // The table always has 256 slots, whatever "count" says,
-                                        // and is indexed by character code; a "char" line whose id
-                                        // is 256 or more throws IndexOutOfRangeException.
-                                        this.chars = new BMFChar[256];
-                                        for (int i = 0; i < 256; ++i) {
+                                        // The table has a slot for every UTF-16 code, whatever
+                                        // "count" says, and is indexed by character code.
+                                        this.chars = new BMFChar[char.MaxValue + 1];
+                                        for (int i = 0; i < this.chars.Length; ++i) {
                                                 this.chars [i] = new BMFChar ();
                                         }
                                 }
@@ -197,6 +196,8 @@ namespace Font.BMF
                                 switch (tok) {
                                         case "id":
                                                 currID = int.Parse (val);
+                                                // A glyph beyond the UTF-16 range is never measured.
+                                                if (currID >= this.chars.Length) { return; }
                                                 break;
                                         case "x":
                                                 this.chars [currID].x = Int16.Parse (val);
@@ -414,9 +415,8 @@ namespace Font.BMF
                                         }
                                 }
 
-                                // Indexes by UTF-16 code, so only codes 0-255 can be measured;
-                                // anything higher throws. It also needs a "chars" line to have
-                                // been read, or chars is null.
+                                // Indexes by UTF-16 code. It needs a "chars" line to have been
+                                // read, or chars is null.
                                 BMFChar currBMFChar = this.chars [currChar];
 
                                 // Only the advance of the last character is kept in currX, so the

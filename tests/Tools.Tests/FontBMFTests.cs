@@ -6,7 +6,7 @@ namespace Tools.Tests
 {
 	public class FontBMFTests
 	{
-		/// <summary>A text .fnt: A advances 8 but is 10 wide, B advances 7, kerning A then B is -1.</summary>
+		/// <summary>A text .fnt: A advances 8 but is 10 wide, B advances 7, kerning A then B is -1; a euro sign and an emoji.</summary>
 		static BMFont Font()
 		{
 			string path = Path.Combine(Ui.TempDir(), "f.fnt");
@@ -14,8 +14,10 @@ namespace Tools.Tests
 				"info face=\"Arial\" size=32",
 				"common lineHeight=20 base=16 scaleW=256 scaleH=256 pages=1",
 				"page id=0 file=\"f_0.png\"",
-				"chars count=2",
+				"chars count=4",
 				"char id=65 x=0 y=10 width=10 height=8 xoffset=0 yoffset=3 xadvance=8 page=0",
+				"char id=8364 x=20 y=0 width=9 height=8 xoffset=0 yoffset=0 xadvance=9 page=0",
+				"char id=128512 x=30 y=0 width=16 height=16 xoffset=0 yoffset=0 xadvance=16 page=0",
 				"char id=66 x=8 y=0 width=6 height=8 xoffset=0 yoffset=0 xadvance=7 page=0",
 				"kernings count=1",
 				"kerning first=65 second=66 amount=-1" });
@@ -29,6 +31,8 @@ namespace Tools.Tests
 			Assert.Equal(20, font.LineHeight);
 			Assert.Equal(14, font.StringWidth(1, "AB"));
 			Assert.Equal(28, font.StringWidth(2, "AB"));
+			// Glyphs above code 255 load and are measured (the euro sign advances 9).
+			Assert.Equal(17, font.StringWidth(1, "A\u20ac"));
 		}
 
 		[Fact]
