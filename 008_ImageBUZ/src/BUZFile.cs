@@ -86,7 +86,9 @@ namespace Image.BUZ
             // Blocks until the encoder exits, so temp.jpg is complete before it is read. If the
             // tool fails, temp.jpg is missing or stale, and File.Open throws or picks up an older
             // result.
+            p.StandardOutput.ReadToEnd();
             p.WaitForExit();
+            p.Dispose();
 
             using(BinaryReader br = new BinaryReader(File.Open("temp.jpg", FileMode.Open)))
             {
@@ -510,6 +512,7 @@ namespace Image.BUZ
                     else
                     {
                         MessageBox.Show("Unable to find old PVR chunk.");
+                        return;
                     }
                 }
                 else if (options.PVRSpecificFile != null && options.PVRSpecificFile.Length > 0)
@@ -570,7 +573,9 @@ namespace Image.BUZ
 
                     p.PriorityClass = ProcessPriorityClass.BelowNormal;
 
+                    p.StandardOutput.ReadToEnd();
                     p.WaitForExit();
+                    p.Dispose();
 
                     using (BinaryReader pvrReader = new BinaryReader(File.Open("temp.pvr", FileMode.Open)))
                     {
@@ -681,6 +686,7 @@ namespace Image.BUZ
                     else
                     {
                         MessageBox.Show("Unable to find old PNG chunk.");
+                        return;
                     }
                 }
                 else if (options.PNGSpecificFile != null && options.PNGSpecificFile.Length > 0)
@@ -726,7 +732,9 @@ namespace Image.BUZ
 
                         Process p = Process.Start(psi);
 
+                        p.StandardOutput.ReadToEnd();
                         p.WaitForExit();
+                        p.Dispose();
 
                         // If pngcrush left no temp2.png, the uncrushed temp.png is embedded
                         // instead. A temp2.png left over from an earlier run also passes this
@@ -805,6 +813,7 @@ namespace Image.BUZ
                     else
                     {
                         MessageBox.Show("Unable to find old JPG chunk.");
+                        return;
                     }
                 }
                 else if (options.JPGSpecificFile != null && options.JPGSpecificFile.Length > 0)
@@ -896,7 +905,9 @@ namespace Image.BUZ
 
                             Process p = Process.Start(psi);
 
+                            p.StandardOutput.ReadToEnd();
                             p.WaitForExit();
+                            p.Dispose();
 
                             byte[] crushedImage;
 
@@ -980,10 +991,16 @@ namespace Image.BUZ
 
         public void Save(string filename, BUZOptions options)
         {
-            // FileMode.Create truncates an existing file before the new content is written.
-            using (BinaryWriter bw = new BinaryWriter(File.Open(filename, FileMode.Create)))
+            // Built in memory first, so a refused or failed save leaves an existing file as it was.
+            // A refused save returns before it replaces Chunks.
+            FormatChunk[] old = Chunks;
+            using (MemoryStream ms = new MemoryStream())
             {
-                Save(bw, options);
+                Save(new BinaryWriter(ms), options);
+                if (Chunks != old)
+                {
+                    File.WriteAllBytes(filename, ms.ToArray());
+                }
             }
         }
     }

@@ -90,11 +90,16 @@ namespace Image.BUZ
             else if (selected == "GL_LUMINANCE")
                 Options.Bpp = 1;
 
-            // short.Parse throws on empty or non-numeric text and on values outside -32768..32767,
-            // such as 99999, which the five-character box still accepts. The exception leaves
-            // Options partly filled and DialogResult unset.
-            Options.FakeWidth = short.Parse(this.txtFakeWidth.Text);
-            Options.FakeHeight = short.Parse(this.txtFakeHeight.Text);
+            // The five-character boxes still take empty or non-numeric text and values such as
+            // 99999, outside -32768..32767; the dialog then stays open.
+            short fakeWidth, fakeHeight;
+            if (!short.TryParse(this.txtFakeWidth.Text, out fakeWidth) || !short.TryParse(this.txtFakeHeight.Text, out fakeHeight))
+            {
+                MessageBox.Show("Fake width and height must be whole numbers from -32768 to 32767.");
+                return;
+            }
+            Options.FakeWidth = fakeWidth;
+            Options.FakeHeight = fakeHeight;
 
             Options.RAWEmbed = this.chkEmbedRAW.Checked;
             Options.RAWFlip = this.chkRAWFlip.Checked;

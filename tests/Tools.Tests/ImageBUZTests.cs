@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using Image.BUZ;
 using Xunit;
 
@@ -91,6 +92,39 @@ namespace Tools.Tests
 			Assert.Throws<InvalidDataException>(() => Load(new byte[] { 0xFF, 12, 0, 0, 0, 0, 0, 4 }));
 			Assert.Throws<InvalidDataException>(() => Load(new byte[] { 0, 0, 0, 0, 5 }));
 			Assert.Throws<InvalidDataException>(() => Load(new byte[] { 0x80, 0, 0, 0, 0, 4, 1, 0, 2, 0, 0, 0, 12, 0 }));
+		}
+	
+		[Fact]
+		public void ARefusedSaveLeavesTheFileAsItWas()
+		{
+			string path = Path.Combine(Dir, "kept.buz"), jpg = Path.Combine(Dir, "given.jpg");
+			new BUZFile { Image = new Bitmap(8, 8) }.Save(path, new BUZOptions { Bpp = 3, RAWEmbed = true });
+			new Bitmap(8, 8).Save(jpg, ImageFormat.Jpeg);
+			byte[] before = System.IO.File.ReadAllBytes(path);
+			BUZFile buz = Load(path);
+			using (var d = new Dialogs(Dialogs.Ok, Dialogs.Ok))
+			{
+				// The file has no PNG chunk to keep, and a given JPEG has no alpha for Bpp 4.
+				buz.Save(path, new BUZOptions { Bpp = 3, RAWEmbed = true, PNGEmbed = true, PNGUseExisting = true });
+				buz.Save(path, new BUZOptions { Bpp = 4, JPGEmbed = true, JPGSpecificFile = jpg });
+				Assert.Equal("Unable to find old PNG chunk.", d.Messages[0]);
+			}
+			Assert.Equal(before, System.IO.File.ReadAllBytes(path));
+		}
+
+		[Fact]
+		public void OptionsDialogAsksAgainForAFakeSizeOutsideTheShortRange()
+		{
+			var dlg = new BUZOptionsDlg(new BUZFile { Image = new Bitmap(8, 8) }, Path.Combine(Dir, "size.buz"));
+			dlg.Show();
+			Ui.Field<TextBox>(dlg, "txtFakeWidth").Text = "99999";
+			using (var d = new Dialogs(Dialogs.Ok))
+				Ui.Click(dlg, "cmdSave");
+			Assert.True(dlg.Visible);
+			Ui.Field<TextBox>(dlg, "txtFakeWidth").Text = "16";
+			Ui.Click(dlg, "cmdSave");
+			Assert.Equal(DialogResult.OK, dlg.DialogResult);
+			Assert.Equal(16, dlg.Options.FakeWidth);
 		}
 	}
 }
