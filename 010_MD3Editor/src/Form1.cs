@@ -652,10 +652,14 @@ namespace MD3Editor
                             edge1.Normalize();
                             edge2.Normalize();
                             Vector3d normalVector = Vector3d.Cross(edge1, edge2);
+                            // A collapsed triangle has no direction (a zero or NaN length) and adds nothing.
+                            if (!(normalVector.Length > 0)) continue;
                             normalVector.Normalize();
                             normalVector = -normalVector; //flip it to face the right way.
                             summedNormal = Vector3d.Add(summedNormal, normalVector);
                         }
+                        // A vertex in no triangle, or whose normals cancel out, keeps its normal.
+                        if (!(summedNormal.Length > 0)) continue;
                         summedNormal.Normalize(); //average it out...
                         float[] normalFloats = { (float)summedNormal.X, (float)summedNormal.Y, (float)summedNormal.Z };
                         // Only the normal field changes; vertex positions are kept.

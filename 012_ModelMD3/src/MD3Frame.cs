@@ -17,9 +17,8 @@ namespace Model.MD3
         {
             get
             {
-                // Strips every NUL, not just trailing padding, so text after an embedded NUL is
-                // joined on.
-                return new string(name).Replace("\0", "");
+                // Ends at the first NUL, so leftover text in the padding is not shown.
+                return new string(name).Split('\0')[0];
             }
             set
             {
@@ -70,9 +69,8 @@ namespace Model.MD3
 
             radius = br.ReadSingle();
 
-            // ReadChars decodes with the reader's encoding, so the 16 bytes map to 16 chars only
-            // for single-byte text.
-            name = br.ReadChars(16);
+            // One char per byte, whatever the reader's encoding.
+            name = Array.ConvertAll(br.ReadBytes(16), b => (char)b);
         }
 
         public void Save(BinaryWriter bw)
@@ -91,9 +89,8 @@ namespace Model.MD3
 
             bw.Write(radius);
 
-            // Writes every char of the array with the writer's encoding, so the byte count follows
-            // the chars.
-            bw.Write(name);
+            // One byte per char, so the name stays 16 bytes.
+            bw.Write(Array.ConvertAll(name, c => (byte)c));
         }
 
         public override string ToString()

@@ -14,7 +14,7 @@ namespace Model.MD3
         {
             get
             {
-                return new string(name).Replace("\0", "");
+                return new string(name).Split('\0')[0];
             }
             set
             {
@@ -52,13 +52,13 @@ namespace Model.MD3
         /// </summary>
         public MD3Shader(BinaryReader br)
         {
-            name = br.ReadChars(64);
+            name = Array.ConvertAll(br.ReadBytes(64), b => (char)b);
             shaderIndex = br.ReadInt32();
         }
 
         public void Save(BinaryWriter bw)
         {
-            bw.Write(name);
+            bw.Write(Array.ConvertAll(name, c => (byte)c));
             bw.Write(shaderIndex);
         }
 

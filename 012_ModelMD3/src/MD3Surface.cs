@@ -31,7 +31,7 @@ namespace Model.MD3
         {
             get
             {
-                return new string(name).Replace("\0", "");
+                return new string(name).Split('\0')[0];
             }
             set
             {
@@ -105,7 +105,7 @@ namespace Model.MD3
             long startOffset = br.BaseStream.Position;
 
             ident = br.ReadInt32();
-            name = br.ReadChars(64);
+            name = Array.ConvertAll(br.ReadBytes(64), b => (char)b);
             flags = br.ReadInt32();
             numFrames = br.ReadInt32();
             numShaders = br.ReadInt32();
@@ -176,7 +176,7 @@ namespace Model.MD3
         public void Save(BinaryWriter bw)
         {
             bw.Write(ident);
-            bw.Write(name);
+            bw.Write(Array.ConvertAll(name, c => (byte)c));
             bw.Write(flags);
             bw.Write(numFrames);
             bw.Write(numShaders);

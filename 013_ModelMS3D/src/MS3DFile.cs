@@ -22,25 +22,24 @@ namespace Model.MS3D {
 
             header = new MS3DHeader(br);
 
-            // Counts are signed 16-bit. A zero or negative count skips the loop and leaves that
-            // list empty.
-            short vertLen = br.ReadInt16();
+            // Counts are unsigned 16-bit. A zero count skips the loop and leaves that list empty.
+            int vertLen = br.ReadUInt16();
             for (int i = 0; i < vertLen; i++) {
                 vertices.Add(new MS3DVertex(br));
             }
 
-            short triLen = br.ReadInt16();
+            int triLen = br.ReadUInt16();
             for (int i = 0; i < triLen; i++) {
                 triangles.Add(new MS3DTriangle(br));
             }
 
-            short groupLen = br.ReadInt16();
+            int groupLen = br.ReadUInt16();
             for (int i = 0; i < groupLen; i++) {
                 groups.Add(new MS3DGroup(br));
             }
 
 
-            short materialLen = br.ReadInt16();
+            int materialLen = br.ReadUInt16();
             for (int i = 0; i < materialLen; i++) {
                 materials.Add(new MS3DMaterial(br));
             }

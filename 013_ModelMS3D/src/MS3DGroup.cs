@@ -16,12 +16,13 @@ namespace Model.MS3D {
 
         public MS3DGroup(BinaryReader br) {
             flags = br.ReadByte();
-            name = br.ReadChars(32);
+            name = System.Array.ConvertAll(br.ReadBytes(32), b => (char)b);
             numTris = br.ReadInt16();
 
-            indices = new short[numTris];
+            // The count is unsigned 16-bit in the file.
+            indices = new short[(ushort)numTris];
 
-            for (int i = 0; i < numTris; i++) {
+            for (int i = 0; i < indices.Length; i++) {
                 indices[i] = br.ReadInt16();
             }
 

@@ -19,8 +19,8 @@ namespace Model.MS3D {
             vertex[1] = br.ReadSingle();
             vertex[2] = br.ReadSingle();
 
-            // ReadChar consumes a character under the reader's encoding, not a fixed single byte.
-            boneID = br.ReadChar();
+            // A single byte, whatever the reader's encoding; -1 (no bone) reads as 255.
+            boneID = (char)br.ReadByte();
             refCount = br.ReadByte();
         }
     }

@@ -71,6 +71,12 @@ namespace Tools.Tests
 			string path = Save(data, "head.md3"), copy = path + ".out.md3";
 			new MD3File(path).Save(copy);
 			Assert.Equal(data, System.IO.File.ReadAllBytes(copy));
+
+			// Read from a stream, as the editors read a package's models; a name ends at its NUL.
+			var md3 = new MD3File(new MemoryStream(data));
+			Assert.Equal("head", md3.header.Name);
+			md3.Save(copy);
+			Assert.Equal(data, System.IO.File.ReadAllBytes(copy));
 		}
 
 		/// <summary>68-byte header, texcoords at 68, triangles at 80, one frame of three vertices at 92, end at 144.</summary>
@@ -115,7 +121,7 @@ namespace Tools.Tests
 				bw.Write((short)3);
 				for (int i = 0; i < 3; i++)
 				{
-					bw.Write((byte)0); Floats(bw, i, 2 * i, 3 * i); bw.Write((byte)0); bw.Write((byte)1);
+					bw.Write((byte)0); Floats(bw, i, 2 * i, 3 * i); bw.Write((byte)0xFF); bw.Write((byte)1);
 				}
 				bw.Write((short)1);
 				bw.Write((short)0); bw.Write((short)0); bw.Write((short)1); bw.Write((short)2);
@@ -124,10 +130,12 @@ namespace Tools.Tests
 				bw.Write((short)1);
 				bw.Write((byte)0); Name(bw, "body", 32); bw.Write((short)1); bw.Write((short)0); bw.Write((byte)0);
 				bw.Write((short)1);
-				Name(bw, "skin", 32); Floats(bw, Enumerable.Repeat(0.5f, 18).ToArray()); bw.Write((byte)0);
+				Name(bw, "skin\0\u00c3\u00a9", 32); Floats(bw, Enumerable.Repeat(0.5f, 18).ToArray()); bw.Write((byte)0);
 				Name(bw, "skin.png", 128); Name(bw, "", 128);
 			});
 			var ms3d = new MS3DFile(Save(data, "m.ms3d"));
+			// Bone -1 (no bone) is one byte; the material name's padding holds two bytes that UTF-8 would take as one char.
+			Assert.Equal(255, ms3d.vertices[1].boneID);
 			Assert.Equal(new float[] { 2, 4, 6 }, ms3d.vertices[2].vertex);
 			Assert.Equal(new short[] { 0, 1, 2 }, ms3d.triangles.Single().vertexIndices);
 			Assert.Equal(new short[] { 0 }, ms3d.groups.Single().indices);
