@@ -93,6 +93,7 @@ namespace File.ZALRATOR {
                         case "SOUNDS": ReadSoundReplacements(reader); break;
                         default:
                             MessageBox.Show("Character.ReadXML(): Unknown node name " + reader.Name.ToUpper(), "Error", MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
+                            reader.ReadSubtree().Close(); // on to its end tag
                             break;
                     }
                 } else {
@@ -135,6 +136,7 @@ namespace File.ZALRATOR {
                             break;
                         default:
                             MessageBox.Show("Character.ReadCostumes(): Unknown node name " + reader.Name.ToUpper(), "Error", MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
+                            reader.ReadSubtree().Close(); // on to its end tag
                             break;
                     }
                 } else {
@@ -173,6 +175,7 @@ namespace File.ZALRATOR {
                             break;
                         default:
                             MessageBox.Show("Character.ReadSoundReplacements(): Unknown node name " + reader.Name.ToUpper(), "Error", MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
+                            reader.ReadSubtree().Close(); // on to its end tag
                             break;
                     }
                 } else {

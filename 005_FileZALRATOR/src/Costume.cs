@@ -95,6 +95,7 @@ namespace File.ZALRATOR {
                         case "MATERIALS": ReadMaterialOverrides(reader); break;
                         default:
                             MessageBox.Show("Costume.ReadXML(): Unknown node name " + reader.Name.ToUpper(), "Error", MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
+                            reader.ReadSubtree().Close(); // on to its end tag
                             break;
                     }
                 } else {
@@ -134,6 +135,7 @@ namespace File.ZALRATOR {
                             break;
                         default:
                             MessageBox.Show("Character.ReadSoundReplacements(): Unknown node name " + reader.Name.ToUpper(), "Error", MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
+                            reader.ReadSubtree().Close(); // on to its end tag
                             break;
                     }
                 } else {
@@ -173,6 +175,7 @@ namespace File.ZALRATOR {
                             break;
                         default:
                             MessageBox.Show("Character.ReadMaterialOverrides(): Unknown node name " + reader.Name.ToUpper(), "Error", MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
+                            reader.ReadSubtree().Close(); // on to its end tag
                             break;
                     }
                 } else {

@@ -57,6 +57,7 @@ namespace File.ZALRATOR {
                     switch (reader.Name.ToUpper()) {
                         default:
                             MessageBox.Show("CustomVar.ReadXML(): Unknown node name " + reader.Name.ToUpper(), "Error", MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
+                            reader.ReadSubtree().Close(); // on to its end tag
                             break;
                     }
                 } else {

@@ -109,6 +109,7 @@ namespace File.ZALRATOR {
                     switch (reader.Name.ToUpper()) {
                         default:
                             MessageBox.Show("MaterialOverride.ReadXML(): Unknown node name " + reader.Name.ToUpper(), "Error", MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
+                            reader.ReadSubtree().Close(); // on to its end tag
                             break;
                     }
                 } else {

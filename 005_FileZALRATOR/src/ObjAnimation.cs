@@ -63,6 +63,7 @@ namespace File.ZALRATOR {
                         case "STATES": ReadObjStates(reader); break;
                         default:
                             MessageBox.Show("ObjAnimation.ReadXML(): Unknown node name " + reader.Name.ToUpper(), "Error", MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
+                            reader.ReadSubtree().Close(); // on to its end tag
                             break;
                     }
                 } else {
@@ -102,6 +103,7 @@ namespace File.ZALRATOR {
                             break;
                         default:
                             MessageBox.Show("ObjAnimation.ReadObjStates(): Unknown node name " + reader.Name.ToUpper(), "Error", MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
+                            reader.ReadSubtree().Close(); // on to its end tag
                             break;
                     }
                 } else {

@@ -82,6 +82,7 @@ namespace File.ZALRATOR {
 				} else if (reader.NodeType == XmlNodeType.Element) {
 					if (child == null || !child(reader.Name.ToUpper())) {
 						MessageBox.Show(owner + ": Unknown node name " + reader.Name.ToUpper(), "Error", MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
+						reader.ReadSubtree().Close(); // on to its end tag
 					}
 				} else {
 					MessageBox.Show(owner + ": Unknown node type " + reader.Name);
