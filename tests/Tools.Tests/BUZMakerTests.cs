@@ -146,7 +146,7 @@ namespace Tools.Tests
 				Assert.StartsWith("Bpp of 2 or 4 not supported", refused.Messages.Single());
 				Assert.True(form.Visible);
 
-				// Saved under another name: the refused save has left its file, and overwriting it would ask first.
+				// The refused save wrote nothing; the picture is then saved under another name.
 				string again = Path.Combine(dir, "again.buz");
 				using (new Dialogs(Dialogs.File(again), Options(0, "chkEmbedJPG")))
 					Ui.Click(form, "cmdSave");
