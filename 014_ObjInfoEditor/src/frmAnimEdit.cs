@@ -266,14 +266,20 @@ namespace ObjInfoEditor
                 return;
 
             lstAnimations.SelectedItem = null;
+            // Suspended, the next-link combos write nothing into the current state as the list changes.
+            binds.SuspendBinding();
             animations.RemoveAt(index);
             animations.Insert(index - 1, anim);
-            // The animation displaced from index-1 now sits at index, so links to it follow.
+            // The animation displaced from index-1 now sits at index, so links to it follow, and
+            // links to the moved one follow it to index-1.
             foreach (ObjAnimation anim2 in animations)
                 foreach (ObjState state in anim2.states)
                     if (state.NextAnimation == index - 1)
                         state.NextAnimation += 1;
+                    else if (state.NextAnimation == index)
+                        state.NextAnimation -= 1;
 
+            binds.ResumeBinding();
             lstAnimations.SelectedItem = anim;
         }
 
@@ -288,21 +294,20 @@ namespace ObjInfoEditor
                 return;
 
             lstAnimations.SelectedItem = null;
+            // Suspended, the next-link combos write nothing into the current state as the list changes.
+            binds.SuspendBinding();
             animations.RemoveAt(index);
             animations.Insert(index + 1, anim);
             // The animation displaced from index+1 now sits at index, so links to it move down by
-            // one.
+            // one, and links to the moved one follow it to index+1.
             foreach (ObjAnimation anim2 in animations)
                 foreach (ObjState state in anim2.states)
                     if (state.NextAnimation == index + 1)
                         state.NextAnimation -= 1;
+                    else if (state.NextAnimation == index)
+                        state.NextAnimation += 1;
 
-            // Only the moved animation's own states are checked here, and those at index are sent
-            // to index+1.
-            foreach (ObjState state in anim.states)
-                if (state.NextAnimation == index)
-                    state.NextAnimation += 1;
-
+            binds.ResumeBinding();
             lstAnimations.SelectedItem = anim;
         }
 
@@ -389,16 +394,21 @@ namespace ObjInfoEditor
                 return;
 
             lstStates.SelectedItem = null;
+            // Suspended, the next-link combos write nothing into the current state as the list changes.
+            binds.SuspendBinding();
             anim.states.RemoveAt(index);
             anim.states.Insert(index - 1, state);
 
-            // The state displaced from index-1 now sits at index.
+            // The state displaced from index-1 now sits at index, and the moved one at index-1.
             int index2 = animations.IndexOf(anim);
             foreach (ObjAnimation anim2 in animations)
                 foreach (ObjState state2 in anim2.states)
                     if (state2.NextAnimation == index2 && state2.NextState == index - 1)
                         state2.NextState += 1;
+                    else if (state2.NextAnimation == index2 && state2.NextState == index)
+                        state2.NextState -= 1;
 
+            binds.ResumeBinding();
             lstStates.SelectedItem = state;
         }
 
@@ -414,16 +424,21 @@ namespace ObjInfoEditor
                 return;
 
             lstStates.SelectedItem = null;
+            // Suspended, the next-link combos write nothing into the current state as the list changes.
+            binds.SuspendBinding();
             anim.states.RemoveAt(index);
             anim.states.Insert(index + 1, state);
 
-            // The state displaced from index+1 now sits at index.
+            // The state displaced from index+1 now sits at index, and the moved one at index+1.
             int index2 = animations.IndexOf(anim);
             foreach (ObjAnimation anim2 in animations)
                 foreach (ObjState state2 in anim2.states)
                     if (state2.NextAnimation == index2 && state2.NextState == index + 1)
                         state2.NextState -= 1;
+                    else if (state2.NextAnimation == index2 && state2.NextState == index)
+                        state2.NextState += 1;
 
+            binds.ResumeBinding();
             lstStates.SelectedItem = state;
         }
 
@@ -480,6 +495,7 @@ namespace ObjInfoEditor
             {
                 return spriteCache[path];
             }
+            string requested = path;
 
             // Runs at most twice: first the requested file, then notex.buz. If notex.buz fails
             // too, 0 is returned, which binds no texture.
@@ -516,9 +532,8 @@ namespace ObjInfoEditor
 			GL.TexParameter(TextureTarget.Texture2D, TextureParameterName.TextureMinFilter, (int)All.Linear);
 			file.Image.UnlockBits(bmpData_);
 
-            // The key is the path actually loaded, which may be the notex.buz path.
-            if (!spriteCache.ContainsKey(path))
-                spriteCache.Add(path, texg_);
+            // The key is the path asked for, so a missing texture's notex.buz stand-in is loaded once.
+            spriteCache.Add(requested, texg_);
 
             return texg_;
         }
@@ -934,7 +949,8 @@ namespace ObjInfoEditor
             }
             catch (Exception)
             {
-                return;
+                // A broken link stops playback.
+                cmdPreviewStop_Click(cmdPreviewStop, new EventArgs());
             }
         }
 
@@ -1021,7 +1037,8 @@ namespace ObjInfoEditor
             rotatex = rotatey = 0;
             transx = transy = 0;
 
-            scalez = 1;
+            // RenderModel takes the scale from the track bar, whose 10 gives 1.0.
+            trackScale.Value = 10;
 
             glPreview.Invalidate();
         }
@@ -1092,10 +1109,11 @@ namespace ObjInfoEditor
                                 // Converts fps to 1/60 s tics with integer division. 20 fps gives
                                 // 3 tics, and an fps above 60 gives 0.
                                 state.Tics = 60 / fps;
-                                // The last state jumps to state index loopFrames, and every other
-                                // state goes to the next one.
+                                // The last state jumps back to the first of the loopFrames looping
+                                // frames (to state 0 when all or none loop), and every other state
+                                // goes to the next one.
                                 if (k == numFrames - 1)
-                                    state.NextState = loopFrames;
+                                    state.NextState = (numFrames - loopFrames) % numFrames;
                                 else
                                     state.NextState = k + 1;
                                 anim.states.Add(state);

@@ -821,9 +821,8 @@ namespace ObjInfoEditor
                     MS3DFile composite = new MS3DFile(BPKManager.GetFile(defaultModelFolder + objInfo.FileName));
                     foreach (MS3DMaterial mat in composite.materials)
                     {
-                        // The texture name comes from the material's char array as it stands,
-                        // without trimming.
-                        string texture = new string(mat.texture);
+                        // The texture name is the material's char array up to its NUL padding.
+                        string texture = new string(mat.texture).Split('\0')[0];
                         string materialName = texture.Replace(@"\", "/");
                         if (!textures.Contains(materialName))
                         {

@@ -10,18 +10,21 @@ namespace Tools.Tests
 {
 	public class ObjInfoEditorTests
 	{
-		// A package folder with the sample as main.zalrator and a one-frame MD2 model as models/player.md2.
+		// A package folder with the sample as main.zalrator, a two-frame MD2 model as models/player.md2 and the stand-in texture
+		// textures/notex.buz, but not the model's player.buz.
 		static string MakePackage()
 		{
 			string dir = Ui.TempDir();
 			Directory.CreateDirectory(Path.Combine(dir, "models"));
+			Directory.CreateDirectory(Path.Combine(dir, "textures"));
+			new Image.BUZ.BUZFile { Image = new System.Drawing.Bitmap(1, 1) }.Save(Path.Combine(dir, "textures", "notex.buz"), new Image.BUZ.BUZOptions { Bpp = 4, RAWEmbed = true });
 			System.IO.File.WriteAllText(Path.Combine(dir, "main.zalrator"), FileZALRATORTests.Sample);
 			using (var md2 = new BinaryWriter(System.IO.File.Create(Path.Combine(dir, "models", "player.md2"))))
 			{
 				// ident, version, skin size, frame size, counts (skins, vertices, st, tris, glcmds, frames), offsets
-				foreach (int v in new[] { 0x32504449, 8, 8, 8, 40, 0, 0, 0, 0, 0, 1, 68, 68, 68, 68, 68, 108 })
+				foreach (int v in new[] { 0x32504449, 8, 8, 8, 40, 0, 0, 0, 0, 0, 2, 68, 68, 68, 68, 68, 148 })
 					md2.Write(v);
-				md2.Write(new byte[40]);
+				md2.Write(new byte[80]);
 			}
 			return Path.Combine(dir, "main.zalrator");
 		}
@@ -97,6 +100,13 @@ namespace Tools.Tests
 			{
 				using (new Dialogs(anim =>
 				{
+					// Painted twice, the stand-in for the missing player.buz is made into a texture once.
+					for (int i = 0; i < 2; i++)
+					{
+						Ui.Field<OpenTK.GLControl>(anim, "glPreview").Invalidate();
+						Application.DoEvents();
+					}
+					Assert.False(OpenTK.Graphics.OpenGL.GL.IsTexture(2));
 					Ui.Click(anim, "cmdAnimationAdd");
 					// From the first animation's second state to the new one, which has one state: under Mono the switch ended the editor.
 					Ui.Field<ListBox>(anim, "lstAnimations").SelectedIndex = 0;
@@ -115,6 +125,19 @@ namespace Tools.Tests
 					Ui.Click(anim, "cmdPreviewPlay");
 					Application.DoEvents();
 					Ui.Click(anim, "cmdPreviewStop");
+					// A config line looping all its frames, then moves: each link follows the state or animation it named.
+					string cfg = Path.Combine(Ui.TempDir(), "animation.cfg");
+					System.IO.File.WriteAllText(cfg, "0 2 2 20 // walk");
+					using (new Dialogs(Dialogs.File(cfg)))
+						Ui.Click(anim, "cmdImportQ3");
+					Ui.Field<ListBox>(anim, "lstAnimations").SelectedIndex = 0;
+					Ui.Field<ListBox>(anim, "lstStates").SelectedIndex = 1;
+					Ui.Click(anim, "cmdStateMoveUp");
+					Ui.Click(anim, "cmdStateMoveDown");
+					Ui.Field<ListBox>(anim, "lstAnimations").SelectedIndex = 2;
+					Ui.Click(anim, "cmdAnimationMoveUp");
+					Ui.Field<ListBox>(anim, "lstAnimations").SelectedIndex = 0;
+					Ui.Click(anim, "cmdAnimationMoveDown");
 					Ui.Field<ToolStripMenuItem>(anim, "saveToolStripMenuItem").PerformClick();
 					anim.Close();
 				}))
@@ -122,11 +145,9 @@ namespace Tools.Tests
 			}
 
 			Program.Open(path);
-			ObjAnimation added = Program.configFile.objInfos[0].animations[1];
-			Assert.Equal("New Animation1", added.Name);
-			Func<ObjAnimation, string> states = a => string.Join(";", a.states.Select(s => s.Name + " " + s.Frame + " " + s.Tics + " " + s.NextAnimation + ":" + s.NextState));
-			Assert.Equal("New State1 0 6 1:1;New State2 3 5 0:1", states(added));
-			Assert.Equal("s0 0 8 0:1;s1 1 8 0:0", states(Program.configFile.objInfos[0].animations[0]));
+			Func<ObjAnimation, string> states = a => a.Name + ": " + string.Join(";", a.states.Select(s => s.Name + " " + s.Frame + " " + s.Tics + " " + s.NextAnimation + ":" + s.NextState));
+			Assert.Equal(new[] { "walk: State0 0 3 0:1;State1 1 3 0:0", "idle: s0 0 8 1:1;s1 1 8 1:0", "New Animation1: New State1 0 6 2:1;New State2 3 5 1:1" },
+				Program.configFile.objInfos[0].animations.Select(states));
 		}
 
 		[Fact]
@@ -173,6 +194,17 @@ namespace Tools.Tests
 				}))
 				{
 					Ui.Click(form, "cmdCharacterInfo");
+					// The second time on an MS3D model, whose one material names player.buz in a NUL-padded field.
+					using (var ms3d = new BinaryWriter(System.IO.File.Create(Path.Combine(Path.GetDirectoryName(path), "models", "player.ms3d"))))
+					{
+						ms3d.Write("MS3D000000".ToCharArray());
+						ms3d.Write(4);
+						ms3d.Write(new byte[6]);
+						ms3d.Write((short)1);
+						ms3d.Write(new byte[105]);
+						ms3d.Write("player.buz".PadRight(256, '\0').ToCharArray());
+					}
+					Ui.Field<TextBox>(form, "txtFilename").Text = "player.ms3d";
 					Ui.Click(form, "cmdCharacterInfo");
 				}
 				Ui.Field<ToolStripMenuItem>(form, "saveToolStripMenuItem").PerformClick();
