@@ -1109,11 +1109,10 @@ namespace ObjInfoEditor
                                 // Converts fps to 1/60 s tics with integer division. 20 fps gives
                                 // 3 tics, and an fps above 60 gives 0.
                                 state.Tics = 60 / fps;
-                                // The last state jumps back to the first of the loopFrames looping
-                                // frames (to state 0 when all or none loop), and every other state
-                                // goes to the next one.
+                                // The last state jumps to state index loopFrames (state 0 when all
+                                // frames loop), and every other state goes to the next one.
                                 if (k == numFrames - 1)
-                                    state.NextState = (numFrames - loopFrames) % numFrames;
+                                    state.NextState = loopFrames % numFrames;
                                 else
                                     state.NextState = k + 1;
                                 anim.states.Add(state);
