@@ -29,8 +29,6 @@ namespace WizEd.Core
         /// <summary>
         /// Two edges are equal when they share a parent primitive and the same two vertices in
         /// either order, so A-B equals B-A. Vertices and primitives compare by reference.
-        /// GetHashCode is not overridden, so hash-based collections will not treat equal edges as
-        /// one key.
         /// </summary>
         public override bool Equals(object obj)
         {
@@ -46,6 +44,14 @@ namespace WizEd.Core
                 }
             }
             return false;
+        }
+
+        /// <summary>
+        /// Agrees with Equals: the two vertices' hashes are combined without regard to order.
+        /// </summary>
+        public override int GetHashCode()
+        {
+            return (ParentPrimitive?.GetHashCode() ?? 0) ^ (Vertex1?.GetHashCode() ?? 0) ^ (Vertex2?.GetHashCode() ?? 0);
         }
 
         /// <summary>

@@ -470,10 +470,9 @@ namespace WizEd.Core
                             continue;
                         }
 
-                        // The containment test starts two places after the candidate and runs to
-                        // the end of the list, without wrapping. It does not wrap back to earlier
-                        // indices.
-                        int j = (inverted + 1) % verts.Count + 1;
+                        // Every vertex is tested against the candidate triangle. Its own corners
+                        // never count as inside.
+                        int j = 0;
                         flag = true;
                         while (j < verts.Count & flag)
                         {

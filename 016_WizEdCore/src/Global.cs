@@ -197,6 +197,11 @@ namespace WizEd.Core
                 return;
             }
 
+            if (BeforeRedo != null)
+            {
+                BeforeRedo(null, new EventArgs());
+            }
+
             // This mirrors PushUndo but does not clear the redo stack or raise OnUndoPushed. This
             // way the rest of the redo history survives.
             MemoryStream dxsStream = new MemoryStream();
@@ -209,11 +214,6 @@ namespace WizEd.Core
             bopStream.Position = 0;
 
             undoStack.Push(new MemoryStream[] { dxsStream, bopStream });
-
-            if (BeforeRedo != null)
-            {
-                BeforeRedo(null, new EventArgs());
-            }
 
             MemoryStream[] currStreams = redoStack.Pop();
 
@@ -260,7 +260,9 @@ namespace WizEd.Core
             System.IO.Stream BPKStream = BPKManager.GetFile(bpkPath, "main.zalrator");
             if (BPKStream != null)
             {
-                ZALRATORFile zalratorFile = new ZALRATORFile(BPKStream);
+                ZALRATORFile zalratorFile;
+                using (BPKStream)
+                    zalratorFile = new ZALRATORFile(BPKStream);
                 foreach (ObjInfo zalratorInfo in zalratorFile.objInfos)
                 {
                     // Entries with MapNum 0 or less are ignored.
@@ -292,8 +294,6 @@ namespace WizEd.Core
                         }
                     }
                 }
-                BPKStream.Close();
-                BPKStream.Dispose();
             }
         }
 

@@ -48,6 +48,9 @@ namespace WizEd.Core
                     // not disposed here.
                     bitmap = new Bitmap(filename);
                     break;
+                default:
+                    filename.Dispose();
+                    break;
             }
             return bitmap;
         }

@@ -95,6 +95,26 @@ namespace Tools.Tests
 			Assert.Equal(new[] { "Barrel", "Crate" }, g.ObjInfos.Select(i => i.Name));
 		}
 
+		// Ear clipping a concave polygon whose vertex 1 lies inside a candidate ear further on: the triangles
+		// cover its area once. An edge named from either end is one key, as Equals has it.
+		[Fact]
+		public void ConcavePolygonTrianglesCoverItsAreaOnceAndAnEdgeIsOneKeyFromEitherEnd()
+		{
+			var prim = new Primitive();
+			var poly = new Polygon();
+			int[] xy = { 5, 0, 6, 4, 4, 5, 0, 8, 0, 9, 3, 6, 7, 6, 8, 2 };
+			for (int i = 0; i < 8; i++)
+			{
+				prim.VertexList.Add(i, new Vertex { ID = i, X = xy[2 * i], Y = xy[2 * i + 1] });
+				poly.Vertices.Add(new PolyVertex { VID = i });
+			}
+			Vector3 at(Vertex v) => Utility.Vertex2Vector(v);
+			Assert.Equal(14.5f, GeometryHelper.TriangulatePolygon(prim, poly).Sum(t => Vector3.Cross(at(t[1]) - at(t[0]), at(t[2]) - at(t[0])).Length / 2), 3);
+
+			Vertex a = prim.VertexList[0], b = prim.VertexList[1];
+			Assert.Single(new[] { new Edge(prim, a, b), new Edge(prim, b, a) }.Distinct());
+		}
+
 		static Vector3[] Ray(float x, float y, float z, float dx, float dy, float dz) => new[] { new Vector3(x, y, z), new Vector3(dx, dy, dz) };
 
 		// Picking a polygon, as the view does: the nearest face turned towards the ray, ahead of its origin.
