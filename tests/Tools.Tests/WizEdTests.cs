@@ -135,18 +135,28 @@ namespace Tools.Tests
 			});
 		}
 
+		// Before the crate, a model that fails as it is drawn (its surface has no frames); after it, a spawn with no
+		// file name and an unknown MapNum, drawn as unknown.md3: a white triangle facing the camera at x=3.
 		[Fact]
 		public void OpenLevelDrawsWallAndObjectAndRightDragTurnsTheCamera()
 		{
+			string models = Path.Combine(dir, "pkg", "models");
+			byte[] broken = ModelTests.MD3("b", 1, "t", 0);
+			broken[348] = 0;
+			System.IO.File.WriteAllBytes(Path.Combine(models, "broken.md3"), broken);
+			System.IO.File.WriteAllBytes(Path.Combine(models, "unknown.md3"), ModelTests.MD3("u", 1, "t", 0));
+			System.IO.File.WriteAllText(Path.Combine(dir, "level.bop"), "<bop><objspawn mapnum=\"8\" filename=\"broken.md3\" x=\"20\" y=\"20\" z=\"20\"/>" +
+				"<objspawn mapnum=\"7\" x=\"40\" y=\"9\" z=\"-5\"/><objspawn mapnum=\"99\" filename=\"\" x=\"19\" y=\"1\" z=\"3\" upx=\"1\" upy=\"0\"/></bop>");
 			Run(main =>
 			{
 				Control gl = Open(main, Level);
-				Assert.Single(Global.Instance.CurrentBOP.objSpawns);
+				Assert.Equal(3, Global.Instance.CurrentBOP.objSpawns.Count);
 				int background = System.Drawing.Color.LightGray.ToArgb();
 				Point wall = At(gl, 50, 11, 13), crate = At(gl, 40, 9, -5);
 				Assert.Equal(background, Pixel(gl, At(gl, 50, 15, -20)));
 				Assert.NotEqual(background, Pixel(gl, wall));
 				Assert.NotEqual(background, Pixel(gl, crate));
+				Assert.Equal(System.Drawing.Color.White.ToArgb(), Pixel(gl, At(gl, 3, 1.25f, 3.25f)));
 
 				Mouse(gl, "OnMouseDown", MouseButtons.Right, wall);
 				Mouse(gl, "OnMouseMove", MouseButtons.Right, new Point(wall.X + 100, wall.Y));
@@ -167,6 +177,9 @@ namespace Tools.Tests
 				Click(gl, At(gl, 50, 11, 13), shift: true);
 				Assert.Same(wall, Assert.Single(Selection.PrimitiveList));
 				Assert.Same(wall, Shown(main));
+				// The dot of the selected wall's corner in view shows just below that corner.
+				Point corner = At(gl, 50, 1, 3);
+				Assert.Equal(System.Drawing.Color.Yellow.ToArgb(), Pixel(gl, new Point(corner.X, corner.Y + 2)));
 
 				Menu(main, "mnuModePolygon");
 				Click(gl, At(gl, 50, 11, 13));

@@ -134,6 +134,7 @@ namespace WizEd
 		#region Viewport
 		private void SetupViewport()
 		{
+			glControl.MakeCurrent();
 			GL.Viewport(0, 0, glControl.Width, glControl.Height);
 			SetPerspective();
 		}
@@ -236,6 +237,8 @@ namespace WizEd
 
 		public void ClearMaterials()
 		{
+			glControl.MakeCurrent();
+			GL.DeleteTextures(textureCache.Count, textureCache.Values.ToArray());
 			textureCache.Clear();
 		}
 
@@ -315,6 +318,7 @@ namespace WizEd
 			GL.CullFace(CullFaceMode.Back);
 
 			GL.PushMatrix();
+			int depth = GL.GetInteger(GetPName.ModelviewStackDepth);
 			foreach (ObjSpawn obj in Global.Instance.CurrentBOP.objSpawns)
 			{
 				string filename = obj.Filename;
@@ -332,7 +336,7 @@ namespace WizEd
 						radius = info.Radius;
 					}
 				}
-				if (filename == null)
+				if (string.IsNullOrEmpty(filename))
 				{
 					filename = "unknown.md3";
 					radius = 16.0f;
@@ -344,7 +348,8 @@ namespace WizEd
 
 				// An exception while loading or drawing one object skips only that object; the
 				// rest are still drawn. When the stream is null nothing is cached, so the file is
-				// asked for again on every frame.
+				// asked for again on every frame. A model that throws part-way leaves its Begin,
+				// display list and pushed matrices open, and the catch closes them.
 				try
 				{
 					if (extension == ".md3")
@@ -368,7 +373,7 @@ namespace WizEd
 						if (!dispListCache.TryGetValue(filename, out list))
 						{
 							list = GL.GenLists(1);
-							GL.NewList(list, ListMode.Compile);
+							GL.NewList(list, ListMode.CompileAndExecute);
 							DrawMD3((MD3File)model, 0, 0);
 							GL.EndList();
 							dispListCache.Add(filename, list);
@@ -397,7 +402,7 @@ namespace WizEd
 						if (!dispListCache.TryGetValue(filename, out list))
 						{
 							list = GL.GenLists(1);
-							GL.NewList(list, ListMode.Compile);
+							GL.NewList(list, ListMode.CompileAndExecute);
 							string texFilename = Path.ChangeExtension(filename, "buz");
 							DrawMD2((MD2File)model, 0, 0, texFilename);
 							GL.EndList();
@@ -427,7 +432,7 @@ namespace WizEd
 						if (!dispListCache.TryGetValue(filename, out list))
 						{
 							list = GL.GenLists(1);
-							GL.NewList(list, ListMode.Compile);
+							GL.NewList(list, ListMode.CompileAndExecute);
 							DrawMS3D((MS3DFile)model, 0, 0);
 							GL.EndList();
 							dispListCache.Add(filename, list);
@@ -476,7 +481,7 @@ namespace WizEd
 						if (!dispListCache.TryGetValue(filename, out list))
 						{
 							list = GL.GenLists(1);
-							GL.NewList(list, ListMode.Compile);
+							GL.NewList(list, ListMode.CompileAndExecute);
 							DrawDXS((DXSFile)model, 0, 0);
 							GL.EndList();
 							dispListCache.Add(filename, list);
@@ -490,6 +495,10 @@ namespace WizEd
 				}
 				catch (Exception)
 				{
+					GL.End();
+					GL.EndList();
+					while (GL.GetInteger(GetPName.ModelviewStackDepth) > depth)
+						GL.PopMatrix();
 				}
 			}
 			GL.PopMatrix();
@@ -699,6 +708,7 @@ namespace WizEd
 						GL.TexParameter(TextureTarget.Texture2D, TextureParameterName.TextureMinFilter, (int)TextureMinFilter.Linear);
 						GL.TexParameter(TextureTarget.Texture2D, TextureParameterName.TextureMagFilter, (int)TextureMagFilter.Linear);
 						icon.UnlockBits(data);
+						icon.Dispose();
 
 						textureCache.Add(poly.MID, texture);
 					}
@@ -930,6 +940,8 @@ namespace WizEd
 
 			//Vertices
 			GL.Enable(EnableCap.DepthTest);
+			// The object pass leaves back faces culled, which would drop the whole point polygon.
+			GL.Disable(EnableCap.CullFace);
 			GL.Color3(Color.Yellow);
 			GL.PointSize(6.0f);
 			// All selected vertices go into one polygon drawn in point mode, so each vertex is
@@ -1379,11 +1391,12 @@ namespace WizEd
         }
 
 		/// <summary>
-		/// The matrices are read back from the GL state, so the ray uses whatever camera and
-		/// projection were loaded by the last render.
+		/// The matrices are read back from this view's GL state, so the ray uses the camera and
+		/// projection loaded by its last render.
 		/// </summary>
-		private static Vector3[] UnProjectMouse(int mouseX, int mouseY)
+		private Vector3[] UnProjectMouse(int mouseX, int mouseY)
 		{
+			glControl.MakeCurrent();
 			float[] projection = new float[16];
 			float[] cam = new float[16];
 			int[] viewport = new int[4];
