@@ -1111,6 +1111,8 @@ namespace WizEd
 						//First check vertices
 						if (Selection.SelectMode == SelectionModeEnum.Vertex)
 						{
+							// The projection below is read from this view's GL state.
+							glControl.MakeCurrent();
 							foreach (Primitive p in Selection.PrimitiveList)
 							{
 								foreach (Vertex c in p.VertexList.Values)
