@@ -91,7 +91,7 @@ namespace DeleDCE.Core.SceneObjects
             bool isEmpty = reader.IsEmptyElement;
             while (reader.MoveToNextAttribute())
             {
-                string myAttributeName = reader.Name.ToUpper();
+                string myAttributeName = reader.Name.ToUpperInvariant();
                 switch (myAttributeName)
                 {
                     case "R":

@@ -56,7 +56,7 @@ namespace DeleDCE.Core.SceneObjects
             {
                 reader.MoveToContent();
                 Scene myNewScene = new Scene();
-                if (reader.Name.ToUpper() != "SCENE" || !myNewScene.ReadXMLData(reader))
+                if (reader.Name.ToUpperInvariant() != "SCENE" || !myNewScene.ReadXMLData(reader))
                     throw new XmlException("Not a readable scene: " + reader.Name);
                 _scenes.Add(myNewScene);
             }
@@ -84,6 +84,7 @@ namespace DeleDCE.Core.SceneObjects
 
         /// <summary>
         /// Writes the XML declaration and each scene to a stream, which is flushed and left open.
+        /// Throws when a scene fails to write.
         /// </summary>
         public void Write(Stream stream)
         {
@@ -95,7 +96,8 @@ namespace DeleDCE.Core.SceneObjects
                 writer.WriteStartDocument();
                 foreach (Scene myScene in _scenes)
                 {
-                    myScene.WriteXMLData(writer);
+                    if (!myScene.WriteXMLData(writer))
+                        throw new XmlException("Scene could not be written");
                 }
                 writer.WriteEndDocument();
             }

@@ -78,7 +78,7 @@ namespace DeleDCE.Core.SceneObjects
             bool isEmpty = reader.IsEmptyElement;
             while (reader.MoveToNextAttribute())
             {
-                string myAttributeName = reader.Name.ToUpper();
+                string myAttributeName = reader.Name.ToUpperInvariant();
                 switch (myAttributeName)
                 {
                     case "TYPE":
@@ -95,7 +95,7 @@ namespace DeleDCE.Core.SceneObjects
                 if (reader.NodeType != XmlNodeType.Whitespace)
                 {
                     if (reader.NodeType == XmlNodeType.EndElement) break;
-                    string myElementName = reader.Name.ToUpper();
+                    string myElementName = reader.Name.ToUpperInvariant();
                     if (reader.NodeType == XmlNodeType.Element)
                     {
                         switch (myElementName)
@@ -111,7 +111,7 @@ namespace DeleDCE.Core.SceneObjects
                                 else _colors.Add(myNewColor);
                                 break;
                             default:
-                                reader.Skip();
+                                reader.ReadSubtree().Close();
                                 break;
                         }
                     }

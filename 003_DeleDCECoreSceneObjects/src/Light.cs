@@ -103,7 +103,7 @@ namespace DeleDCE.Core.SceneObjects
             while (reader.MoveToNextAttribute())
             {
                 // copy the values
-                switch (reader.Name.ToUpper())
+                switch (reader.Name.ToUpperInvariant())
                 {
                     case "ID":
                         // This writes the field directly, so loading never raises PropertyChanged
@@ -162,7 +162,7 @@ namespace DeleDCE.Core.SceneObjects
                     continue;
 
                 // copy the values
-                switch (reader.Name.ToUpper())
+                switch (reader.Name.ToUpperInvariant())
                 {
                     // Child elements may come in any order. A repeated child replaces the earlier
                     // value, and a missing one leaves the field as it was.
@@ -193,9 +193,9 @@ namespace DeleDCE.Core.SceneObjects
                             return false;
                         break;
                     default:
-                        // skip any other elements: XMLReader's Skip will automatically
-                        // skip the entirety of any child elements.
-                        reader.Skip();
+                        // skip any other elements whole, stopping on their end tag so that
+                        // the loop's Read goes on to the next node.
+                        reader.ReadSubtree().Close();
                         break;
                 }
             }

@@ -39,7 +39,7 @@ namespace DeleDCE.Core.SceneObjects
                 if (reader.NodeType != XmlNodeType.Whitespace)
                 {
                     if (reader.NodeType == XmlNodeType.EndElement) break;
-                    string myElementName = reader.Name.ToUpper();
+                    string myElementName = reader.Name.ToUpperInvariant();
                     if (reader.NodeType == XmlNodeType.Element)
                     {
                         switch (myElementName)
@@ -50,7 +50,7 @@ namespace DeleDCE.Core.SceneObjects
                                 else base.Add(myNewLight);
                                 break;
                             default:
-                                reader.Skip();
+                                reader.ReadSubtree().Close();
                                 break;
                         }
                     }

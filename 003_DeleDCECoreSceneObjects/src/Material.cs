@@ -105,7 +105,7 @@ namespace DeleDCE.Core.SceneObjects
             bool isEmpty = reader.IsEmptyElement;
             while (reader.MoveToNextAttribute())
             {
-                string myAttributeName = reader.Name.ToUpper();
+                string myAttributeName = reader.Name.ToUpperInvariant();
                 switch (myAttributeName)
                 {
                     case "ID":
@@ -134,7 +134,7 @@ namespace DeleDCE.Core.SceneObjects
                 if (reader.NodeType != XmlNodeType.Whitespace)
                 {
                     if (reader.NodeType == XmlNodeType.EndElement) break;
-                    string myElementName = reader.Name.ToUpper();
+                    string myElementName = reader.Name.ToUpperInvariant();
                     if (reader.NodeType == XmlNodeType.Element)
                     {
                         switch (myElementName)
@@ -149,7 +149,7 @@ namespace DeleDCE.Core.SceneObjects
                                 if (!_raytracing.ReadXMLData(reader)) return false;
                                 break;
                             default:
-                                reader.Skip();
+                                reader.ReadSubtree().Close();
                                 break;
                         }
                     }

@@ -59,7 +59,7 @@ namespace DeleDCE.Core.SceneObjects
             bool isEmpty = reader.IsEmptyElement;
             while (reader.MoveToNextAttribute())
             {
-                string myAttributeName = reader.Name.ToUpper();
+                string myAttributeName = reader.Name.ToUpperInvariant();
                 switch (myAttributeName)
                 {
                     case "NAME":
@@ -73,7 +73,7 @@ namespace DeleDCE.Core.SceneObjects
                 if (reader.NodeType != XmlNodeType.Whitespace)
                 {
                     if (reader.NodeType == XmlNodeType.EndElement) break;
-                    string myElementName = reader.Name.ToUpper();
+                    string myElementName = reader.Name.ToUpperInvariant();
                     if (reader.NodeType == XmlNodeType.Element)
                     {
                         switch (myElementName)
@@ -84,7 +84,7 @@ namespace DeleDCE.Core.SceneObjects
                                 else _materials.Add(myNewMaterial);
                                 break;
                             default:
-                                reader.Skip();
+                                reader.ReadSubtree().Close();
                                 break;
                         }
                     }

@@ -89,7 +89,7 @@ namespace DeleDCE.Core.SceneObjects
                 if (reader.NodeType != XmlNodeType.Whitespace)
                 {
                     if (reader.NodeType == XmlNodeType.EndElement) break;
-                    string myElementName = reader.Name.ToUpper();
+                    string myElementName = reader.Name.ToUpperInvariant();
                     if (reader.NodeType == XmlNodeType.Element)
                     {
                         switch (myElementName)
@@ -100,7 +100,7 @@ namespace DeleDCE.Core.SceneObjects
                                 else _categories.Add(myNewCategory);
                                 break;
                             default:
-                                reader.Skip();
+                                reader.ReadSubtree().Close();
                                 break;
                         }
                     }

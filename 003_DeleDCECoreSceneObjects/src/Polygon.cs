@@ -116,7 +116,7 @@ namespace DeleDCE.Core.SceneObjects
             bool isEmpty = reader.IsEmptyElement;
             while (reader.MoveToNextAttribute())
             {
-                string myAttributeName = reader.Name.ToUpper();
+                string myAttributeName = reader.Name.ToUpperInvariant();
                 switch (myAttributeName)
                 {
                     case "MID":
@@ -130,7 +130,7 @@ namespace DeleDCE.Core.SceneObjects
                 if (reader.NodeType != XmlNodeType.Whitespace)
                 {
                     if (reader.NodeType == XmlNodeType.EndElement) break;
-                    string myElementName = reader.Name.ToUpper();
+                    string myElementName = reader.Name.ToUpperInvariant();
                     if (reader.NodeType == XmlNodeType.Element)
                     {
                         switch (myElementName)
@@ -141,7 +141,7 @@ namespace DeleDCE.Core.SceneObjects
                                 else _vertices.Add(myNewPolyVertex);
                                 break;
                             default:
-                                reader.Skip();
+                                reader.ReadSubtree().Close();
                                 break;
                         }
                     }

@@ -200,7 +200,7 @@ namespace DeleDCE.Core.SceneObjects
             // Booleans are written lowercase ("true"/"false"). Boolean.Parse in ReadXMLData
             // accepts them in any case.
             writer.WriteAttributeString("visible", _visible.ToString().ToLower());
-            writer.WriteAttributeString("snap", _snap.ToString());
+            writer.WriteAttributeString("snap", _snap);
             writer.WriteAttributeString("autoUV", _autouv.ToString().ToLower());
             writer.WriteAttributeString("groupID", _groupid.ToString());
             writer.WriteAttributeString("skeletonID", _skeletonid.ToString());
@@ -236,9 +236,10 @@ namespace DeleDCE.Core.SceneObjects
         /// </summary>
         public bool ReadXMLData(XmlReader reader)
         {
+            bool isEmpty = reader.IsEmptyElement;
             while (reader.MoveToNextAttribute())
             {
-                switch (reader.Name.ToUpper())
+                switch (reader.Name.ToUpperInvariant())
                 {
                     case "ID":
                         // Int32.Parse and Boolean.Parse throw FormatException on malformed values
@@ -270,7 +271,7 @@ namespace DeleDCE.Core.SceneObjects
             }
 
             // A self-closing element has no children, so it is complete after its attributes.
-            if (reader.IsEmptyElement)
+            if (isEmpty)
                 return true;
 
             do
@@ -282,7 +283,7 @@ namespace DeleDCE.Core.SceneObjects
                     if (reader.NodeType == XmlNodeType.EndElement)
                         break;
 
-                    string name = reader.Name.ToUpper();
+                    string name = reader.Name.ToUpperInvariant();
 
                     if (reader.NodeType == XmlNodeType.Element)
                     {
@@ -322,7 +323,7 @@ namespace DeleDCE.Core.SceneObjects
                                 }
                             default:
                                 {
-                                    reader.Skip();
+                                    reader.ReadSubtree().Close();
                                     break;
                                 }
                         }

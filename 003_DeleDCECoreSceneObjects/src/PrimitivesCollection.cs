@@ -62,7 +62,7 @@ namespace DeleDCE.Core.SceneObjects
             bool isEmpty = reader.IsEmptyElement;
             while (reader.MoveToNextAttribute())
             {
-                string myAttributeName = reader.Name.ToUpper();
+                string myAttributeName = reader.Name.ToUpperInvariant();
                 switch (myAttributeName)
                 {
                     case "HIGHESTID":
@@ -78,9 +78,9 @@ namespace DeleDCE.Core.SceneObjects
                 if (reader.NodeType != XmlNodeType.Whitespace)
                 {
                     // The first end tag at this depth is this element's own, since child elements
-                    // are consumed whole by their readers or by Skip.
+                    // are consumed whole by their readers or by ReadSubtree.
                     if (reader.NodeType == XmlNodeType.EndElement) break;
-                    string myElementName = reader.Name.ToUpper();
+                    string myElementName = reader.Name.ToUpperInvariant();
                     if (reader.NodeType == XmlNodeType.Element)
                     {
                         switch (myElementName)
@@ -91,9 +91,9 @@ namespace DeleDCE.Core.SceneObjects
                                 else base.Add(myNewprimitive);
                                 break;
                             default:
-                                // Skip moves past the whole unknown subtree, so its children are
+                                // The whole unknown subtree is passed over, so its children are
                                 // never mistaken for primitives.
-                                reader.Skip();
+                                reader.ReadSubtree().Close();
                                 break;
                         }
                     }

@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Xml;
 
 namespace DeleDCE.Core.SceneObjects
@@ -28,11 +29,8 @@ namespace DeleDCE.Core.SceneObjects
         {
             writer.WriteStartElement("raytracing");
             //Write Ambient and Diffuse Reflections
-            writer.WriteAttributeString("ambientReflection", _ambientReflection.ToString());
-            // Values are written with the current culture, and the reader parses with the current
-            // culture too, so a file is only read back reliably on a machine with the same number
-            // format.
-            writer.WriteAttributeString("diffuseReflection", _diffuseReflection.ToString());
+            writer.WriteAttributeString("ambientReflection", _ambientReflection.ToString(CultureInfo.InvariantCulture));
+            writer.WriteAttributeString("diffuseReflection", _diffuseReflection.ToString(CultureInfo.InvariantCulture));
             //Write Specular Color
             if (_specularColor != null) if (!_specularColor.WriteXMLData(writer, "specularColor")) return false;
             //Write Reflective Color
@@ -53,15 +51,15 @@ namespace DeleDCE.Core.SceneObjects
             while (reader.MoveToNextAttribute())
             {
                 //Read in the reflection values
-                string myAttributeName = reader.Name.ToUpper();
+                string myAttributeName = reader.Name.ToUpperInvariant();
                 switch (myAttributeName)
                 {
                     case "AMBIENTREFLECTION":
                         // Throws FormatException on a malformed number instead of returning false.
-                        _ambientReflection = float.Parse(reader.Value);
+                        _ambientReflection = float.Parse(reader.Value, CultureInfo.InvariantCulture.NumberFormat);
                         break;
                     case "DIFFUSEREFLECTION":
-                        _diffuseReflection = float.Parse(reader.Value);
+                        _diffuseReflection = float.Parse(reader.Value, CultureInfo.InvariantCulture.NumberFormat);
                         break;
                 }
             }
@@ -72,7 +70,7 @@ namespace DeleDCE.Core.SceneObjects
                 if (reader.NodeType != XmlNodeType.Whitespace)
                 {
                     if (reader.NodeType == XmlNodeType.EndElement) break;
-                    string myElementName = reader.Name.ToUpper();
+                    string myElementName = reader.Name.ToUpperInvariant();
                     if (reader.NodeType == XmlNodeType.Element)
                     {
                         switch (myElementName)
@@ -90,7 +88,7 @@ namespace DeleDCE.Core.SceneObjects
                             default:
                                 // Unknown children are skipped whole so the loop resumes at this
                                 // element's depth.
-                                reader.Skip();
+                                reader.ReadSubtree().Close();
                                 break;
                         }
                     }

@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Windows.Forms;
 using System.Xml;
 
@@ -42,17 +43,13 @@ namespace DeleDCE.Core.SceneObjects
         public bool WriteXMLData(XmlWriter writer)
         {
             writer.WriteStartElement("scene");
-            // Version is written with the current culture's number format and read back with
-            // float.Parse in the same culture.
-            writer.WriteAttributeString("version", _version.ToString());
+            writer.WriteAttributeString("version", _version.ToString(CultureInfo.InvariantCulture));
             // write collections
-            _settings.WriteXMLData(writer);
-            // The Boolean results of these writers are ignored, so this method always reports
-            // success even when a collection stops part way.
-            _materialsCollection.WriteXMLData(writer);            
-            _primitivesCollection.WriteXMLData(writer);
-            _skeletonsCollection.WriteXMLData(writer);
-            _lightsCollection.WriteXMLData(writer);
+            if (!_settings.WriteXMLData(writer)) return false;
+            if (!_materialsCollection.WriteXMLData(writer)) return false;
+            if (!_primitivesCollection.WriteXMLData(writer)) return false;
+            if (!_skeletonsCollection.WriteXMLData(writer)) return false;
+            if (!_lightsCollection.WriteXMLData(writer)) return false;
             writer.WriteEndElement();
             return true;
         }
@@ -64,27 +61,26 @@ namespace DeleDCE.Core.SceneObjects
         /// <returns><see cref="bool"/></returns>
         public bool ReadXMLData(XmlReader reader)
         {
+            bool isEmpty = reader.IsEmptyElement;
             // Any attribute other than version is ignored.
             while (reader.MoveToNextAttribute())
             {
-                string myAttributeName = reader.Name.ToUpper();
+                string myAttributeName = reader.Name.ToUpperInvariant();
                 switch (myAttributeName)
                 {
                     case "VERSION":
-                        _version = float.Parse(reader.Value);
+                        _version = float.Parse(reader.Value, CultureInfo.InvariantCulture.NumberFormat);
                         break;
                 }
             }
 
-            // Evaluated while the reader is on an attribute when the element has one, so in that
-            // case an empty scene element still enters the loop.
-            if (reader.IsEmptyElement) return true;
+            if (isEmpty) return true;
             while (reader.Read())
             {
                 if (reader.NodeType != XmlNodeType.Whitespace)
                 {
                     if (reader.NodeType == XmlNodeType.EndElement) break;
-                    string myElementName = reader.Name.ToUpper();
+                    string myElementName = reader.Name.ToUpperInvariant();
                     if (reader.NodeType == XmlNodeType.Element)
                     {
                         // Children are matched by name, so their order in the file need not match
@@ -112,7 +108,7 @@ namespace DeleDCE.Core.SceneObjects
                                 // Shows a modal box for each unknown element, blocking the load
                                 // until the user dismisses it.
                                 MessageBox.Show("Scene.ReadXMLData(): Unknown node name " + myElementName);
-                                reader.Skip();
+                                reader.ReadSubtree().Close();
                                 break;
                         }
                     }

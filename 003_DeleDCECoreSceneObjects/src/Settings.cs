@@ -83,9 +83,10 @@ namespace DeleDCE.Core.SceneObjects
         /// <returns><see cref="bool"/></returns>
         public bool ReadXMLData(XmlReader reader)
         {
+            bool isEmpty = reader.IsEmptyElement;
             while (reader.MoveToNextAttribute())
             {
-                string myAttributeName = reader.Name.ToUpper();
+                string myAttributeName = reader.Name.ToUpperInvariant();
                 switch (myAttributeName)
                 {
                     case "NAME":
@@ -104,15 +105,13 @@ namespace DeleDCE.Core.SceneObjects
                 }
             }
 
-            // When the element had attributes the reader is now on one, so this check does not
-            // catch a self-closing settings element.
-            if (reader.IsEmptyElement) return true;
+            if (isEmpty) return true;
             while (reader.Read())
             {
                 if (reader.NodeType != XmlNodeType.Whitespace)
                 {
                     if (reader.NodeType == XmlNodeType.EndElement) break;
-                    string myElementName = reader.Name.ToUpper();
+                    string myElementName = reader.Name.ToUpperInvariant();
                     if (reader.NodeType == XmlNodeType.Element)
                     {
                         switch (myElementName)
@@ -124,7 +123,7 @@ namespace DeleDCE.Core.SceneObjects
                                 if (!_ambient.ReadXMLData(reader)) return false;
                                 break;
                             default:
-                                reader.Skip();
+                                reader.ReadSubtree().Close();
                                 break;
                         }
                     }

@@ -32,23 +32,24 @@ namespace DeleDCE.Core.SceneObjects
         /// <returns><see cref="bool"/></returns>
         public bool ReadXMLData(XmlReader reader)
         {
+            bool isEmpty = reader.IsEmptyElement;
             // Attributes are walked but none are recognized.
             while (reader.MoveToNextAttribute())
             {
-                string myAttributeName = reader.Name.ToUpper();
+                string myAttributeName = reader.Name.ToUpperInvariant();
                 switch (myAttributeName)
                 {
 
                 }
             }
 
-            if (reader.IsEmptyElement) return true;
+            if (isEmpty) return true;
             while (reader.Read())
             {
                 if (reader.NodeType != XmlNodeType.Whitespace)
                 {
                     if (reader.NodeType == XmlNodeType.EndElement) break;
-                    string myElementName = reader.Name.ToUpper();
+                    string myElementName = reader.Name.ToUpperInvariant();
                     if (reader.NodeType == XmlNodeType.Element)
                     {
                         switch (myElementName)
@@ -56,7 +57,7 @@ namespace DeleDCE.Core.SceneObjects
                             // Every child is skipped whole, so nothing is added to the list on
                             // load.
                             default:
-                                reader.Skip();
+                                reader.ReadSubtree().Close();
                                 break;
                         }
                     }

@@ -49,7 +49,7 @@ namespace DeleDCE.Core.SceneObjects
             // content is for the caller to handle.
             while (reader.MoveToNextAttribute())
             {
-                string myAttributeName = reader.Name.ToUpper();
+                string myAttributeName = reader.Name.ToUpperInvariant();
                 switch (myAttributeName)
                 {
                     case "FILE":

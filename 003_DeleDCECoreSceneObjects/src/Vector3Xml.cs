@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Xml;
 
 namespace DeleDCE.Core.SceneObjects
@@ -18,9 +19,9 @@ namespace DeleDCE.Core.SceneObjects
             // Expects at least three elements in v; a shorter array throws
             // IndexOutOfRangeException before the element is closed.
             writer.WriteStartElement(elementName);
-            writer.WriteAttributeString("x", v[0].ToString());
-            writer.WriteAttributeString("y", v[1].ToString());
-            writer.WriteAttributeString("z", v[2].ToString());
+            writer.WriteAttributeString("x", v[0].ToString(CultureInfo.InvariantCulture));
+            writer.WriteAttributeString("y", v[1].ToString(CultureInfo.InvariantCulture));
+            writer.WriteAttributeString("z", v[2].ToString(CultureInfo.InvariantCulture));
             writer.WriteEndElement();
             return true;
         }
@@ -37,17 +38,17 @@ namespace DeleDCE.Core.SceneObjects
             // Returns an array rather than a Boolean; a malformed number throws from float.Parse.
             while (reader.MoveToNextAttribute())
             {
-                string myAttributeName = reader.Name.ToUpper();
+                string myAttributeName = reader.Name.ToUpperInvariant();
                 switch (myAttributeName)
                 {
                     case "X":
-                        v[0] = float.Parse(reader.Value);
+                        v[0] = float.Parse(reader.Value, CultureInfo.InvariantCulture.NumberFormat);
                         break;
                     case "Y":
-                        v[1] = float.Parse(reader.Value);
+                        v[1] = float.Parse(reader.Value, CultureInfo.InvariantCulture.NumberFormat);
                         break;
                     case "Z":
-                        v[2] = float.Parse(reader.Value);
+                        v[2] = float.Parse(reader.Value, CultureInfo.InvariantCulture.NumberFormat);
                         break;
                 }
             }

@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Xml;
 
 namespace DeleDCE.Core.SceneObjects
@@ -23,10 +24,10 @@ namespace DeleDCE.Core.SceneObjects
         public bool WriteXMLData(XmlWriter writer, string elementName)
         {
             writer.WriteStartElement(elementName);
-            // Current-culture formatting, matched by the current-culture parse on reading.
-            writer.WriteAttributeString("x", _x.ToString());
-            writer.WriteAttributeString("y", _y.ToString());
-            writer.WriteAttributeString("z", _z.ToString());
+            // Invariant-culture formatting, matched by the invariant parse on reading.
+            writer.WriteAttributeString("x", _x.ToString(CultureInfo.InvariantCulture));
+            writer.WriteAttributeString("y", _y.ToString(CultureInfo.InvariantCulture));
+            writer.WriteAttributeString("z", _z.ToString(CultureInfo.InvariantCulture));
             writer.WriteEndElement();
             return true;
         }
@@ -42,19 +43,19 @@ namespace DeleDCE.Core.SceneObjects
             // nodes stay unread.
             while (reader.MoveToNextAttribute())
             {
-                string myAttributeName = reader.Name.ToUpper();
+                string myAttributeName = reader.Name.ToUpperInvariant();
                 switch (myAttributeName)
                 {
                     case "X":
                         // A missing coordinate keeps its previous value, which is 0 for a new
                         // instance.
-                        _x = float.Parse(reader.Value);
+                        _x = float.Parse(reader.Value, CultureInfo.InvariantCulture.NumberFormat);
                         break;
                     case "Y":
-                        _y = float.Parse(reader.Value);
+                        _y = float.Parse(reader.Value, CultureInfo.InvariantCulture.NumberFormat);
                         break;
                     case "Z":
-                        _z = float.Parse(reader.Value);
+                        _z = float.Parse(reader.Value, CultureInfo.InvariantCulture.NumberFormat);
                         break;
                 }
             }

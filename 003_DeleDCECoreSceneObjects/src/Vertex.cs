@@ -77,12 +77,11 @@ namespace DeleDCE.Core.SceneObjects
         {
             writer.WriteStartElement("vertex");
             writer.WriteAttributeString("id", _id.ToString());
-            // Coordinates are written in the current culture but read with the invariant culture,
-            // so on a machine using a comma decimal separator "1,5" is written and then rejected
-            // or misread on load.
-            writer.WriteAttributeString("x", _x.ToString());
-            writer.WriteAttributeString("y", _y.ToString());
-            writer.WriteAttributeString("z", _z.ToString());
+            // Coordinates are written and read with the invariant culture, whatever the machine's
+            // decimal separator.
+            writer.WriteAttributeString("x", _x.ToString(CultureInfo.InvariantCulture));
+            writer.WriteAttributeString("y", _y.ToString(CultureInfo.InvariantCulture));
+            writer.WriteAttributeString("z", _z.ToString(CultureInfo.InvariantCulture));
             writer.WriteAttributeString("jointID", _jointid.ToString());
             // The color is omitted when all four channels are 255; the reader then keeps the same
             // default, so the vertex round-trips.
@@ -103,7 +102,7 @@ namespace DeleDCE.Core.SceneObjects
             bool isEmpty = reader.IsEmptyElement;
             while (reader.MoveToNextAttribute())
             {
-                string myAttributeName = reader.Name.ToUpper();
+                string myAttributeName = reader.Name.ToUpperInvariant();
                 switch (myAttributeName)
                 {
                     case "ID":
@@ -131,7 +130,7 @@ namespace DeleDCE.Core.SceneObjects
                 if (reader.NodeType != XmlNodeType.Whitespace)
                 {
                     if (reader.NodeType == XmlNodeType.EndElement) break;
-                    string myElementName = reader.Name.ToUpper();
+                    string myElementName = reader.Name.ToUpperInvariant();
                     if (reader.NodeType == XmlNodeType.Element)
                     {
                         switch (myElementName)
@@ -141,7 +140,7 @@ namespace DeleDCE.Core.SceneObjects
                                 if (!_color.ReadXMLData(reader)) return false;
                                 break;
                             default:
-                                reader.Skip();
+                                reader.ReadSubtree().Close();
                                 break;
                         }
                     }

@@ -1,5 +1,7 @@
+using System.Globalization;
 using System.IO;
 using System.Text;
+using System.Threading;
 using System.Xml;
 using DeleDCE.Core.SceneObjects;
 using Xunit;
@@ -55,7 +57,7 @@ namespace Tools.Tests
     <light id=""1"" type=""point"" name=""Sun"" visible=""true"" range=""100"" active=""true"" castShadows=""false"" snap=""true"" intensity=""80"">
       <diffuse r=""255"" g=""255"" b=""200"" a=""255"" />
       <specular r=""0"" g=""0"" b=""0"" a=""255"" />
-      <position x=""1"" y=""2"" z=""3"" />
+      <position x=""1.5"" y=""2"" z=""3"" />
       <direction x=""0"" y=""-1"" z=""0"" />
     </light>
   </lights>
@@ -76,17 +78,61 @@ namespace Tools.Tests
 		[Fact]
 		public void OpenedAndWrittenLevelReadsBackTheSame()
 		{
-			var dxs = new DXSFile();
-			dxs.Open(new MemoryStream(Encoding.UTF8.GetBytes(Level)));
 			var ms = new MemoryStream();
-			dxs.Write(ms);
-			Assert.Equal(Level, Encoding.UTF8.GetString(ms.ToArray()).TrimStart('\uFEFF').Replace("\r\n", "\n"));
+			Read(Level).Write(ms);
+			Assert.Equal(Level, Text(ms));
 
 			// Write leaves the stream open for the undo snapshot to be read back.
 			ms.Position = 0;
 			var again = new DXSFile();
 			again.Open(ms);
 			Assert.Equal("Box", again.Scenes[0].Primitives[0].Name);
+		}
+
+		static DXSFile Read(string xml)
+		{
+			var dxs = new DXSFile();
+			dxs.Open(new MemoryStream(Encoding.UTF8.GetBytes(xml)));
+			return dxs;
+		}
+
+		static string Text(MemoryStream ms) => Encoding.UTF8.GetString(ms.ToArray()).TrimStart('\uFEFF').Replace("\r\n", "\n");
+
+		[Fact]
+		public void UnindentedOrSelfClosingElementsLeaveTheRestOfTheLevelWhole()
+		{
+			var s = Read("<scene version=\"1.2\"><settings name=\"t\"><x/><ambient r=\"7\"/></settings><primitives><primitive id=\"1\"/>" +
+				"<primitive id=\"2\" snap=\"grid\"/></primitives><skeletons><skeleton/></skeletons><lights><light id=\"1\"><x/></light><light id=\"2\"/></lights></scene>").Scenes[0];
+			Assert.Equal(7, s.Settings.Ambient.R);
+			Assert.Equal(2, s.Primitives.Count);
+			Assert.Equal(2, s.Lights.Count);
+			// A primitive read without a snap attribute copies (and saves) as well.
+			Assert.Equal(1, s.Primitives[0].DeepCopy().ID);
+			Assert.Single(Read("<scene version=\"1.2\"><settings name=\"t\"/><primitives><primitive id=\"1\" snap=\"grid\"/></primitives></scene>").Scenes[0].Primitives);
+		}
+
+		[Fact]
+		public void LevelSavedUnderACommaDecimalCultureReadsBackUnderTurkish()
+		{
+			var culture = Thread.CurrentThread.CurrentCulture;
+			try
+			{
+				string xml = Level;
+				// A name read wrongly is an unknown scene element, which pops a message box.
+				using (new Dialogs())
+				foreach (string name in new[] { "de-DE", "tr-TR" })
+				{
+					Thread.CurrentThread.CurrentCulture = new CultureInfo(name);
+					var ms = new MemoryStream();
+					Read(xml).Write(ms);
+					xml = Text(ms);
+				}
+				Assert.Equal(Level, xml);
+			}
+			finally
+			{
+				Thread.CurrentThread.CurrentCulture = culture;
+			}
 		}
 
 		[Fact]
