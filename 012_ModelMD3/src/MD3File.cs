@@ -96,7 +96,7 @@ namespace Model.MD3
         /// </summary>
         public MD3File(Stream stream)
         {
-            using (BinaryReader br = new BinaryReader(stream))
+            using (BinaryReader br = new BinaryReader(stream, System.Text.Encoding.GetEncoding(28591)))
             {
                 Load(br);
             }

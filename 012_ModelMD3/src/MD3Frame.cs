@@ -69,8 +69,9 @@ namespace Model.MD3
 
             radius = br.ReadSingle();
 
-            // One char per byte, whatever the reader's encoding.
-            name = Array.ConvertAll(br.ReadBytes(16), b => (char)b);
+            // ReadChars decodes with the reader's encoding; MD3File's Latin-1 reader maps the 16 bytes
+            // to 16 chars.
+            name = br.ReadChars(16);
         }
 
         public void Save(BinaryWriter bw)
@@ -89,8 +90,9 @@ namespace Model.MD3
 
             bw.Write(radius);
 
-            // One byte per char, so the name stays 16 bytes.
-            bw.Write(Array.ConvertAll(name, c => (byte)c));
+            // Writes every char of the array with the writer's encoding; MD3File's Latin-1 writer
+            // keeps the name at 16 bytes.
+            bw.Write(name);
         }
 
         public override string ToString()

@@ -74,7 +74,7 @@ namespace Model.MD3
         {
             ident = br.ReadInt32();
             version = br.ReadInt32();
-            name = Array.ConvertAll(br.ReadBytes(64), b => (char)b);
+            name = br.ReadChars(64);
             flags = br.ReadInt32();
             numFrames = br.ReadInt32();
             numTags = br.ReadInt32();
@@ -91,7 +91,7 @@ namespace Model.MD3
             bw.Write(ident);
             bw.Write(version);
             // The char array is written as is, so its length must stay 64 for the layout to hold.
-            bw.Write(Array.ConvertAll(name, c => (byte)c));
+            bw.Write(name);
             bw.Write(flags);
             bw.Write(numFrames);
             bw.Write(numTags);

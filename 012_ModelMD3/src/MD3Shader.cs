@@ -52,13 +52,13 @@ namespace Model.MD3
         /// </summary>
         public MD3Shader(BinaryReader br)
         {
-            name = Array.ConvertAll(br.ReadBytes(64), b => (char)b);
+            name = br.ReadChars(64);
             shaderIndex = br.ReadInt32();
         }
 
         public void Save(BinaryWriter bw)
         {
-            bw.Write(Array.ConvertAll(name, c => (byte)c));
+            bw.Write(name);
             bw.Write(shaderIndex);
         }
 

@@ -105,7 +105,7 @@ namespace Model.MD3
             long startOffset = br.BaseStream.Position;
 
             ident = br.ReadInt32();
-            name = Array.ConvertAll(br.ReadBytes(64), b => (char)b);
+            name = br.ReadChars(64);
             flags = br.ReadInt32();
             numFrames = br.ReadInt32();
             numShaders = br.ReadInt32();
@@ -176,7 +176,7 @@ namespace Model.MD3
         public void Save(BinaryWriter bw)
         {
             bw.Write(ident);
-            bw.Write(Array.ConvertAll(name, c => (byte)c));
+            bw.Write(name);
             bw.Write(flags);
             bw.Write(numFrames);
             bw.Write(numShaders);

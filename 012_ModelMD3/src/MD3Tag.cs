@@ -59,7 +59,7 @@ namespace Model.MD3
 
         public MD3Tag(BinaryReader br)
         {
-            name = Array.ConvertAll(br.ReadBytes(64), b => (char)b);
+            name = br.ReadChars(64);
             origin = new float[3];
             origin[0] = br.ReadSingle();
             origin[1] = br.ReadSingle();
@@ -78,7 +78,7 @@ namespace Model.MD3
 
         public void Save(BinaryWriter bw)
         {
-            bw.Write(Array.ConvertAll(name, c => (byte)c));
+            bw.Write(name);
             bw.Write(origin[0]);
             bw.Write(origin[1]);
             bw.Write(origin[2]);

@@ -56,13 +56,13 @@ namespace Model.MS3D {
         /// Disposing the reader also closes the passed stream.
         /// </summary>
         public MS3DFile(Stream stream) {
-            using (BinaryReader br = new BinaryReader(stream)) {
+            using (BinaryReader br = new BinaryReader(stream, System.Text.Encoding.GetEncoding(28591))) {
                 Load(br);
             }
         }
 
         public MS3DFile(string fileName) {
-            using (BinaryReader br = new BinaryReader(File.Open(fileName, FileMode.Open, FileAccess.Read))) {
+            using (BinaryReader br = new BinaryReader(File.Open(fileName, FileMode.Open, FileAccess.Read), System.Text.Encoding.GetEncoding(28591))) {
                 Load(br);
             }
         }

@@ -16,7 +16,7 @@ namespace Model.MS3D {
 
         public MS3DGroup(BinaryReader br) {
             flags = br.ReadByte();
-            name = System.Array.ConvertAll(br.ReadBytes(32), b => (char)b);
+            name = br.ReadChars(32);
             numTris = br.ReadInt16();
 
             // The count is unsigned 16-bit in the file.

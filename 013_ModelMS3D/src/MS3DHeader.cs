@@ -9,7 +9,7 @@ namespace Model.MS3D {
         public char[] ID { get; set; }
         public int version { get; set; }
         public MS3DHeader(BinaryReader br) {
-            ID = System.Array.ConvertAll(br.ReadBytes(10), b => (char)b);
+            ID = br.ReadChars(10);
             version = br.ReadInt32();
         }
     }

@@ -27,8 +27,9 @@ namespace Model.MS3D {
             specular = new float[4];
             emissive = new float[4];
 
-            // Fixed-length fields are read one char per byte, whatever the reader's encoding.
-            name = System.Array.ConvertAll(br.ReadBytes(32), b => (char)b);
+            // ReadChars counts characters under the reader's encoding; MS3DFile's Latin-1 reader
+            // takes one byte for each.
+            name = br.ReadChars(32);
 
             for (int i = 0; i < 4; i++) { ambient[i] = br.ReadSingle(); }
             for (int i = 0; i < 4; i++) { diffuse[i] = br.ReadSingle(); }
@@ -42,8 +43,8 @@ namespace Model.MS3D {
             mode = br.ReadByte();
 
             // Two fixed-length name fields of 128 characters each.
-            texture = System.Array.ConvertAll(br.ReadBytes(128), b => (char)b);
-            alphamap = System.Array.ConvertAll(br.ReadBytes(128), b => (char)b);
+            texture = br.ReadChars(128);
+            alphamap = br.ReadChars(128);
         }
     }
 }

@@ -19,8 +19,9 @@ namespace Model.MS3D {
             vertex[1] = br.ReadSingle();
             vertex[2] = br.ReadSingle();
 
-            // A single byte, whatever the reader's encoding; -1 (no bone) reads as 255.
-            boneID = (char)br.ReadByte();
+            // ReadChar consumes a character under the reader's encoding; MS3DFile's Latin-1 reader
+            // takes a single byte, so -1 (no bone) reads as 255.
+            boneID = br.ReadChar();
             refCount = br.ReadByte();
         }
     }
