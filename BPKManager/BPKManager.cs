@@ -111,7 +111,7 @@ public static class BPKManager
             string bpk = LoadedBPKs[i];
             string ext = Path.GetExtension(bpk).ToLower();
 
-            //Get file from folder
+            //A folder, not a package
             if(ext == null || ext.Length == 0 || (ext != ".bpk" && ext != ".zip"))
                 return bpk;
         }
