@@ -189,7 +189,7 @@ namespace BUZMaker
                 foreach (var f in files)
                 {
                     BUZ = new BUZFile();
-                    BUZ.LoadBUZ(f.ToString());
+                    BUZ.LoadBUZ(f);
 
                     hasPVR = false;
                     foreach (FormatChunk C in BUZ.Chunks)
@@ -199,7 +199,7 @@ namespace BUZMaker
                     }
 
                     if (!hasPVR)
-                        lstNoPVR.Items.Add(f.ToString());
+                        lstNoPVR.Items.Add(f);
 
                 }
             }
@@ -241,7 +241,7 @@ namespace BUZMaker
                 foreach (var f in files)
                 {
                     BUZ = new BUZFile();
-                    BUZ.LoadBUZ(f.ToString());
+                    BUZ.LoadBUZ(f);
 
                     opts.Bpp = BUZ.Bpp;
                     opts.FakeWidth = BUZ.FakeWidth;
@@ -259,7 +259,7 @@ namespace BUZMaker
                     // A file without a PVR chunk is left untouched. For example, a file holding
                     // just a JPEG chunk is skipped, while one holding JPEG plus PVR is saved.
                     if (opts.PVREmbed)
-                        BUZ.Save(f.ToString(), opts);
+                        BUZ.Save(f, opts);
                 }
             }
 
@@ -287,7 +287,7 @@ namespace BUZMaker
                     foreach (var f in files)
                     {
                         dxs = new DXSFile();
-                        dxs.Open(f.ToString());
+                        dxs.Open(f);
 
                         foreach (MaterialsCategory MC in dxs.Scenes[0].Materials.Categories)
                         {

@@ -212,7 +212,7 @@ namespace BUZMaker
                     lblStatus.Update();
                     
                     BUZ.Image.Dispose();
-                    BUZ.Image = new Bitmap(f.ToString());
+                    BUZ.Image = new Bitmap(f);
                     // The cast keeps only the low 16 bits, so a width of 40000 becomes -25536.
                     opt.FakeWidth = (short)BUZ.Image.Width;
                     opt.FakeHeight = (short)BUZ.Image.Height;
