@@ -134,12 +134,12 @@ namespace DXSCleaner
               
               // Blank or whitespace-only text turns this step off; otherwise the primitive name
               // must match exactly, case included.
-              string chkUV = txtRemoveUVs.Text.Trim();
-              if (chkUV.Length > 0)
+              string uvObjectName = txtRemoveUVs.Text.Trim();
+              if (uvObjectName.Length > 0)
               {            	
                 foreach (DeleDCE.Core.SceneObjects.Primitive prim in scene.Primitives)
                 {
-                	if (prim.Name == chkUV)
+                	if (prim.Name == uvObjectName)
                 	{
                 		foreach (DeleDCE.Core.SceneObjects.Polygon poly in prim.PolygonList)
                 		{
