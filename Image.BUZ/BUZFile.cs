@@ -57,7 +57,7 @@ namespace Image.BUZ
         {
             Image.Save("temp.png", ImageFormat.Png);
 
-            string dir = "jpge.exe";
+            string exe = "jpge.exe";
 
             string arg;
 
@@ -72,7 +72,7 @@ namespace Image.BUZ
                 arg = "-o " + "temp.png temp.jpg " + quality;
             }
 
-            ProcessStartInfo psi = new ProcessStartInfo(dir, arg);
+            ProcessStartInfo psi = new ProcessStartInfo(exe, arg);
 
             psi.CreateNoWindow = true;
             psi.UseShellExecute = false;
@@ -94,7 +94,7 @@ namespace Image.BUZ
             {
                 // ReadBytes stops at end of stream, so this large count reads the whole file up to
                 // that cap.
-                byte[] data = br.ReadBytes((int)0x7FFFFFF);
+                byte[] data = br.ReadBytes(0x7FFFFFF);
 
                 stream.Write(data, 0, data.Length);
             }
@@ -198,7 +198,7 @@ namespace Image.BUZ
 
                     // Everything after the raw pixels is taken as the PVR payload, since this
                     // layout stores no size for it.
-                    fc.Data = br.ReadBytes((int)0x7FFFFFF);
+                    fc.Data = br.ReadBytes(0x7FFFFFF);
 
                     fc.Size = fc.Data.Length;
                 }
@@ -522,7 +522,7 @@ namespace Image.BUZ
                         chunks[j] = new FormatChunk();
 
                         chunks[j].Type = FormatType.PVR;
-                        chunks[j].Data = pvrReader.ReadBytes((int)0x7FFFFFF);
+                        chunks[j].Data = pvrReader.ReadBytes(0x7FFFFFF);
                         chunks[j].Size = chunks[j].Data.Length;
 
                         j++;
@@ -532,7 +532,7 @@ namespace Image.BUZ
                 {
                     Image.Save("temp.png", ImageFormat.Png);
 
-                    string dir = "pvrtextool.exe";
+                    string exe = "pvrtextool.exe";
                     
                     string args;
 
@@ -562,7 +562,7 @@ namespace Image.BUZ
                         }
                     }
 
-                    ProcessStartInfo psi = new ProcessStartInfo(dir, args);
+                    ProcessStartInfo psi = new ProcessStartInfo(exe, args);
 
                     psi.CreateNoWindow = true;
                     psi.UseShellExecute = false;
@@ -582,7 +582,7 @@ namespace Image.BUZ
                         chunks[j] = new FormatChunk();
 
                         chunks[j].Type = FormatType.PVR;
-                        chunks[j].Data = pvrReader.ReadBytes((int)0x7FFFFFF);
+                        chunks[j].Data = pvrReader.ReadBytes(0x7FFFFFF);
                         chunks[j].Size = chunks[j].Data.Length;
 
                         j++;
@@ -643,14 +643,14 @@ namespace Image.BUZ
                             {
                                 // Greyscale uses weights 0.3, 0.59 and 0.11, which sum to 1, so
                                 // white (255,255,255) stays 255.
-                                blue = (byte)((double)c.R * 0.3 + (double)c.G * 0.59 + (double)c.B * 0.11);
+                                blue = (byte)(c.R * 0.3 + c.G * 0.59 + c.B * 0.11);
 
-                                ms.WriteByte((byte)blue);
+                                ms.WriteByte(blue);
                                 ms.WriteByte(alpha);
                             }
                             else if (Bpp == 1)
                             {
-                                blue = (byte)((double)c.R * 0.3 + (double)c.G * 0.59 + (double)c.B * 0.11);
+                                blue = (byte)(c.R * 0.3 + c.G * 0.59 + c.B * 0.11);
 
                                 ms.WriteByte(blue);
                             }
@@ -696,7 +696,7 @@ namespace Image.BUZ
                         chunks[j] = new FormatChunk();
 
                         chunks[j].Type = FormatType.PNG;
-                        chunks[j].Data = pngReader.ReadBytes((int)0x7FFFFFF);
+                        chunks[j].Data = pngReader.ReadBytes(0x7FFFFFF);
                         chunks[j].Size = chunks[j].Data.Length;
 
                         j++;
@@ -717,13 +717,13 @@ namespace Image.BUZ
                     {
                         Image.Save("temp.png", ImageFormat.Png);
 
-                        string dir = "pngcrush.exe";
+                        string exe = "pngcrush.exe";
 
                         //To make images smaller, we strip the data that isn't needed for the game
 
                         string arg = "-rem gAMA -rem cHRM -rem iCCP -rem sRGB -rem text -rem alla temp.png temp2.png";
 
-                        ProcessStartInfo psi = new ProcessStartInfo(dir, arg);
+                        ProcessStartInfo psi = new ProcessStartInfo(exe, arg);
 
                         psi.CreateNoWindow = true;
                         psi.UseShellExecute = false;
@@ -746,7 +746,7 @@ namespace Image.BUZ
                                 chunks[j] = new FormatChunk();
 
                                 chunks[j].Type = FormatType.PNG;
-                                chunks[j].Data = br.ReadBytes((int)0x7FFFFFF);
+                                chunks[j].Data = br.ReadBytes(0x7FFFFFF);
                                 chunks[j].Size = chunks[j].Data.Length;
 
                                 j++;
@@ -759,7 +759,7 @@ namespace Image.BUZ
                                 chunks[j] = new FormatChunk();
 
                                 chunks[j].Type = FormatType.PNG;
-                                chunks[j].Data = br.ReadBytes((int)0x7FFFFFF);
+                                chunks[j].Data = br.ReadBytes(0x7FFFFFF);
                                 chunks[j].Size = chunks[j].Data.Length;
 
                                 j++;
@@ -832,7 +832,7 @@ namespace Image.BUZ
                             chunks[j] = new FormatChunk();
 
                             chunks[j].Type = FormatType.JPG;
-                            chunks[j].Data = jpgReader.ReadBytes((int)0x7FFFFFF);
+                            chunks[j].Data = jpgReader.ReadBytes(0x7FFFFFF);
                             chunks[j].Size = chunks[j].Data.Length;
 
                             j++;
@@ -890,13 +890,13 @@ namespace Image.BUZ
 
                             writer.End();
 
-                            string dir = "pngcrush.exe";
+                            string exe = "pngcrush.exe";
 
                             //To make images smaller, we strip the data that isn't needed for the game
 
                             string arg = "-rem gAMA -rem cHRM -rem iCCP -rem sRGB -rem text -rem alla temp.png temp2.png";
 
-                            ProcessStartInfo psi = new ProcessStartInfo(dir, arg);
+                            ProcessStartInfo psi = new ProcessStartInfo(exe, arg);
 
                             psi.CreateNoWindow = true;
                             psi.UseShellExecute = false;
@@ -915,14 +915,14 @@ namespace Image.BUZ
                             {
                                 using (BinaryReader br = new BinaryReader(File.Open("temp2.png", FileMode.Open)))
                                 {
-                                    crushedImage = br.ReadBytes((int)0x7FFFFFF);
+                                    crushedImage = br.ReadBytes(0x7FFFFFF);
                                 }
                             }
                             else
                             {
                                 using (BinaryReader br = new BinaryReader(File.Open("temp.png", FileMode.Open)))
                                 {
-                                    crushedImage = br.ReadBytes((int)0x7FFFFFF);
+                                    crushedImage = br.ReadBytes(0x7FFFFFF);
                                 }
                             }
 
