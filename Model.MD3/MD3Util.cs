@@ -45,7 +45,7 @@ namespace Model.MD3
             {
                 // Atan2 can be negative; unchecked wraps it into the high byte's range.
                 ushort lat = unchecked((ushort)(Math.Atan2(n[1], n[0]) * 180.0 / Math.PI * (255.0 / 360.0)));
-                char lng = unchecked((char)(ushort)(Math.Acos(n[2]) * 180.0 / Math.PI * (255.0 / 360.0)));
+                char lng = unchecked((char)(Math.Acos(n[2]) * 180.0 / Math.PI * (255.0 / 360.0)));
                 val = (short)((lat << 8) + lng);
             }
 
