@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Model.MD3;
-using MD3Editor;
 using System.IO;
 using OpenTK;
 
@@ -359,8 +358,7 @@ namespace MD3Editor
 
             if (e.KeyCode == Keys.Delete)
             {
-                object o = tvModel.SelectedNode.Tag;
-                MD3Frame frame = o as MD3Frame;
+                MD3Frame frame = tvModel.SelectedNode.Tag as MD3Frame;
                 if (frame != null)
                 {
                     OpenMD3.RemoveFrame(frame);
@@ -378,22 +376,22 @@ namespace MD3Editor
             if (OpenMD3 == null)
                 return;
 
-            string roly = null;
+            string fileName = null;
 
             using (OpenFileDialog ofd = new OpenFileDialog())
             {
                 ofd.Filter = "TXT Files (*.TXT)|*.txt";
                 if (ofd.ShowDialog() == DialogResult.OK)
                 {
-                    roly = ofd.FileName;
+                    fileName = ofd.FileName;
                 }
             }
-            if (roly == null)
+            if (fileName == null)
                 return;
 
 
             List<int> frames = new List<int>();
-            using (TextReader tr = new StreamReader(roly))
+            using (TextReader tr = new StreamReader(fileName))
             {
                 // Reading ends at end of file, where ReadLine returns null and Parse throws. It
                 // also ends at the first line that is not an integer, and any later lines are
@@ -455,8 +453,8 @@ namespace MD3Editor
                 ofd.Filter = "MD3 Files (*.MD3)|*.md3";
                 if (ofd.ShowDialog() == DialogResult.OK)
                 {
-                    MD3File b = new MD3File(ofd.FileName);
-                    string tag = null;
+                    MD3File mergeMD3 = new MD3File(ofd.FileName);
+                    string tagName = null;
 
                     // Only tags present in the first tag frame are offered. Every host tag frame
                     // is then looked up by the picked name.
@@ -466,14 +464,14 @@ namespace MD3Editor
                         {
                             if (pickTag.ShowDialog() == DialogResult.OK)
                             {
-                                tag = pickTag.pickedTag.Name;
+                                tagName = pickTag.pickedTag.Name;
                             }
                         }
                     }
 
-                    if (tag != null)
+                    if (tagName != null)
                     {
-                        foreach (MD3Surface surf in b.surfaces)
+                        foreach (MD3Surface surf in mergeMD3.surfaces)
                         {
                             MD3Surface newsurface = new MD3Surface();
                             newsurface.flags = surf.flags;
@@ -517,7 +515,7 @@ namespace MD3Editor
                             for (int i = 0; i < OpenMD3.surfaces[0].frameVertices.Count; i++)
                             {
                                 MD3FrameVertices fverts = surf.frameVertices[(i % surf.frameVertices.Count)];
-                                MD3Tag orgTag = OpenMD3.tagFrames[i].GetTagByName(tag);
+                                MD3Tag orgTag = OpenMD3.tagFrames[i].GetTagByName(tagName);
                                 // This is a row-vector matrix: the tag axes form the rotation rows
                                 // and the origin forms the last row. Vertex positions are stored
                                 // in 1/64 units, so the origin is scaled by 64 to match them.
@@ -558,10 +556,10 @@ namespace MD3Editor
                                 // Each host frame gets its own transformed copy of the merged
                                 // model's tags, added only where that frame has no tag of the
                                 // same name.
-                                MD3TagFrame tagframe = b.tagFrames[i % surf.frameVertices.Count];
-                                foreach (MD3Tag bt in tagframe.tags)
+                                MD3TagFrame tagframe = mergeMD3.tagFrames[i % surf.frameVertices.Count];
+                                foreach (MD3Tag mergeTag in tagframe.tags)
                                 {
-                                    MD3Tag t = new MD3Tag { Name = bt.Name, origin = (float[])bt.origin.Clone(), axis = (float[])bt.axis.Clone() };
+                                    MD3Tag t = new MD3Tag { Name = mergeTag.Name, origin = (float[])mergeTag.origin.Clone(), axis = (float[])mergeTag.axis.Clone() };
                                     Vector3 v3 = new Vector3(t.origin[0], t.origin[1], t.origin[2]);
                                     // TransformVector drops the matrix translation, so the
                                     // unscaled tag origin is added back by hand. Tag origins stay
