@@ -204,9 +204,9 @@ namespace ObjInfoEditor
                         proceed = true;
             }
 
-            ObjAnimation anim2 = new ObjAnimation();
-            anim2.Name = name + i;
-            animations.Add(anim2);
+            ObjAnimation newAnim = new ObjAnimation();
+            newAnim.Name = name + i;
+            animations.Add(newAnim);
 
             txtAnimationName.Enabled = true;
             lstAnimations.SelectedIndex = animations.Count - 1;
@@ -329,14 +329,14 @@ namespace ObjInfoEditor
                         proceed = true;
             }
 
-            ObjState state2 = new ObjState();
-            state2.Name = name + i;
+            ObjState newState = new ObjState();
+            newState.Name = name + i;
             // By default the new state links back into its own animation.
-            state2.NextAnimation = lstAnimations.SelectedIndex;
-            state2.LerpToNext = true;
+            newState.NextAnimation = lstAnimations.SelectedIndex;
+            newState.LerpToNext = true;
             // 8 tics is 133 ms of preview time, since a tic is 1/60 s.
-            state2.Tics = 8;
-            anim.states.Add(state2);
+            newState.Tics = 8;
+            anim.states.Add(newState);
 
             // The previous last state is chained to the new one only while its NextState is still
             // 0, which means it loops to the start. In that case the new state also inherits its
@@ -344,10 +344,10 @@ namespace ObjInfoEditor
             if (anim.states.Count > 1 && anim.states[anim.states.Count - 2].NextState == 0)
             {
                 anim.states[anim.states.Count - 2].NextState = anim.states.Count - 1;
-                state2.Tics = anim.states[anim.states.Count - 2].Tics;
+                newState.Tics = anim.states[anim.states.Count - 2].Tics;
             }
 
-            lstStates.SelectedItem = state2;
+            lstStates.SelectedItem = newState;
         }
 
         private void cmdStateDelete_Click(object sender, EventArgs e)
@@ -400,12 +400,12 @@ namespace ObjInfoEditor
             anim.states.Insert(index - 1, state);
 
             // The state displaced from index-1 now sits at index, and the moved one at index-1.
-            int index2 = animations.IndexOf(anim);
+            int animIndex = animations.IndexOf(anim);
             foreach (ObjAnimation anim2 in animations)
                 foreach (ObjState state2 in anim2.states)
-                    if (state2.NextAnimation == index2 && state2.NextState == index - 1)
+                    if (state2.NextAnimation == animIndex && state2.NextState == index - 1)
                         state2.NextState += 1;
-                    else if (state2.NextAnimation == index2 && state2.NextState == index)
+                    else if (state2.NextAnimation == animIndex && state2.NextState == index)
                         state2.NextState -= 1;
 
             binds.ResumeBinding();
@@ -430,12 +430,12 @@ namespace ObjInfoEditor
             anim.states.Insert(index + 1, state);
 
             // The state displaced from index+1 now sits at index, and the moved one at index+1.
-            int index2 = animations.IndexOf(anim);
+            int animIndex = animations.IndexOf(anim);
             foreach (ObjAnimation anim2 in animations)
                 foreach (ObjState state2 in anim2.states)
-                    if (state2.NextAnimation == index2 && state2.NextState == index + 1)
+                    if (state2.NextAnimation == animIndex && state2.NextState == index + 1)
                         state2.NextState -= 1;
-                    else if (state2.NextAnimation == index2 && state2.NextState == index)
+                    else if (state2.NextAnimation == animIndex && state2.NextState == index)
                         state2.NextState += 1;
 
             binds.ResumeBinding();
@@ -522,20 +522,20 @@ namespace ObjInfoEditor
 
             // Format32bppArgb is laid out in memory as B,G,R,A bytes, which is why the upload
             // below uses PixelFormat.Bgra.
-            System.Drawing.Imaging.BitmapData bmpData_ = file.Image.LockBits(new Rectangle(0, 0, file.Image.Width, file.Image.Height), System.Drawing.Imaging.ImageLockMode.ReadOnly, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
+            System.Drawing.Imaging.BitmapData bmpData = file.Image.LockBits(new Rectangle(0, 0, file.Image.Width, file.Image.Height), System.Drawing.Imaging.ImageLockMode.ReadOnly, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
 			GL.Enable(EnableCap.Texture2D);
-			int texg_ = GL.GenTexture();
-			GL.BindTexture(TextureTarget.Texture2D, texg_);
-			GL.TexImage2D(TextureTarget.Texture2D, 0, PixelInternalFormat.Rgba, bmpData_.Width, bmpData_.Height, 0, PixelFormat.Bgra, PixelType.UnsignedByte, bmpData_.Scan0);
+			int textureId = GL.GenTexture();
+			GL.BindTexture(TextureTarget.Texture2D, textureId);
+			GL.TexImage2D(TextureTarget.Texture2D, 0, PixelInternalFormat.Rgba, bmpData.Width, bmpData.Height, 0, PixelFormat.Bgra, PixelType.UnsignedByte, bmpData.Scan0);
 			GL.TexEnv(TextureEnvTarget.TextureEnv, TextureEnvParameter.TextureEnvMode, (float)All.Modulate);
 			GL.TexParameter(TextureTarget.Texture2D, TextureParameterName.TextureMagFilter, (int)All.Linear);
 			GL.TexParameter(TextureTarget.Texture2D, TextureParameterName.TextureMinFilter, (int)All.Linear);
-			file.Image.UnlockBits(bmpData_);
+			file.Image.UnlockBits(bmpData);
 
             // The key is the path asked for, so a missing texture's notex.buz stand-in is loaded once.
-            spriteCache.Add(requested, texg_);
+            spriteCache.Add(requested, textureId);
 
-            return texg_;
+            return textureId;
         }
 
         private void RenderSprite(int frame)
@@ -558,19 +558,19 @@ namespace ObjInfoEditor
                 if (s == null)
                     return;
 
-                BUZFile file2 = new BUZFile();
-                file2.LoadBUZ(s);
+                BUZFile file = new BUZFile();
+                file.LoadBUZ(s);
 
-                System.Drawing.Imaging.BitmapData bmpData_ = file2.Image.LockBits(new Rectangle(0, 0, file2.Image.Width, file2.Image.Height), System.Drawing.Imaging.ImageLockMode.ReadOnly, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
+                System.Drawing.Imaging.BitmapData bmpData = file.Image.LockBits(new Rectangle(0, 0, file.Image.Width, file.Image.Height), System.Drawing.Imaging.ImageLockMode.ReadOnly, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
                 GL.Enable(EnableCap.Texture2D);
-                int texg_ = GL.GenTexture();
-                GL.BindTexture(TextureTarget.Texture2D, texg_);
-                GL.TexImage2D(TextureTarget.Texture2D, 0, PixelInternalFormat.Rgba, bmpData_.Width, bmpData_.Height, 0, PixelFormat.Bgra, PixelType.UnsignedByte, bmpData_.Scan0);
+                int textureId = GL.GenTexture();
+                GL.BindTexture(TextureTarget.Texture2D, textureId);
+                GL.TexImage2D(TextureTarget.Texture2D, 0, PixelInternalFormat.Rgba, bmpData.Width, bmpData.Height, 0, PixelFormat.Bgra, PixelType.UnsignedByte, bmpData.Scan0);
                 GL.TexEnv(TextureEnvTarget.TextureEnv, TextureEnvParameter.TextureEnvMode, (float)All.Modulate);
                 GL.TexParameter(TextureTarget.Texture2D, TextureParameterName.TextureMagFilter, (int)All.Linear);
                 GL.TexParameter(TextureTarget.Texture2D, TextureParameterName.TextureMinFilter, (int)All.Linear);
-                file2.Image.UnlockBits(bmpData_);
-                spriteCache.Add(path, texg_);
+                file.Image.UnlockBits(bmpData);
+                spriteCache.Add(path, textureId);
             }
 
             int texture = spriteCache[path];
@@ -1146,7 +1146,7 @@ namespace ObjInfoEditor
             ListBox list = sender as ListBox;
             int index = list.IndexFromPoint(e.Location);
             // IndexFromPoint returns -1 when the pointer is not over an item.
-            if (index != -1 && index < list.Items.Count)
+            if (index != ListBox.NoMatches && index < list.Items.Count)
             {
                 // The tooltip is reset only when the text changes, so it is not restarted on every
                 // mouse move.
