@@ -875,17 +875,17 @@ namespace ObjInfoEditor
 
         private void cmdCharSoundDelete_Click(object sender, EventArgs e)
         {
-            SoundReplace m = lstCharSounds.SelectedItem as SoundReplace;
-            if (m == null)
+            SoundReplace sound = lstCharSounds.SelectedItem as SoundReplace;
+            if (sound == null)
             {
                 return;
             }
             // The second button (No) is the default, so pressing Enter does not delete.
-            if (MessageBox.Show("Delete " + m.ToString() + "?", "Confirm", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.No)
+            if (MessageBox.Show("Delete " + sound.ToString() + "?", "Confirm", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.No)
             {
                 return;
             }
-            this.info.Sounds.Remove(m);
+            this.info.Sounds.Remove(sound);
         }
 
         private void cmdSkinAdd_Click(object sender, EventArgs e)
@@ -898,26 +898,26 @@ namespace ObjInfoEditor
 
         private void cmdSkinDelete_Click(object sender, EventArgs e)
         {
-            Costume m = lstCostumes.SelectedItem as Costume;
-            if (m == null)
+            Costume costume = lstCostumes.SelectedItem as Costume;
+            if (costume == null)
             {
                 return;
             }
-            if (MessageBox.Show("Delete " + m.Name + "?", "Confirm", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.No)
+            if (MessageBox.Show("Delete " + costume.Name + "?", "Confirm", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.No)
             {
                 return;
             }
-            this.info.Costumes.Remove(m);
+            this.info.Costumes.Remove(costume);
         }
 
         private void cmdSkinMoveUp_Click(object sender, EventArgs e)
         {
-            Costume m = lstCostumes.SelectedItem as Costume;
-            if (m == null)
+            Costume costume = lstCostumes.SelectedItem as Costume;
+            if (costume == null)
             {
                 return;
             }
-            int currIndex = this.info.Costumes.IndexOf(m);
+            int currIndex = this.info.Costumes.IndexOf(costume);
             // Also stops when IndexOf gives -1. At index 0 there is nowhere to move.
             if (currIndex <= 0)
             {
@@ -926,43 +926,43 @@ namespace ObjInfoEditor
             // Removing the item moves the list selection, so the costume is selected again after
             // it is re-inserted.
             this.info.Costumes.RemoveAt(currIndex);
-            this.info.Costumes.Insert(currIndex - 1, m);
-            this.lstCostumes.SelectedItem = m;
+            this.info.Costumes.Insert(currIndex - 1, costume);
+            this.lstCostumes.SelectedItem = costume;
         }
 
         private void cmdSkinMoveDown_Click(object sender, EventArgs e)
         {
-            Costume m = lstCostumes.SelectedItem as Costume;
-            if (m == null)
+            Costume costume = lstCostumes.SelectedItem as Costume;
+            if (costume == null)
             {
                 return;
             }
-            int currIndex = this.info.Costumes.IndexOf(m);
+            int currIndex = this.info.Costumes.IndexOf(costume);
             // The last costume cannot move further down.
             if (currIndex >= (this.info.Costumes.Count - 1))
             {
                 return;
             }
             this.info.Costumes.RemoveAt(currIndex);
-            this.info.Costumes.Insert(currIndex + 1, m);
-            this.lstCostumes.SelectedItem = m;
+            this.info.Costumes.Insert(currIndex + 1, costume);
+            this.lstCostumes.SelectedItem = costume;
         }
 
         private void cmdSkinSoundAdd_Click(object sender, EventArgs e)
         {
-            Costume m = lstCostumes.SelectedItem as Costume;
-            if (m == null)
+            Costume costume = lstCostumes.SelectedItem as Costume;
+            if (costume == null)
             {
                 return;
             }
             SoundReplace newSoundReplace = new SoundReplace();
-            m.Sounds.Add(newSoundReplace);
+            costume.Sounds.Add(newSoundReplace);
         }
 
         private void cmdSkinSoundDelete_Click(object sender, EventArgs e)
         {
-            Costume m = lstCostumes.SelectedItem as Costume;
-            if (m == null)
+            Costume costume = lstCostumes.SelectedItem as Costume;
+            if (costume == null)
             {
                 return;
             }
@@ -975,7 +975,7 @@ namespace ObjInfoEditor
             {
                 return;
             }
-            m.Sounds.Remove(s);
+            costume.Sounds.Remove(s);
         }
 
         /// <summary>
@@ -1053,7 +1053,7 @@ namespace ObjInfoEditor
 
             // IndexFromPoint returns -1 when the pointer is below the last item. The tooltip is
             // then cleared, so a stale text does not linger.
-            if (index != -1 && index < lb.Items.Count)
+            if (index != ListBox.NoMatches && index < lb.Items.Count)
             {
                 // The text is set only when it changes. Setting it on every mouse move would
                 // restart the tooltip each time.
