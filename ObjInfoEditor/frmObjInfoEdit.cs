@@ -743,36 +743,36 @@ namespace ObjInfoEditor
 
             // One BindingSource drives the list and every editor control, so the fields always
             // show whichever entry is current in the list.
-            BindingSource b = new BindingSource();
-            b.DataSource = this.objInfos;
-            lstObjInfos.DataSource = b;
+            BindingSource bsObjInfos = new BindingSource();
+            bsObjInfos.DataSource = this.objInfos;
+            lstObjInfos.DataSource = bsObjInfos;
             this.lstObjInfos.DisplayMember = "ToStringName";
 
             // OnPropertyChanged writes each edit into the entry as the user types, not only when
             // the control loses focus.
-            txtObjInfoName.DataBindings.Add("Text", b, "Name", true, DataSourceUpdateMode.OnPropertyChanged);
-            txtMapNum.DataBindings.Add("Text", b, "MapNum", true, DataSourceUpdateMode.OnPropertyChanged);
-            txtFilename.DataBindings.Add("Text", b, "FileName", true, DataSourceUpdateMode.OnPropertyChanged);
-            chkSprite.DataBindings.Add("Checked", b, "Sprite", true, DataSourceUpdateMode.OnPropertyChanged);
-            txtNumSprites.DataBindings.Add("Text", b, "NumSprites", true, DataSourceUpdateMode.OnPropertyChanged);
-            txtSpriteScale.DataBindings.Add("Text", b, "SprScale", true, DataSourceUpdateMode.OnPropertyChanged);
-            txtSpriteOffset.DataBindings.Add("Text", b, "SprOffset", true, DataSourceUpdateMode.OnPropertyChanged);
-            txtRadius.DataBindings.Add("Text", b, "Radius", true, DataSourceUpdateMode.OnPropertyChanged);
-            txtHeight.DataBindings.Add("Text", b, "Height", true, DataSourceUpdateMode.OnPropertyChanged);
-            txtSpeed.DataBindings.Add("Text", b, "Speed", true, DataSourceUpdateMode.OnPropertyChanged);
-            txtStartHealth.DataBindings.Add("Text", b, "StartHealth", true, DataSourceUpdateMode.OnPropertyChanged);
-            txtAlpha.DataBindings.Add("Text", b, "Alpha", true, DataSourceUpdateMode.OnPropertyChanged);
-            chkShadow.DataBindings.Add("Checked", b, "Shadow", true, DataSourceUpdateMode.OnPropertyChanged);
-            chkNoDraw.DataBindings.Add("Checked", b, "Flags_NODRAW", true, DataSourceUpdateMode.OnPropertyChanged);
-            chkPolyObj.DataBindings.Add("Checked", b, "Flags_POLYOBJ", true, DataSourceUpdateMode.OnPropertyChanged);
-            chkNoGravity.DataBindings.Add("Checked", b, "Flags_NOGRAVITY", true, DataSourceUpdateMode.OnPropertyChanged);
-            chkInteract.DataBindings.Add("Checked", b, "Flags_INTERACT", true, DataSourceUpdateMode.OnPropertyChanged);
-            chkClipWorld.DataBindings.Add("Checked", b, "Flags_CLIPWORLD", true, DataSourceUpdateMode.OnPropertyChanged);
-            chkClipObjects.DataBindings.Add("Checked", b, "Flags_CLIPOBJECTS", true, DataSourceUpdateMode.OnPropertyChanged);
-            chkClipPolyObjs.DataBindings.Add("Checked", b, "Flags_CLIPPOLYOBJECTS", true, DataSourceUpdateMode.OnPropertyChanged);
-            chkClipScripts.DataBindings.Add("Checked", b, "Flags_CLIPSCRIPTS", true, DataSourceUpdateMode.OnPropertyChanged);
-            chkBouncy.DataBindings.Add("Checked", b, "Flags_BOUNCY", true, DataSourceUpdateMode.OnPropertyChanged);
-            chkNoLerp.DataBindings.Add("Checked", b, "Flags_NOLERP", true, DataSourceUpdateMode.OnPropertyChanged);
+            txtObjInfoName.DataBindings.Add("Text", bsObjInfos, "Name", true, DataSourceUpdateMode.OnPropertyChanged);
+            txtMapNum.DataBindings.Add("Text", bsObjInfos, "MapNum", true, DataSourceUpdateMode.OnPropertyChanged);
+            txtFilename.DataBindings.Add("Text", bsObjInfos, "FileName", true, DataSourceUpdateMode.OnPropertyChanged);
+            chkSprite.DataBindings.Add("Checked", bsObjInfos, "Sprite", true, DataSourceUpdateMode.OnPropertyChanged);
+            txtNumSprites.DataBindings.Add("Text", bsObjInfos, "NumSprites", true, DataSourceUpdateMode.OnPropertyChanged);
+            txtSpriteScale.DataBindings.Add("Text", bsObjInfos, "SprScale", true, DataSourceUpdateMode.OnPropertyChanged);
+            txtSpriteOffset.DataBindings.Add("Text", bsObjInfos, "SprOffset", true, DataSourceUpdateMode.OnPropertyChanged);
+            txtRadius.DataBindings.Add("Text", bsObjInfos, "Radius", true, DataSourceUpdateMode.OnPropertyChanged);
+            txtHeight.DataBindings.Add("Text", bsObjInfos, "Height", true, DataSourceUpdateMode.OnPropertyChanged);
+            txtSpeed.DataBindings.Add("Text", bsObjInfos, "Speed", true, DataSourceUpdateMode.OnPropertyChanged);
+            txtStartHealth.DataBindings.Add("Text", bsObjInfos, "StartHealth", true, DataSourceUpdateMode.OnPropertyChanged);
+            txtAlpha.DataBindings.Add("Text", bsObjInfos, "Alpha", true, DataSourceUpdateMode.OnPropertyChanged);
+            chkShadow.DataBindings.Add("Checked", bsObjInfos, "Shadow", true, DataSourceUpdateMode.OnPropertyChanged);
+            chkNoDraw.DataBindings.Add("Checked", bsObjInfos, "Flags_NODRAW", true, DataSourceUpdateMode.OnPropertyChanged);
+            chkPolyObj.DataBindings.Add("Checked", bsObjInfos, "Flags_POLYOBJ", true, DataSourceUpdateMode.OnPropertyChanged);
+            chkNoGravity.DataBindings.Add("Checked", bsObjInfos, "Flags_NOGRAVITY", true, DataSourceUpdateMode.OnPropertyChanged);
+            chkInteract.DataBindings.Add("Checked", bsObjInfos, "Flags_INTERACT", true, DataSourceUpdateMode.OnPropertyChanged);
+            chkClipWorld.DataBindings.Add("Checked", bsObjInfos, "Flags_CLIPWORLD", true, DataSourceUpdateMode.OnPropertyChanged);
+            chkClipObjects.DataBindings.Add("Checked", bsObjInfos, "Flags_CLIPOBJECTS", true, DataSourceUpdateMode.OnPropertyChanged);
+            chkClipPolyObjs.DataBindings.Add("Checked", bsObjInfos, "Flags_CLIPPOLYOBJECTS", true, DataSourceUpdateMode.OnPropertyChanged);
+            chkClipScripts.DataBindings.Add("Checked", bsObjInfos, "Flags_CLIPSCRIPTS", true, DataSourceUpdateMode.OnPropertyChanged);
+            chkBouncy.DataBindings.Add("Checked", bsObjInfos, "Flags_BOUNCY", true, DataSourceUpdateMode.OnPropertyChanged);
+            chkNoLerp.DataBindings.Add("Checked", bsObjInfos, "Flags_NOLERP", true, DataSourceUpdateMode.OnPropertyChanged);
 
             // With no entries there is nothing for the name box to edit, so it stays disabled
             // until the first entry is added.
