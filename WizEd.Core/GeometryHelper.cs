@@ -123,22 +123,22 @@ namespace WizEd.Core
                 PolyVertex nextVert = polygon.Vertices[(c + 1) % polygon.Vertices.Count];
                 // VertexList is indexed by VID, so this assumes a vertex's ID is also its key in
                 // the list.
-                Vertex v1 = (primitive.VertexList)[currVert.VID];
-                Vertex v2 = (primitive.VertexList)[nextVert.VID];
+                Vertex v1 = primitive.VertexList[currVert.VID];
+                Vertex v2 = primitive.VertexList[nextVert.VID];
 
-                Edge o = new Edge(primitive, v1, v2);
+                Edge edge = new Edge(primitive, v1, v2);
                 for (int v = 0; v < polygon2.Vertices.Count; v++)
                 {
                     PolyVertex currVert2 = polygon2.Vertices[v];
                     PolyVertex nextVert2 = polygon2.Vertices[(v + 1) % polygon2.Vertices.Count];
-                    Vertex v1p = (primitive.VertexList)[currVert2.VID];
-                    Vertex v2p = (primitive.VertexList)[nextVert2.VID];
+                    Vertex v1p = primitive.VertexList[currVert2.VID];
+                    Vertex v2p = primitive.VertexList[nextVert2.VID];
 
-                    Edge p = new Edge(primitive, v1p, v2p);
+                    Edge otherEdge = new Edge(primitive, v1p, v2p);
 
-                    if (o.Equals(p))
+                    if (edge.Equals(otherEdge))
                     {
-                        returnList.Add(o);
+                        returnList.Add(edge);
                         break;
                     }
                 }
@@ -167,8 +167,8 @@ namespace WizEd.Core
             {
                 PolyVertex currVert = polygon.Vertices[c];
                 PolyVertex nextVert = polygon.Vertices[(c + 1) % polygon.Vertices.Count];
-                Vertex v1 = (primitive.VertexList)[currVert.VID];
-                Vertex v2 = (primitive.VertexList)[nextVert.VID];
+                Vertex v1 = primitive.VertexList[currVert.VID];
+                Vertex v2 = primitive.VertexList[nextVert.VID];
 
                 // Count is 2 only when both polygons hold this edge. A polygon passed as both
                 // arguments is adjacent to itself whenever it has any edge.
@@ -440,17 +440,17 @@ namespace WizEd.Core
                 // and the remaining first three vertices form the final triangle.
                 while ((verts.Count > 3) & recalculate)
                 {
-                    int inverted = 0;
+                    int candidate = 0;
                     recalculate = true;
-                    bool flag = false;
-                    while (!flag & recalculate)
+                    bool isEar = false;
+                    while (!isEar & recalculate)
                     {
-                        int i_minus_one = inverted - 1;
+                        int i_minus_one = candidate - 1;
                         if (i_minus_one < 0)
                             i_minus_one = verts.Count - 1;
 
-                        int i = inverted;
-                        int i_plus_one = (inverted + 1) % verts.Count;
+                        int i = candidate;
+                        int i_plus_one = (candidate + 1) % verts.Count;
 
                         Vertex vertex1 = verts[i_minus_one];
                         Vertex vertex2 = verts[i];
@@ -465,32 +465,32 @@ namespace WizEd.Core
                             )
                             )
                         {
-                            inverted = (inverted + 1) % verts.Count;
-                            recalculate = inverted > 0;
+                            candidate = (candidate + 1) % verts.Count;
+                            recalculate = candidate > 0;
                             continue;
                         }
 
                         // Every vertex is tested against the candidate triangle. Its own corners
                         // never count as inside.
                         int j = 0;
-                        flag = true;
-                        while (j < verts.Count & flag)
+                        isEar = true;
+                        while (j < verts.Count & isEar)
                         {
                             if (Utility.TriangleContainsVector(
                                 new Vector3(verts[j].X, verts[j].Y, verts[j].Z),
                                 Utility.Vertex2Vector(vertex1), Utility.Vertex2Vector(vertex2), Utility.Vertex2Vector(vertex3)))
                             {
-                                flag = false;
+                                isEar = false;
                             }
                             else
                             {
                                 j++;
                             }
                         }
-                        if (!flag)
+                        if (!isEar)
                         {
-                            inverted = (inverted + 1) % verts.Count;
-                            recalculate = inverted > 0;
+                            candidate = (candidate + 1) % verts.Count;
+                            recalculate = candidate > 0;
                         }
                         else
                         {
@@ -501,14 +501,14 @@ namespace WizEd.Core
                                 vertex3
                             };
 
-                            // flag is now true, which ends the inner loop with inverted pointing
+                            // isEar is now true, which ends the inner loop with candidate pointing
                             // at the ear tip. That vertex is removed at the next step.
                             triangulated.Add(triangle);
                         }
                     }
                     if (recalculate)
                     {
-                        verts.Remove(verts[inverted]);
+                        verts.Remove(verts[candidate]);
                     }
                 }
             }

@@ -278,13 +278,13 @@ namespace WizEd.Core
                             zalratorInfo.MapNum = 1;
                         }
                         bool found = false;
-                        for (int wo = 0; wo < _objInfos.Count; wo++)
+                        for (int i = 0; i < _objInfos.Count; i++)
                         {
                             // A later archive overrides an earlier definition with the same
                             // MapNum, so load order decides which one wins.
-                            if (zalratorInfo.MapNum == _objInfos[wo].MapNum)
+                            if (zalratorInfo.MapNum == _objInfos[i].MapNum)
                             {
-                                _objInfos[wo] = zalratorInfo;
+                                _objInfos[i] = zalratorInfo;
                                 found = true;
                             }
                         }

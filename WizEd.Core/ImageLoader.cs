@@ -17,10 +17,10 @@ namespace WizEd.Core
             string extension = Path.GetExtension(path).ToUpper();
             Image.BUZ.BUZFile file;
 
-            Stream filename = BPKManager.GetFile(path);
+            Stream stream = BPKManager.GetFile(path);
 
 
-            if (filename == null)
+            if (stream == null)
             {
                 return null;
             }
@@ -32,7 +32,7 @@ namespace WizEd.Core
                     file = new Image.BUZ.BUZFile();
 
                     // The reader is disposed here, which also closes the archive stream.
-                    using (BinaryReader reader = new BinaryReader(filename))
+                    using (BinaryReader reader = new BinaryReader(stream))
                     {
                         file.LoadBUZ(reader);
                     }
@@ -46,10 +46,10 @@ namespace WizEd.Core
                 case ".TIFF":
                     // GDI+ requires the stream to stay open for the Bitmap's lifetime, so it is
                     // not disposed here.
-                    bitmap = new Bitmap(filename);
+                    bitmap = new Bitmap(stream);
                     break;
                 default:
-                    filename.Dispose();
+                    stream.Dispose();
                     break;
             }
             return bitmap;

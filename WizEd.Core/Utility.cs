@@ -123,9 +123,7 @@ namespace WizEd.Core
 
             Vector3 vec = new Vector3(vec1.X + vec2.X + vec3.X, vec1.Y + vec2.Y + vec3.Y, vec1.Z + vec2.Z + vec3.Z);
             double dist = Math.Sqrt(vec.X * vec.X + vec.Y * vec.Y + vec.Z * vec.Z);
-            bool eh = dist <= 1f;
-
-            return eh;
+            return dist <= 1f;
         }
 
         /// <summary>
@@ -412,8 +410,8 @@ namespace WizEd.Core
             out Primitive hitPrim, out Polygon hitPoly, out float hitDistance, int frontBackBoth = 0)
 		{
 			float closestDistance = 0f;
-            Polygon hitPh = null;
-            Primitive hitPp = null;
+            Polygon closestPoly = null;
+            Primitive closestPrim = null;
 
 			foreach (var kvp in primsAndPolys)
 			{
@@ -423,18 +421,18 @@ namespace WizEd.Core
                 {
                     if (RayIntersectsPolygon(prim, poly, new Vector3(0f, 0f, 0f), ray, out float dist, frontBackBoth))
                     {
-                        if (hitPh == null || dist < closestDistance)
+                        if (closestPoly == null || dist < closestDistance)
                         {
-                            hitPp = prim;
-                            hitPh = poly;
+                            closestPrim = prim;
+                            closestPoly = poly;
                             closestDistance = dist;
                         }
                     }
                 }
             }
 
-            hitPrim = hitPp;
-            hitPoly = hitPh;
+            hitPrim = closestPrim;
+            hitPoly = closestPoly;
             hitDistance = closestDistance;
         }
 
@@ -617,16 +615,16 @@ namespace WizEd.Core
             // Only the projection onto the edge is tested: it must lie strictly inside, EPSILON
             // from each end, however far the point is from the line. A zero-length edge gives NaN
             // and false.
-            bool isLe = false;
+            bool between = false;
             var diff = vector - v0;
             var edge = v1 - v0;
             float len = edge.Length;
             var v = Vector3.Dot(diff, edge) / len;
             if (v > EPSILON)
             {
-                isLe = v < len - EPSILON;
+                between = v < len - EPSILON;
             }
-            return isLe;
+            return between;
         }
 
         /// <summary>
@@ -648,14 +646,14 @@ namespace WizEd.Core
             vec.Z = mouse.Z;
             vec.W = 1f;
 
-            Matrix4 view1 = Matrix4.Invert(view);
+            Matrix4 inverseView = Matrix4.Invert(view);
 
-            Matrix4 projection1 = Matrix4.Invert(projection);
+            Matrix4 inverseProjection = Matrix4.Invert(projection);
 
             // Inverse projection comes first, then inverse view, undoing view-then-projection in
             // OpenTK's row-vector order.
-            Vector4.Transform(ref vec, ref projection1, out vec);
-            Vector4.Transform(ref vec, ref view1, out vec);
+            Vector4.Transform(ref vec, ref inverseProjection, out vec);
+            Vector4.Transform(ref vec, ref inverseView, out vec);
 
             // When W is near zero the point is returned undivided.
             if (vec.W > float.Epsilon || vec.W < -float.Epsilon)
