@@ -37,27 +37,27 @@ namespace WizEd
             }
 
             // Create the normal
-            Vector3 AB = new Vector3();
-            AB.X = prim.VertexList.GetVertexFromID(polygon.Vertices[0].VID).X;
-            AB.Y = prim.VertexList.GetVertexFromID(polygon.Vertices[0].VID).Y;
-            AB.Z = prim.VertexList.GetVertexFromID(polygon.Vertices[0].VID).Z;
+            Vector3 p0 = new Vector3();
+            p0.X = prim.VertexList.GetVertexFromID(polygon.Vertices[0].VID).X;
+            p0.Y = prim.VertexList.GetVertexFromID(polygon.Vertices[0].VID).Y;
+            p0.Z = prim.VertexList.GetVertexFromID(polygon.Vertices[0].VID).Z;
 
-            Vector3 AC = new Vector3();
-            AC.X = prim.VertexList.GetVertexFromID(polygon.Vertices[1].VID).X;
-            AC.Y = prim.VertexList.GetVertexFromID(polygon.Vertices[1].VID).Y;
-            AC.Z = prim.VertexList.GetVertexFromID(polygon.Vertices[1].VID).Z;
+            Vector3 p1 = new Vector3();
+            p1.X = prim.VertexList.GetVertexFromID(polygon.Vertices[1].VID).X;
+            p1.Y = prim.VertexList.GetVertexFromID(polygon.Vertices[1].VID).Y;
+            p1.Z = prim.VertexList.GetVertexFromID(polygon.Vertices[1].VID).Z;
 
-            Vector3 AD = new Vector3();
-            AD.X = prim.VertexList.GetVertexFromID(polygon.Vertices[2].VID).X;
-            AD.Y = prim.VertexList.GetVertexFromID(polygon.Vertices[2].VID).Y;
-            AD.Z = prim.VertexList.GetVertexFromID(polygon.Vertices[2].VID).Z;
+            Vector3 p2 = new Vector3();
+            p2.X = prim.VertexList.GetVertexFromID(polygon.Vertices[2].VID).X;
+            p2.Y = prim.VertexList.GetVertexFromID(polygon.Vertices[2].VID).Y;
+            p2.Z = prim.VertexList.GetVertexFromID(polygon.Vertices[2].VID).Z;
 
             // The normal comes from the first three vertices, so the polygon needs at least three
             // and they must not be collinear, or the cross product is zero.
-            Vector3 v = Vector3.Subtract(AC, AB);
+            Vector3 v = Vector3.Subtract(p1, p0);
             v.Normalize();
 
-            Vector3 w = Vector3.Subtract(AD, AB);
+            Vector3 w = Vector3.Subtract(p2, p0);
             w.Normalize();
             
             // Its sign follows the winding of vertices 0, 1, 2, so a negative dist moves the copy

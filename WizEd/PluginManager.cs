@@ -11,11 +11,11 @@ namespace WizEd
 {
     public static class PluginManager
     {
-        private static List<IPlugin> _pluginAssemblies = new List<IPlugin>();
+        private static List<IPlugin> _plugins = new List<IPlugin>();
         /// <summary>
         /// Loaded plugins
         /// </summary>
-        public static List<IPlugin> Plugins { get { return _pluginAssemblies; } }
+        public static List<IPlugin> Plugins { get { return _plugins; } }
 
         /// <summary>
         /// Read files from the Plugins directory and try to load them.
@@ -32,7 +32,7 @@ namespace WizEd
                 // loaded.
                 IPlugin plugin = CreatePlugin(Assembly.LoadFrom(file));
                 if (plugin != null)
-                    _pluginAssemblies.Add(plugin);
+                    _plugins.Add(plugin);
             }
 
         }

@@ -1203,13 +1203,13 @@ namespace WizEd
 
                                 for (int i = 0; i < hitPoly.Vertices.Count; i++)
                                 {
-                                    Vertex x = hitPrimitive.VertexList.GetVertexFromID(hitPoly.Vertices[i].VID);
+                                    Vertex vertex1 = hitPrimitive.VertexList.GetVertexFromID(hitPoly.Vertices[i].VID);
                                     // The modulo wraps the last vertex back to the first, so the
                                     // closing edge is tested too.
-                                    Vertex y = hitPrimitive.VertexList.GetVertexFromID(hitPoly.Vertices[(i + 1) % hitPoly.Vertices.Count].VID);
+                                    Vertex vertex2 = hitPrimitive.VertexList.GetVertexFromID(hitPoly.Vertices[(i + 1) % hitPoly.Vertices.Count].VID);
 
-                                    Vector3 first = new Vector3(x.X, x.Y, x.Z);
-                                    Vector3 second = new Vector3(y.X, y.Y, y.Z);
+                                    Vector3 first = new Vector3(vertex1.X, vertex1.Y, vertex1.Z);
+                                    Vector3 second = new Vector3(vertex2.X, vertex2.Y, vertex2.Z);
 
                                     float dist = Utility.DistanceFromPointToLine(rayPoint, first, second);
 
@@ -1220,7 +1220,7 @@ namespace WizEd
                                         distance = dist;
                                         if (Utility.BetweenPoints(rayPoint, first, second))
                                         {
-                                            selectedEdge = new Edge(hitPrimitive, x, y);
+                                            selectedEdge = new Edge(hitPrimitive, vertex1, vertex2);
                                         }
                                     }
                                 }
