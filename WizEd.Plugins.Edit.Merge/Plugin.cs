@@ -36,8 +36,7 @@ namespace WizEd
 
         public Control Present()
         {
-            PluginDialog Dialog = new PluginDialog(this);
-            return Dialog;
+            return new PluginDialog(this);
         }
         #endregion
     }
