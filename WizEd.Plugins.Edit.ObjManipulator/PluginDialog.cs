@@ -39,7 +39,7 @@ namespace WizEd.Plugins.Edit.ObjManipulator
         }
 
         /// <summary>
-        /// Same as cmdUseAngle's sibling above, but copies the first selected object's Angle.
+        /// Same as cmdUseUp_Click above, but copies the first selected object's Angle.
         /// </summary>
         private void cmdUseAngle_Click(object sender, EventArgs e)
         {
@@ -281,8 +281,8 @@ namespace WizEd.Plugins.Edit.ObjManipulator
             Vertex v0 = Selection.VertexList[0];
             Vertex v1 = Selection.VertexList[1];
 
-            Vector3 b = new Vector3(v0.X, v0.Y, v0.Z);
-            Vector3 vec = new Vector3(v1.X, v1.Y, v1.Z) - b;
+            Vector3 start = new Vector3(v0.X, v0.Y, v0.Z);
+            Vector3 vec = new Vector3(v1.X, v1.Y, v1.Z) - start;
             vec.Normalize();
 
             txtX.Text = vec.X.ToString();
