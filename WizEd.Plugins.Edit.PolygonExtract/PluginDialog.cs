@@ -47,17 +47,17 @@ namespace WizEd.Plugins.Edit.PolygonExtract
             foreach (Primitive pri in Selection.PrimitiveList)
             {
                 // if one or more selected polygons are part of this primitive
-                bool any = true;
-                // any ends false once a selected polygon belongs to this primitive; only such
+                bool none = true;
+                // none ends false once a selected polygon belongs to this primitive; only such
                 // primitives are copied.
                 foreach (Polygon pol in Selection.PolygonList)
                     if (pri.PolygonList.Contains(pol))
                     {
-                        any = false;
+                        none = false;
                         break;
                     }
 
-                if (!any)
+                if (!none)
                 {
                     // create primitive copy
                     Primitive newPri = pri.DeepCopy();
