@@ -321,12 +321,10 @@ namespace WizEd.Plugins.Edit.Rotate
                         // none is found. Example: Up (0,1,0) with the fallback height gives a
                         // pivot 16 units above Position.
                         Vector3 centroidoffset = new Vector3(obj.Up[0], obj.Up[1], obj.Up[2]);
-                        string filename = obj.Filename;
                         float height = obj.Radius;
-                        File.ZALRATOR.ObjInfo info = WizEd.Core.Global.Instance.GetObjInfoByMapnum((int)obj.MapNum);
+                        File.ZALRATOR.ObjInfo info = WizEd.Core.Global.Instance.GetObjInfoByMapnum(obj.MapNum);
                         if (info != null)
                         {
-                            float radius = info.Radius;
                             height = info.Height;
                         }
                         else
@@ -399,7 +397,7 @@ namespace WizEd.Plugins.Edit.Rotate
                 // Vertices are collected here and rotated once afterwards, so a vertex shared by
                 // several selected polygons moves only once. Rotating inside the polygon loop
                 // would turn a shared vertex once per polygon that contains it.
-                List<Vertex> doneById = new List<Vertex>();
+                List<Vertex> toRotate = new List<Vertex>();
                 foreach (Primitive prim in WizEd.Core.Selection.PrimitiveList)
                 {
                     foreach (Polygon poly in WizEd.Core.Selection.PolygonList)
@@ -434,9 +432,9 @@ namespace WizEd.Plugins.Edit.Rotate
                                 }
                                 else
                                 {
-                                    if (!doneById.Contains(vert))
+                                    if (!toRotate.Contains(vert))
                                     {
-                                        doneById.Add(vert);
+                                        toRotate.Add(vert);
                                     }
                                 }
                             }
@@ -444,7 +442,7 @@ namespace WizEd.Plugins.Edit.Rotate
                     }
                 }
 
-                foreach (Vertex vert in doneById)
+                foreach (Vertex vert in toRotate)
                 {
                     Vector3 individualAxis = axis;
                     Vector3 individualOrigin = origin;
