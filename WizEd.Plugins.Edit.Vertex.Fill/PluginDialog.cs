@@ -22,7 +22,7 @@ namespace WizEd.Plugins.Edit.Vertex.Fill
         private void cmdFill_Click(object sender, EventArgs e)
         {
             int polys = 0;
-            bool undoPushed = true;
+            bool undoPending = true;
             foreach (Primitive prim in Selection.PrimitiveList)
             {
                 //check all the selected verts belong to this primitive, update the relevant selection object, and get count before we do anything
@@ -52,7 +52,7 @@ namespace WizEd.Plugins.Edit.Vertex.Fill
                     toFillVertices.Remove(curVertex);
                     while (newVertexList.Count < vertsCount)
                     {
-                        //get connected vertices and for each one in the list of toFillVertices, check if it's in the newVertexList - if yes=take it, if no=move on
+                        //get connected vertices and for each one in the list of toFillVertices, check if it's not yet in the newVertexList - if yes=take it, if no=move on
                         // if none of the connected vertices are in the toFillVertices list, break - we've done what we can
                         List<Vertex> connectedVertices = GeometryHelper.GetConnectedVertices(prim, curVertex);
                         bool foundVertex = false;
@@ -92,8 +92,8 @@ namespace WizEd.Plugins.Edit.Vertex.Fill
 
                 // One undo snapshot covers every polygon made in this click, and none is pushed if
                 // every primitive is skipped.
-                if (undoPushed) Global.Instance.PushUndo();
-                undoPushed = false;
+                if (undoPending) Global.Instance.PushUndo();
+                undoPending = false;
 
                 //create a new polygon
                 Polygon p = new Polygon();
