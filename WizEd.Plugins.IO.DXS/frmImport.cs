@@ -70,7 +70,7 @@ namespace WizEd.Plugins.IO.DXS
             }
             // Saved before any change to the current scene so the import can be undone.
             Global.Instance.PushUndo();
-            Dictionary<int, int> textureermhorgord = new Dictionary<int,int>();
+            Dictionary<int, int> matidremap = new Dictionary<int,int>();
             try
             {
                 // Example: if the highest current ID is 12, imported materials become 13, 14, 15
@@ -131,10 +131,10 @@ namespace WizEd.Plugins.IO.DXS
                         {
                             bool addsuccess = false;
                             int existingid = -1;
-                            bool texsame = true;
+                            bool addcopy = true;
 
-                            // Only the first same-named material is compared. Despite its name,
-                            // texsame ends true when layer counts or a texture file differ. It
+                            // Only the first same-named material is compared. addcopy
+                            // ends true when layer counts or a texture file differ. It
                             // ends false when every compared layer matches or the material has no
                             // layers.
                             foreach (Material m2 in matcategory.Materials)
@@ -143,7 +143,7 @@ namespace WizEd.Plugins.IO.DXS
                                 {
                                     addsuccess = true;
                                     existingid = m2.ID;
-                                    texsame = true;
+                                    addcopy = true;
                                     if (m2.Layers.Count != m.Layers.Count) { break; }
                                     if (m.Layers.Count > 0)
                                     {
@@ -158,30 +158,30 @@ namespace WizEd.Plugins.IO.DXS
                                                 {
                                                     if (l.Textures.Count == l2.Textures.Count)
                                                     {
-                                                        texsame = false;
+                                                        addcopy = false;
                                                         for (int x = 0; x < l.Textures.Count; x++)
                                                         {
                                                             Texture t = l.Textures[x];
                                                             Texture t2 = l2.Textures[x];
                                                             if (t.File != t2.File)
                                                             {
-                                                                texsame = true;
+                                                                addcopy = true;
                                                                 texdiff = true;
                                                                 break;
                                                             }
                                                         }
                                                     }
                                                 }
-                                                else { texsame = false; } // Lightmap
+                                                else { addcopy = false; } // Lightmap
                                             }
                                         }
                                     }
-                                    else { texsame = false; } // Flat
+                                    else { addcopy = false; } // Flat
                                     break;
                                 }
                             }
 
-                            if (texsame)
+                            if (addcopy)
                             {
                                 // Add it even if it already exists. This solves problems, surprisingly.
                                 // The copy's own ID stays on its polygons.
@@ -214,7 +214,7 @@ namespace WizEd.Plugins.IO.DXS
                             // Each imported material got its own ID during renumbering, so each
                             // key is added once. It maps the imported ID to the matching existing
                             // same-named material's ID.
-                            if (existingid != -1) { textureermhorgord.Add(m.ID, existingid); }
+                            if (existingid != -1) { matidremap.Add(m.ID, existingid); }
                         }
                     }
                 }
@@ -226,9 +226,9 @@ namespace WizEd.Plugins.IO.DXS
                     Global.Instance.CurrentDXS.Scenes[0].Primitives.Add(p);
                     foreach (Polygon poly in p.PolygonList)
                     {
-                        if (textureermhorgord.ContainsKey(poly.MID))
+                        if (matidremap.ContainsKey(poly.MID))
                         {
-                            poly.MID = textureermhorgord[poly.MID];
+                            poly.MID = matidremap[poly.MID];
                         }
                     }
                 }
