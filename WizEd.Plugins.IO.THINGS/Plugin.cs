@@ -6,7 +6,7 @@ using WizEd.Plugins.IO.THINGS;
 
 namespace WizEd
 {
-    public class Plugin : PluginBase, IImportExportPlugin, IPlugin
+    public class Plugin : PluginBase, IImportExportPlugin
     {
         public override void Setup()
         {
@@ -16,7 +16,7 @@ namespace WizEd
             Description = "Imports a Doom THINGS lump";
             Version = 1.0f;
             Assembly a = Assembly.GetExecutingAssembly();
-            Icon = (Bitmap)null;
+            Icon = null;
         }
 
         public bool SupportsImport => true;
