@@ -12,9 +12,9 @@ namespace WizEd
          Description = "Rotates stuff around";
          Version = 1;
 
-         System.Reflection.Assembly assembly = System.Reflection.Assembly.GetExecutingAssembly();
+         System.Reflection.Assembly a = System.Reflection.Assembly.GetExecutingAssembly();
          // The resource name must match the embedded icon's namespace path, or the stream is null.
-         Icon = new System.Drawing.Bitmap(assembly.GetManifestResourceStream("WizEd.Plugins.Edit.Rotate.icon.png"));
+         Icon = new System.Drawing.Bitmap(a.GetManifestResourceStream("WizEd.Plugins.Edit.Rotate.icon.png"));
       }
 
       public bool Supports(Core.SelectionModeEnum mode)
