@@ -168,18 +168,18 @@ namespace DeleDCE.Core.SceneObjects
                     // value, and a missing one leaves the field as it was.
                     case "DIFFUSE":
                         {
-                            var obj = new Color();
-                            if (!obj.ReadXMLData(reader))
+                            var color = new Color();
+                            if (!color.ReadXMLData(reader))
                                 return false;
-                            _diffuse = obj;
+                            _diffuse = color;
                         }
                         break;
                     case "SPECULAR":
                         {
-                            var obj = new Color();
-                            if (!obj.ReadXMLData(reader))
+                            var color = new Color();
+                            if (!color.ReadXMLData(reader))
                                 return false;
-                            _specular = obj;
+                            _specular = color;
                         }
                         break;
                     case "POSITION":
