@@ -10,8 +10,8 @@ namespace DeleDCE.Core.SceneObjects
         #region Member Variables
 
         /// <summary>
-        /// Null text fields are left out of the output, because WriteAttributeString writes no
-        /// attribute for a null value.
+        /// A null text field is written as an empty attribute, since WriteAttributeString writes
+        /// an empty value for null, so it reads back as an empty string.
         /// </summary>
         private string _name = null;
         private string _author = null;

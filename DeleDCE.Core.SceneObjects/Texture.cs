@@ -32,7 +32,7 @@ namespace DeleDCE.Core.SceneObjects
         public bool WriteXMLData(XmlWriter writer)
         {
             writer.WriteStartElement("texture");
-            // A null file name writes no attribute, so reading leaves the field null.
+            // A null file name is written as an empty attribute, so it reads back as "".
             writer.WriteAttributeString("file", _file);
             writer.WriteEndElement();
             return true;

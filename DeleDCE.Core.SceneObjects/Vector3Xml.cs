@@ -4,15 +4,15 @@ using System.Xml;
 namespace DeleDCE.Core.SceneObjects
 {
     /// <summary>
-    /// Provides a helper methods for serializing/deserializing <see cref="Vector3"/> objects to/from XML.
+    /// Provides helper methods for serializing/deserializing three-float vectors (x, y, z) to/from XML.
     /// </summary>
     public static class Vector3Xml
     {
         /// <summary>
-        /// Write <see cref="Vector3"/> into a given <see cref="XmlWriter"/>.
+        /// Write a vector into a given <see cref="XmlWriter"/>.
         /// </summary>
         /// <param name="writer"><see cref="XmlWriter"/> that will be written to.</param>
-        /// <param name="elementName"><see cref="string"/> custom element name of this <see cref="Vector3"/>.</param>
+        /// <param name="elementName"><see cref="string"/> custom element name of this vector.</param>
         /// <returns><see cref="bool"/></returns>
         public static bool WriteXMLData(XmlWriter writer, string elementName, float[] v)
         {
@@ -27,10 +27,10 @@ namespace DeleDCE.Core.SceneObjects
         }
 
         /// <summary>
-        /// Read <see cref="Vector3"/> from a given <see cref="XmlReader"/>.
+        /// Read a vector from a given <see cref="XmlReader"/>.
         /// </summary>
         /// <param name="reader"><see cref="XmlReader"/> to load from.</param>
-        /// <returns><see cref="bool"/></returns>
+        /// <returns>The x, y and z values as a new array.</returns>
         public static float[] ReadXMLData(XmlReader reader)
         {
             // Missing coordinates stay 0, so an element with only x="1" yields { 1, 0, 0 }.
