@@ -145,8 +145,8 @@ namespace File.ZALRATOR {
         }
 
         /// <summary>
-        /// Appends MaterialOverride entries from "material" children. Any other child element only
-        /// raises a warning, and its contents are then walked by this same loop.
+        /// Appends MaterialOverride entries from "material" children. Any other child element
+        /// raises a warning and is then passed over to its end tag.
         /// </summary>
         public void ReadMaterialOverrides(XmlReader reader) {
             bool isempty = reader.IsEmptyElement;
